@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class MyRankContent : MonoBehaviour {
+	SalesInfo info;
+	public UILabel lb_ItemName;
+	public UILabel lb_Sales;
+	public UILabel lb_GetGold;
+	public UISprite sp_Fill;
+	public UISprite sp_Icon;
+
+	private ProductItem data;
+	
+	public void Refresh(SalesInfo _info)
+	{
+		info = _info;
+
+		// A missing product is only logged, and the next use of data then throws.
+		data = Singleton<TableDataManager>.Instance.m_ProductItem.Find((ProductItem r) => { return r.id == _info.itemId; });
+
+		if (data == null)
+		{
+			Debug.LogError("상품 데이터를 못찼음");
+		}
+
+		lb_Sales.text = string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(93), info.sales_count);		
+		lb_GetGold.text = info.sales.ToString("N0");
+
+		sp_Icon.spriteName = data.iconName;
+
+		Refresh_Timer();
+	}
+	
+	public void Refresh_Timer()
+	{
+		lb_ItemName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(data.nameLI) + " [ff9900] " + Singleton<UtilityTools>.Instance.MakeTimeFromSecond(info.endTime, info.time); 
+
+		// Fraction of sale time used: time 30 of endTime 120 fills 0.25. An endTime of zero gives
+		// an invalid fill.
+		sp_Fill.fillAmount = (float)info.time / (float)info.endTime;
+	}
+}
