@@ -1,0 +1,66 @@
+// Stand-in for the phone's screen and touch: taps and typing on the NGUI objects by name, the back key,
+// and a reading of what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class Device
+{
+    /// <summary>The active object of that name, or of a path ending in it; several of them is an error.</summary>
+    public static GameObject Find(string name)
+    {
+        List<GameObject> found = Engine.AllObjects().Where(g => g.activeInHierarchy
+            && (g.name == name || Engine.PathOf(g).EndsWith("/" + name))).ToList();
+        if (found.Count == 0) throw new ArgumentException("Nothing named '" + name + "' is on the screen.");
+        if (found.Count > 1)
+            throw new ArgumentException("'" + name + "' could be: " + string.Join(", ", found.Select(Engine.PathOf)));
+        return found[0];
+    }
+
+    /// <summary>Touches the object: its NGUI click runs unless its button is disabled, and the next frame sees the touch.</summary>
+    public static void Tap(string name)
+    {
+        GameObject go = Find(name);
+        Input.QueueTap();
+        UIButton button = go.GetComponents<UIButton>().FirstOrDefault();
+        if (button != null && !button.isEnabled) return;
+        go.SendMessage("OnClick");
+        UIEventListener listener = go.GetComponents<UIEventListener>().FirstOrDefault();
+        if (listener != null && listener.onClick != null) listener.onClick(go);
+    }
+
+    /// <summary>A touch on the screen where no button is.</summary>
+    public static void Touch() { Input.QueueTap(); }
+
+    /// <summary>The phone's back key, seen in the next frame.</summary>
+    public static void Back() { Input.QueueKey(KeyCode.Escape); }
+
+    public static void Type(string name, string text)
+    {
+        GameObject go = Find(name);
+        UIInput input = go.GetComponents<UIInput>().FirstOrDefault() ?? go.GetComponentInChildren<UIInput>();
+        input.value = text;
+        if (input.label != null) input.label.text = text;
+    }
+
+    /// <summary>The active labels, sprites and buttons, in the order of the hierarchy.</summary>
+    public static string Look()
+    {
+        var sb = new StringBuilder();
+        foreach (GameObject go in Engine.AllObjects().Where(g => g.activeInHierarchy))
+        {
+            string path = Engine.PathOf(go);
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (c is UILabel label && label.text.Length > 0 && label.enabled) sb.AppendLine(path + ": \"" + label.text + "\"");
+                else if (c is UISprite sprite && sprite.spriteName.Length > 0 && sprite.enabled) sb.AppendLine(path + ": [" + sprite.spriteName + "]");
+                else if (c is UIButton button) sb.AppendLine(path + ": <button" + (button.isEnabled ? "" : ", disabled") + ">");
+                else if (c is UIEventListener listener && listener.onClick != null && go.GetComponents<UIButton>().Length == 0) sb.AppendLine(path + ": <button>");
+                else if (c is UIInput input) sb.AppendLine(path + ": <input \"" + input.value + "\">");
+            }
+        }
+        return sb.ToString();
+    }
+}

@@ -1,0 +1,155 @@
+// Stand-in for UnityEngine's runtime services: Time, Input, Debug, Application, PlayerPrefs, Resources,
+// the assets (TextAsset, Sprite, Texture), the yield instructions and the inspector attributes.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float timeScale = 1f;
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
+        public static float fixedDeltaTime = 0.02f;
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get { return Engine.FrameCount; } }
+
+        internal static void Advance()
+        {
+            deltaTime = Engine.FrameTime * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += Engine.FrameTime;
+        }
+        internal static void Reset() { timeScale = 1f; time = 0f; deltaTime = 0f; realtimeSinceStartup = 0f; }
+    }
+
+    public enum KeyCode { None = 0, Escape = 27, F = 102, F5 = 286 }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_QueuedKeys = new HashSet<KeyCode>(), s_Keys = new HashSet<KeyCode>();
+        static bool s_QueuedTap, s_Tap;
+
+        public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Tap; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Tap; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+        /// <summary>The phone's key and touch of the next frame.</summary>
+        internal static void QueueKey(KeyCode key) { s_QueuedKeys.Add(key); }
+        internal static void QueueTap() { s_QueuedTap = true; }
+        internal static void BeginFrame()
+        {
+            s_Keys.Clear(); s_Keys.UnionWith(s_QueuedKeys); s_QueuedKeys.Clear();
+            s_Tap = s_QueuedTap; s_QueuedTap = false;
+        }
+        internal static void Reset() { s_QueuedKeys.Clear(); s_Keys.Clear(); s_QueuedTap = s_Tap = false; }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Where the log goes; null keeps it quiet. Errors go to standard error in any case.</summary>
+        public static TextWriter Output;
+        public static readonly List<string> Lines = new List<string>();
+
+        static void Write(string kind, object message)
+        {
+            string line = kind + message;
+            Lines.Add(line);
+            if (Lines.Count > 5000) Lines.RemoveRange(0, 1000);
+            Output?.WriteLine(line);
+        }
+        public static void Log(object message) { Write("", message); }
+        public static void LogWarning(object message) { Write("Warning: ", message); }
+        public static void LogError(object message)
+        {
+            Write("Error: ", message);
+            if (Output == null) Console.Error.WriteLine("Error: " + message);
+        }
+        public static void LogException(Exception e) { LogError(e); }
+    }
+
+    public enum SystemLanguage { English = 10, Korean = 23 }
+
+    public static class Application
+    {
+        /// <summary>Set when the game asks to end; the start stops its loop.</summary>
+        public static bool HasQuit { get; internal set; }
+        public static readonly List<string> OpenedURLs = new List<string>();
+
+        public static void Quit() { HasQuit = true; Debug.Log("Application.Quit"); }
+        public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("Application.OpenURL " + url); }
+        public static bool isEditor { get { return false; } }
+        public static string dataPath { get { return AppContext.BaseDirectory; } }
+        public static SystemLanguage systemLanguage
+        {
+            get { return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ko" ? SystemLanguage.Korean : SystemLanguage.English; }
+        }
+        internal static void Reset() { HasQuit = false; OpenedURLs.Clear(); }
+    }
+
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
+        public static void SetString(string key, string value) { s_Values[key] = value; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static void SetInt(string key, int value) { s_Values[key] = value; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        public static void SetFloat(string key, float value) { s_Values[key] = value; }
+        public static float GetFloat(string key, float defaultValue) { return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+        public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { s_Values.Remove(key); }
+        public static void DeleteAll() { s_Values.Clear(); }
+        public static void Save() { }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+    public class Texture : Object { }
+    public class Texture2D : Texture { }
+    public class Sprite : Object { }
+
+    public static class Resources
+    {
+        /// <summary>Where src/Resources is copied beside the build.</summary>
+        public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (systemTypeInstance == typeof(TextAsset))
+            {
+                string file = Path.Combine(Root, path + ".txt");
+                return File.Exists(file) ? new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) } : null;
+            }
+            // Missing art: a blank placeholder named after the path.
+            if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = path };
+            if (typeof(Texture).IsAssignableFrom(systemTypeInstance)) return new Texture2D { name = path };
+            var placeholder = new GameObject(path);
+            Engine.RemoveRoot(placeholder);
+            placeholder.m_Active = true;
+            return placeholder;
+        }
+    }
+
+    public class YieldInstruction { }
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+    public class WaitForEndOfFrame : YieldInstruction { }
+
+    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+}
