@@ -13,6 +13,30 @@ public static class Program
     public static void Register()
     {
         Engine.RegisterScene("Logo", typeof(LogoSceneManager));
+        Engine.RegisterScene("TableLoad", typeof(TableLoadManager), typeof(GPGS_Manager), typeof(BackButtonManager));
+        Engine.RegisterScene("BusinessWarfare", typeof(MainManager));
+
+        // The clips' events, at the game time after their object is shown.
+        Engine.DeclareAnimationEvent(typeof(Work_StartUI), "EndAnim", 1.5f);
+        Engine.DeclareAnimationEvent(typeof(QuestAnimation), "ChangeQuest", 1f);
+        Engine.DeclareAnimationEvent(typeof(EventCharacterAppear), "EndAnim", 2f);
+        Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "SoundEffect", 0.2f);
+        Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "ShowEffect", 0.5f);
+        Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "ChangeMakeUI", 1.5f);
+        Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "MakeStart", 2f);
+        // The NGUI callback set in the inspector: the notice's tween calls EndTween when it finishes.
+        Engine.DeclareSceneSetup(typeof(MoveNotice), c => ((MoveNotice)c).Tp.onFinished.Add(((MoveNotice)c).EndTween));
+
+        // The lists that the scenes fill in the inspector.
+        Engine.DeclareSceneList(typeof(TutorialUI), "ColliderSet", 4);
+        Engine.DeclareSceneList(typeof(Plan_ResultUI), "li_Star", 6);
+        Engine.DeclareSceneList(typeof(SawonInfoPopup), "li_Stat", 5);
+        Engine.DeclareSceneList(typeof(HobbySelectPopup), "lb_HobbyName", 5);
+        Engine.DeclareSceneList(typeof(HobbySelectPopup), "lb_HobbyStat", 5);
+        Engine.DeclareSceneList(typeof(HelpPopup), "li_Contents", 5);
+        Engine.DeclareSceneList(typeof(ADPopup), "li_Contents", 3);
+        Engine.DeclareSceneList(typeof(EventPopup_Normal), "li_BG", 9);
+        Engine.DeclareSceneList(typeof(EventPopup_BusinessFair), "li_BG", 5);
     }
 
     public static int Main(string[] args)

@@ -103,7 +103,7 @@ public class ADPopup : Popup
 		{
 		case GoodsType.Cash:
 			rw = 3;
-			Singleton< CompanyManager >.Instance.ModifyGoods(GoodsType.Cash, rw, false);
+			Singleton< CompanyManager >.Instance.AddGoods(GoodsType.Cash, rw, false);
 
 			Singleton< PopupManager >.Instance.pop_RewardPopup.Show(GoodsType.Cash, 381, rw, Singleton< TableDataManager >.Instance.GetLocalizeText(407), null);
 		break;
@@ -113,7 +113,7 @@ public class ADPopup : Popup
 		
 		case GoodsType.Key:
 			rw = 15;
-			Singleton< CompanyManager >.Instance.ModifyGoods(GoodsType.Key, rw, false);
+			Singleton< CompanyManager >.Instance.AddGoods(GoodsType.Key, rw, false);
 
 			Singleton< PopupManager >.Instance.pop_RewardPopup.Show(GoodsType.Key, 381, rw, Singleton< TableDataManager >.Instance.GetLocalizeText(407), null);
 		break;

@@ -269,8 +269,8 @@ public class BaseAction : MonoBehaviour {
     /// </summary>
     public void FingerNotice_Create()
     {
-        // The finger hint is shown only while the KLLKDSGLgF count of the company is below 3.
-        if (m_FingerNotice == null && CompanyManager.Instance.m_MyCompanyInfo.KLLKDSGLgF < 3)
+        // The finger hint is shown only while the ProductLevel of the company is below 3.
+        if (m_FingerNotice == null && CompanyManager.Instance.m_MyCompanyInfo.ProductLevel < 3)
         {
             GameObject finger = PrefabManager.Instance.Create_FingerNotice(m_NoticeObject.transform, true);
             m_FingerNotice = finger.GetComponent<Finger>();

@@ -147,7 +147,7 @@ public class BuyOfficePopup : Popup
 		lb_Name.text = Singleton<TableDataManager>.Instance.GetLocalizeText (m_OfficeData.nameLI);
 		// Shows the info for the next office after currentOffice; the enum value is raised by one
 		// through int, so the current office must not be the last value of eOffice.
-		lb_Info.text = Singleton<CompanyManager>.Instance.OpenObjectName( ( eOffice )( ( int )Singleton<CompanyManager>.Instance.m_MyCompanyInfo.currentOffice + 1 ), m_OfficeData.sawonCount );
+		lb_Info.text = Singleton<CompanyManager>.Instance.OpenObjectName( ( eOffice )( ( int )Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Office + 1 ), m_OfficeData.sawonCount );
 
 		lb_Confirm.text = Singleton<TableDataManager>.Instance.GetLocalizeText(13);
 		lb_Cancel.text = Singleton<TableDataManager>.Instance.GetLocalizeText(14);

@@ -11,6 +11,7 @@ public class Cheat : Singleton<Cheat>
     public enum SaleTest
     {
         Run,
+        Normal = Run, None = Run,
         Destroy,
     }
     public SaleTest m_SaleTest;

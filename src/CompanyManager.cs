@@ -12,6 +12,7 @@ public class CompanyManager : Singleton<CompanyManager>
 		public int Server_AppCode = 1;
 		public string Server_AppVersion = string.Empty;
 		public string KeyPrefix = string.Empty;
+		public string KK;//세션키
 		// --------
 
 		//게임 정보
@@ -32,6 +33,7 @@ public class CompanyManager : Singleton<CompanyManager>
 		public string Company_Name;
 
 		public int ProductLevel;
+		public int Day;//게임 날짜
 
 		public System.Collections.Generic.List<SalesInfo> List_SalesInfo = new System.Collections.Generic.List<SalesInfo>();
 		public int EventGold;
@@ -64,6 +66,11 @@ public class CompanyManager : Singleton<CompanyManager>
 
 		//진행도
 		public TutorialPrograss TutoPrograss = TutorialPrograss.None;
+
+		//퀘스트
+		public int TaskOriginID;
+		public int TaskParam;
+		public int RepeatCount;
 
 		//인벤토리
 		public List<InvenInfo> List_InvenInfo = new System.Collections.Generic.List<InvenInfo>();
@@ -261,7 +268,7 @@ public class CompanyManager : Singleton<CompanyManager>
 				// the server keeps the best of each.
 				if(dataGrade.grade < now.grade && dataGrade.sales < now.sales)
 				{
-					Singleton<NetworkManager>.Instance.RPU(now.itemId,
+					Singleton<NetworkManager>.Instance.Req_Product_Update(now.itemId,
 					                                  now.grade,
 					                                  now.sales,
 					                                  now.sales_count,
@@ -277,7 +284,7 @@ public class CompanyManager : Singleton<CompanyManager>
 				}
 				else if(dataGrade.grade < now.grade)
 				{
-					Singleton<NetworkManager>.Instance.RPU(now.itemId,
+					Singleton<NetworkManager>.Instance.Req_Product_Update(now.itemId,
 					                                  now.grade,
 					                                  dataGrade.sales,
 					                                  dataGrade.sales_count,
@@ -291,7 +298,7 @@ public class CompanyManager : Singleton<CompanyManager>
 				}
 				else if(dataGrade.sales < now.sales)
 				{
-					Singleton<NetworkManager>.Instance.RPU(now.itemId,
+					Singleton<NetworkManager>.Instance.Req_Product_Update(now.itemId,
 					                                  dataGrade.grade,
 					                                  now.sales,
 					                                  now.sales_count,
@@ -302,7 +309,7 @@ public class CompanyManager : Singleton<CompanyManager>
 			{
 				Singleton<OfficeUI>.Instance.NewRecord(true);
 
-				Singleton<NetworkManager>.Instance.RPU(now.itemId,
+				Singleton<NetworkManager>.Instance.Req_Product_Update(now.itemId,
 				                                  now.grade,
 				                                  now.sales,
 				                                  now.sales_count,
@@ -874,7 +881,7 @@ public class CompanyManager : Singleton<CompanyManager>
 			m_MyCompanyInfo.GainCash(_B);
 		}
 
-		Singleton<NetworkManager>.Instance.FDJUDSJFLKJDSL(_A, _B, _C, _D, isShow);
+		Singleton<NetworkManager>.Instance.Req_Company_Put_Sales(_A, _B, _C, _D, isShow);
 	}
 
 
@@ -887,23 +894,23 @@ public class CompanyManager : Singleton<CompanyManager>
 
 			m_MyCompanyInfo.GainMoney(_value);
 			
-			Singleton<NetworkManager>.Instance.FDJUDSJFLKJDSL(_value, 0, 0, 0, isShow);
+			Singleton<NetworkManager>.Instance.Req_Company_Put_Sales(_value, 0, 0, 0, isShow);
 			break;
 		case GoodsType.Cash:
 			
 			m_MyCompanyInfo.GainCash((int)_value);
 			
-			Singleton<NetworkManager>.Instance.FDJUDSJFLKJDSL(0, (int)_value, 0, 0, isShow);
+			Singleton<NetworkManager>.Instance.Req_Company_Put_Sales(0, (int)_value, 0, 0, isShow);
 			break;
 
 		case GoodsType.Key:
 			
-			Singleton<NetworkManager>.Instance.FDJUDSJFLKJDSL(0, 0, (int)_value, 0, isShow);
+			Singleton<NetworkManager>.Instance.Req_Company_Put_Sales(0, 0, (int)_value, 0, isShow);
 			break;
 
 		case GoodsType.UnionPoint:
 			
-			Singleton<NetworkManager>.Instance.FDJUDSJFLKJDSL(0, 0, 0, (int)_value, isShow);
+			Singleton<NetworkManager>.Instance.Req_Company_Put_Sales(0, 0, 0, (int)_value, isShow);
 			break;
 
 

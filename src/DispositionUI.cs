@@ -72,11 +72,11 @@ public class DispositionUI : Popup
 	{
 		// Find returns null when no row matches the grade, and the lines below read
 		// CurrentOfficeData without a check.
-		CurrentOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => (int)r.id == (int)CompanyManager.Instance.m_MyCompanyInfo.officeGrade);
+		CurrentOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => (int)r.id == (int)CompanyManager.Instance.m_MyCompanyInfo.Office);
 
 		// A null NextOfficeData marks the top office grade; the button then shows the max text and
 		// clicks on it do nothing.
-		NextOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => (int)r.id == (int)CompanyManager.Instance.m_MyCompanyInfo.officeGrade + 1);
+		NextOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => (int)r.id == (int)CompanyManager.Instance.m_MyCompanyInfo.Office + 1);
 
 		if (NextOfficeData != null)
 		{
@@ -88,7 +88,7 @@ public class DispositionUI : Popup
 		}
 		lb_OfficeName.text = TableDataManager.Instance.GetLocalizeText(CurrentOfficeData.nameLI);
 
-		lb_SawonCount.text = CompanyManager.Instance.OpenObjectName(CompanyManager.Instance.m_MyCompanyInfo.officeGrade, CurrentOfficeData.sawonCount);
+		lb_SawonCount.text = CompanyManager.Instance.OpenObjectName(CompanyManager.Instance.m_MyCompanyInfo.Office, CurrentOfficeData.sawonCount);
 
 		sp_OfficeIcon.spriteName = CurrentOfficeData.Img;
 
@@ -167,7 +167,7 @@ public class DispositionUI : Popup
 
 			// Outside the office tutorial step, a level 1 office cannot be upgraded; a notice is
 			// shown instead.
-			if (CompanyManager.Instance.m_MyCompanyInfo.TutoPrograss != TutorialPrograss.Office && CompanyManager.Instance.m_MyCompanyInfo.officeGrade == eOffice.LV1)
+			if (CompanyManager.Instance.m_MyCompanyInfo.TutoPrograss != TutorialPrograss.Office && CompanyManager.Instance.m_MyCompanyInfo.Office == eOffice.LV1)
 			{
 				PopupManager.Instance.pop_Check.Show(TableDataManager.Instance.GetLocalizeText(338));
 				return;
@@ -214,7 +214,7 @@ public class DispositionUI : Popup
 		}
 
 		CompanyManager.Instance.AddGoods(-NextOfficeData.buyGold, -NextOfficeData.buyCash, 0, 0, false);
-		CompanyManager.Instance.m_MyCompanyInfo.officeGrade++;
+		CompanyManager.Instance.m_MyCompanyInfo.Office++;
 		NetworkManager.Instance.Req_Company_Put_OfficeRank();
 
 		// Grade has just been raised, so GetOfficeGrade() - 1 indexes the table row for the new
@@ -254,7 +254,7 @@ public class DispositionUI : Popup
 
 	void Del_BuyOffice()
 	{
-		MainManager.Instance.SetOffice(CompanyManager.Instance.m_MyCompanyInfo.officeGrade);
+		MainManager.Instance.SetOffice(CompanyManager.Instance.m_MyCompanyInfo.Office);
 		Refresh();
 		OfficeUI.Instance.Popup_OfficeUp.Show();
 	}

@@ -76,7 +76,7 @@ public class EducationPopup : Popup
 				return;
 
 			// Gold is deducted locally before the server request is sent.
-			Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, -TrainingCost);
+			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, -TrainingCost);
 			CharacterClass charClass = Singleton<TableDataManager>.Instance.m_CharacterClass[data.SawonTable.Class];
 			// Random.Range with int arguments excludes the max, so the +1 lets each gain reach
 			// rankUp inclusively. For example, rankUp_Plan 3 gives 0 to 3.
@@ -85,7 +85,7 @@ public class EducationPopup : Popup
 			AddStat.c += Random.Range(0, charClass.rankUp_Social + 1);
 			AddStat.d += Random.Range(0, charClass.rankUp_Sale + 1);
 			AddStat.e += Random.Range(0, charClass.rankUp_Night + 1);
-			Singleton<NetworkManager>.Instance.RSUY(data.id, 1, AddStat, Del_Education);
+			Singleton<NetworkManager>.Instance.Req_Sawon_Update_1(data.id, 1, AddStat, Del_Education);
 			Hide();
 		}
 		else if (btn_Close == go)
@@ -107,7 +107,7 @@ public class EducationPopup : Popup
 	public long GetEducationCost(eRank _Rank, int _YearCount)
 	{
 		EducationCost educationCost = Singleton<TableDataManager>.Instance.m_EducationCost[_Rank];
-		int companyCount = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF;
+		int companyCount = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel;
 		return (educationCost.cost[_YearCount - 1] + ((companyCount * companyCount) * 500));
 	}
 }

@@ -130,7 +130,7 @@ public class EventBaedal : SaleActor, EventChar
                 // success; before that MoveStop(false) just resumes the walk.
                 if(m_isOK)
                 {
-                    if(Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Normal)
+                    if(Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Run)
                     {
                         m_Speed = (Singleton<Cheat>.Instance.m_SaleSpeed == -1.0f ? 4.0f : Singleton<Cheat>.Instance.m_SaleSpeed);    
                     }

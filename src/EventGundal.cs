@@ -167,7 +167,7 @@ public class EventGundal : SaleActor, EventChar
                     }
                 }
 
-                if(Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Normal)
+                if(Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Run)
                 {
                     m_Speed = (Singleton<Cheat>.Instance.m_SaleSpeed == -1.0f ? 4.0f : Singleton<Cheat>.Instance.m_SaleSpeed);    
                 }

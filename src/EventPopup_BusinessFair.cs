@@ -12,6 +12,13 @@ public enum BusinessReward
     Gold_4000 = 4000,
     Gold_5000 = 5000,
     Gold_10000 = 10000,
+    Gold_30000 = 30000,
+    Gold_50000 = 50000,
+    Gold_100000 = 100000,
+    Gold_250000 = 250000,
+    Gold_500000 = 500000,
+    Gold_750000 = 750000,
+    Gold_1000000 = 1000000,
     Cash_3 = 3,
     Cash_5 = 5,
     Cash_10 = 10,
@@ -243,7 +250,7 @@ public class EventPopup_BusinessFair : Popup
         OnBG(nIndex);
 		// The booth price is charged straight away, while the rolled reward is only granted on
 		// Hide.
-		Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, -TableDataManager.Instance.m_Event_BusinessData[nIndex].price);
+		Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, -TableDataManager.Instance.m_Event_BusinessData[nIndex].price);
         reward = CheckReward(nIndex);
 		lt_Say.SetText(TableDataManager.Instance.GetLocalizeText(sayText));
 		ButtonSetOn(eButtonType.Result);
@@ -370,17 +377,17 @@ public class EventPopup_BusinessFair : Popup
             || Reward == BusinessReward.Cash_10
             || Reward == BusinessReward.Cash_15)
         {
-			Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Cash, (int)Reward);
+			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Cash, (int)Reward);
         }
         else
         {
-			Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, (int)Reward);
+			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, (int)Reward);
         }
     }
 
     private bool CheckHaveGold( int nSelect )
     {
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Masd342342 > TableDataManager.Instance.m_Event_BusinessData[nSelect].price)
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Money > TableDataManager.Instance.m_Event_BusinessData[nSelect].price)
         {
             return true;
         }

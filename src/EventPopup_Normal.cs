@@ -144,7 +144,7 @@ public class EventPopup_Normal : Popup {
 		switch (currentType)
         {
             case eEventType.PayDay:
-                Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, -Singleton<CompanyManager>.Instance.GetPaydayCost());
+                Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, -Singleton<CompanyManager>.Instance.GetPaydayCost());
 				// The day is saved only after the payday charge, so the deduction is included in
 				// what is saved.
 				Singleton<NetworkManager>.Instance.Req_Company_Put_Day();

@@ -81,14 +81,14 @@ public class GameEventManager : Singleton<GameEventManager>
         Singleton<MainUI>.Instance.GPB_Normal.RefreshTimer();
 
         // Runs before the pause checks, so it runs even when the game clock is stopped.
-        CM.m_MyCompanyInfo.JFJFJFJFUIUUSFB();
+        CM.m_MyCompanyInfo.UpdateAutoSales();
 
         if (MainManager.InGamePause)
         {
             return;
         }
 
-        if (Singleton<MainUI>.Instance.currentTab != MainUI.TabType.Office)
+        if (Singleton<MainUI>.Instance.currentTab != eMainTab.Office)
         {
             return;
         }
@@ -100,9 +100,9 @@ public class GameEventManager : Singleton<GameEventManager>
 
         // The company clock advances only while the game is unpaused, the Office tab is open and
         // no back-stack popup is open.
-        CM.m_MyCompanyInfo.jhfjdfnnbf++;
+        CM.m_MyCompanyInfo.Day++;
 
-        Second = CM.m_MyCompanyInfo.jhfjdfnnbf;
+        Second = CM.m_MyCompanyInfo.Day;
 
         // With 10 seconds a day, second 3725 is year 1, month 0, day 12. Day and Month count from
         // 0.
@@ -135,18 +135,18 @@ public class GameEventManager : Singleton<GameEventManager>
 		}
 		
         // 급여일
-        if (CM.m_MyCompanyInfo.jhfjdfnnbf % (30 * Day_SecondValue) == 15 * Day_SecondValue)
+        if (CM.m_MyCompanyInfo.Day % (30 * Day_SecondValue) == 15 * Day_SecondValue)
         {
-            if (CM.m_MyCompanyInfo.jhfjdfnnbf != 15 * Day_SecondValue)
+            if (CM.m_MyCompanyInfo.Day != 15 * Day_SecondValue)
             {
                 AppearEvent(eEventType.PayDay);
             }
         }
 
         // 시상식
-        if (CM.m_MyCompanyInfo.jhfjdfnnbf % (360 * Day_SecondValue) == 1 * Day_SecondValue)
+        if (CM.m_MyCompanyInfo.Day % (360 * Day_SecondValue) == 1 * Day_SecondValue)
         {
-            if (CM.m_MyCompanyInfo.jhfjdfnnbf != 1 * Day_SecondValue)
+            if (CM.m_MyCompanyInfo.Day != 1 * Day_SecondValue)
             {
                 isAward = true;
                 CheckEventButton();
@@ -154,14 +154,14 @@ public class GameEventManager : Singleton<GameEventManager>
         }
 
         // 박람회
-        if (CM.m_MyCompanyInfo.jhfjdfnnbf % (180 * Day_SecondValue) == 65 * Day_SecondValue)
+        if (CM.m_MyCompanyInfo.Day % (180 * Day_SecondValue) == 65 * Day_SecondValue)
         {
             isBusiness = true;
             CheckEventButton();
         }
 
         // Every 12 days the M&A calculation shows, but only when there is at least one subsidiary.
-        if (CM.m_MyCompanyInfo.jhfjdfnnbf % (12 * Day_SecondValue) == 0)
+        if (CM.m_MyCompanyInfo.Day % (12 * Day_SecondValue) == 0)
         {
             int nTemp = CM.GetMnA_SubCount();
             if (nTemp > 0)
@@ -174,7 +174,7 @@ public class GameEventManager : Singleton<GameEventManager>
     public void CheckEvent_Plan()
     {
         // No random plan events happen below this threshold.
-        if (CM.m_MyCompanyInfo.KLLKDSGLgF < 4)
+        if (CM.m_MyCompanyInfo.ProductLevel < 4)
         {
             return;
         }
@@ -313,8 +313,8 @@ public class GameEventManager : Singleton<GameEventManager>
 
     public void ShowMoveNoticePopup()
     {
-        // Notices are requested only while the tutorial is unfinished.
-        if (CM.m_MyCompanyInfo.TutoPrograss != eTutorialType.Finish)
+        // Notices are requested only when no tutorial section is running.
+        if (CM.m_MyCompanyInfo.TutoPrograss == TutorialPrograss.None)
         {
             StartCoroutine(Delay_Noti());
         }

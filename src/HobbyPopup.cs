@@ -82,13 +82,13 @@ public class HobbyPopup : Popup
 
 			// Gold is deducted locally before the server request, and the fixed hobby stats are
 			// sent as the gain.
-			Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, -GoldCost);
+			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, -GoldCost);
 			AddStat.a += selectedHobby.Hobby_Plan;
 			AddStat.b += selectedHobby.Hobby_Product;
 			AddStat.c += selectedHobby.Hobby_Social;
 			AddStat.d += selectedHobby.Hobby_Sale;
 			AddStat.e += selectedHobby.Hobby_Night;
-			Singleton<NetworkManager>.Instance.NNSDF(data.id, 1, AddStat, Del_Hobby);
+			Singleton<NetworkManager>.Instance.Req_Sawon_Update_3(data.id, 1, AddStat, Del_Hobby);
 			Hide();
 		}
 		else if (btn_Close == go)

@@ -42,12 +42,12 @@ public class LevelUpPopup : Popup
     /// </summary>
     public override void Hide()
     {
-        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF == 6)
+        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel == 6)
         {
             Singleton<TutorialManager>.Instance.SetTutorialProgress(TutorialPrograss.Office);
         }
 
-        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF == 12)
+        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel == 12)
         {
             Singleton<TutorialManager>.Instance.SetTutorialProgress(TutorialPrograss.MnA);
         }
@@ -68,7 +68,7 @@ public class LevelUpPopup : Popup
         Info = string.Empty;
         bool isOS = false;
 
-        int Level = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF;
+        int Level = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel;
         // Each Find returns only the first matching row, so a second unlock of the same kind at
         // one level is not listed.
         ProductType productType = Singleton<TableDataManager>.Instance.m_ProductType.Find(r => r.productLevel == Level);

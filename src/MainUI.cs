@@ -146,7 +146,7 @@ public class MainUI : Singleton<MainUI> {
     public void Refresh_EXP()
     {
         // 잠금 및 해제
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < 0)
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 0)
         {
             Singleton<OfficeUI>.Instance.go_AutoLock.SetActive(true);
         }
@@ -155,7 +155,7 @@ public class MainUI : Singleton<MainUI> {
             Singleton<OfficeUI>.Instance.go_AutoLock.SetActive(false);
         }
 
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < 12)
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 12)
         {
             go_MnALock.SetActive(true);
             go_MnAIcon.SetActive(false);
@@ -166,7 +166,7 @@ public class MainUI : Singleton<MainUI> {
             go_MnAIcon.SetActive(true);
         }
 
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < 24 || Singleton<TableDataManager>.Instance.currentLanguage == TableDataManager.Language.ENG)
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 24 || Singleton<TableDataManager>.Instance.currentLanguage == TableDataManager.Language.ENG)
         {
             Singleton<OfficeUI>.Instance.Button_Event.btn_UnionSales.SetActive(false);
         }
@@ -177,18 +177,18 @@ public class MainUI : Singleton<MainUI> {
 
         // The grade value is used directly as an index into m_CompanyGrade, so it must stay within
         // that table.
-        lb.RankName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.gsdjyttrwr].nameLI);
+        lb.RankName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].nameLI);
         sp_CompanyImg.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon();
     }
 
     public void Refresh_GNB()
     {
-        lb.SawonCount.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.K34532536.ToString("n0");
+        lb.SawonCount.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Key.ToString("n0");
         // Shows base gold plus EventGold, the same sum the count-up effect writes, so both paths
         // display the same figure.
-        lb.Money.text = (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Masd342342 + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EventGold).ToString("n0");
-        lb.Cash.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.C234123432156.ToString("n0");
-        lb.Union.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.U45432.ToString("n0");
+        lb.Money.text = (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Money + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EventGold).ToString("n0");
+        lb.Cash.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Cash.ToString("n0");
+        lb.Union.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.UnionPoint.ToString("n0");
     }
 
     public void Refresh_Name()
@@ -236,7 +236,7 @@ public class MainUI : Singleton<MainUI> {
                 return;
             }
 
-            if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < 12)
+            if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 12)
             {
                 Singleton<SoundManager>.Instance.PlaySound(SoundType.Click_002);
                 Singleton<PopupManager>.Instance.pop_Warning.Show(280, 282);
@@ -295,9 +295,9 @@ public class MainUI : Singleton<MainUI> {
                 break;
 
             default:
-                Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectItem = Singleton<TableDataManager>.Instance.m_ProductItem[Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF];
+                Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectItem = Singleton<TableDataManager>.Instance.m_ProductItem[Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel];
                 Singleton<CompanyManager>.Instance.ProductLevelUp();
-                Singleton<NetworkManager>.Instance.RPU(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectItem.id, 6, 100000, 100);
+                Singleton<NetworkManager>.Instance.Req_Product_Update(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectItem.id, 6, 100000, 100);
                 break;
         }
     }
@@ -398,7 +398,7 @@ public class MainUI : Singleton<MainUI> {
         while (true)
         {
             Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EventGold += AddValue;
-            lb.Money.text = (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Masd342342 + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EventGold).ToString("n0");
+            lb.Money.text = (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Money + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EventGold).ToString("n0");
             NextMoney -= AddValue;
 
             // The last step can overshoot and leave NextMoney negative. Adding it back takes the

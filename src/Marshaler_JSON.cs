@@ -849,25 +849,26 @@ public class Marshaler_JSON : MonoBehaviour
 
         CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
 
-        com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-        com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
-        com.U45432 = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
+        com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+        com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+        com.UnionPoint = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
        
         com.Company_Email = jd["GROUPC"]["CI"].ToString();
+        com.KeyPrefix = com.Company_Email;
         com.Company_Name = jd["GROUPC"]["CN"].ToString();
-        com.KLLKDSGLgF = System.Convert.ToInt32(jd["GROUPC"]["CL"].ToString());
-        com.vbnvbcj = (eOffice)System.Convert.ToInt32(jd["GROUPC"]["CR"].ToString());
-        com.K34532536 = System.Convert.ToInt32(jd["GROUPC"]["CA"].ToString());
-        com.jhfjdfnnbf = System.Convert.ToInt32(jd["GROUPC"]["CD"].ToString());
-        com.gsdjyttrwr = System.Convert.ToByte(jd["GROUPC"]["CS"].ToString());
+        com.ProductLevel = System.Convert.ToInt32(jd["GROUPC"]["CL"].ToString());
+        com.Office = (eOffice)System.Convert.ToInt32(jd["GROUPC"]["CR"].ToString());
+        com.Key = System.Convert.ToInt32(jd["GROUPC"]["CA"].ToString());
+        com.Day = System.Convert.ToInt32(jd["GROUPC"]["CD"].ToString());
+        com.CompanyGrade = System.Convert.ToByte(jd["GROUPC"]["CS"].ToString());
 
         com.Win = System.Convert.ToInt32(jd["GROUPC"]["CB"].ToString());
         com.Lose = System.Convert.ToInt32(jd["GROUPC"]["CE"].ToString());
 
         com.Rank_SalePrice = System.Convert.ToInt64(jd["GROUPC"]["CC"].ToString());
 
-        com.dsggsfdgsvcv = System.Convert.ToInt32(jd["GROUPC"]["CF"].ToString());
-        com.asffrrrrr = System.Convert.ToInt32(jd["GROUPC"]["CG"].ToString());
+        com.TaskOriginID = System.Convert.ToInt32(jd["GROUPC"]["CF"].ToString());
+        com.TaskParam = System.Convert.ToInt32(jd["GROUPC"]["CG"].ToString());
 
         com.TutoPrograss = (TutorialPrograss)(System.Convert.ToInt32(jd["GROUPC"]["CT"].ToString()));
 
@@ -1574,7 +1575,7 @@ public class Marshaler_JSON : MonoBehaviour
 
         if(recv_result.code == 1000)
         {
-            com.Rank_SalePrice = com.KKKGNNGRUUFNS;
+            com.Rank_SalePrice = com.TotalSales;
         }
 
         com.My_Rank = System.Convert.ToInt32(jd["ST"].ToString());
@@ -1844,9 +1845,9 @@ public class Marshaler_JSON : MonoBehaviour
 
         com.Company_Email = jd["GROUPC"]["CI"].ToString();
         com.Company_Name = jd["GROUPC"]["CN"].ToString();
-        com.KLLKDSGLgF = System.Convert.ToInt32(jd["GROUPC"]["CL"].ToString());
-        com.vbnvbcj = (eOffice)(System.Convert.ToInt32(jd["GROUPC"]["CR"].ToString()));
-        com.gsdjyttrwr = System.Convert.ToByte(jd["GROUPC"]["CS"].ToString());
+        com.ProductLevel = System.Convert.ToInt32(jd["GROUPC"]["CL"].ToString());
+        com.Office = (eOffice)(System.Convert.ToInt32(jd["GROUPC"]["CR"].ToString()));
+        com.CompanyGrade = System.Convert.ToByte(jd["GROUPC"]["CS"].ToString());
 
         com.Win = System.Convert.ToInt32(jd["GROUPC"]["CB"].ToString());
         com.Lose = System.Convert.ToInt32(jd["GROUPC"]["CE"].ToString());
@@ -1866,10 +1867,10 @@ public class Marshaler_JSON : MonoBehaviour
         recv_result.msg = "Read_Company_Put_GoldCash: 결과값이 오지 않는 프로토콜.!";
         recv_result.code = 1818;
         CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
-        com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-        com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
-        com.K34532536 = System.Convert.ToInt32(jd["GROUPC"]["CA"].ToString());
-        com.U45432 = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
+        com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+        com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+        com.Key = System.Convert.ToInt32(jd["GROUPC"]["CA"].ToString());
+        com.UnionPoint = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
 
         return recv_result;
     }
@@ -1890,8 +1891,8 @@ public class Marshaler_JSON : MonoBehaviour
         {
             CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
 
-            com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-            com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+            com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+            com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
             com.Reword_Money = System.Convert.ToInt64(jd["GROUPB"]["RF"].ToString());
             com.Reword_Cash = System.Convert.ToInt32(jd["GROUPB"]["RG"].ToString());
         }
@@ -2006,8 +2007,8 @@ public class Marshaler_JSON : MonoBehaviour
         {
             Debug.LogError("인앱 정상적인데이터 ");
             CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
-            com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-            com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+            com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+            com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
         }
         else if (recv_result.code == 2001)
         {
@@ -2046,8 +2047,8 @@ public class Marshaler_JSON : MonoBehaviour
         {
             Debug.LogError("인앱 정상적인데이터 ");
             CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
-            com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-            com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+            com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+            com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
         }
         else
         {
@@ -2073,8 +2074,8 @@ public class Marshaler_JSON : MonoBehaviour
         {
             Debug.LogError("인앱 정상적인데이터 ");
             CompanyManager.CompanyInfo com = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
-            com.Masd342342 = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
-            com.C234123432156 = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
+            com.Money = System.Convert.ToInt64(jd["GROUPA"]["AB"].ToString());
+            com.Cash = System.Convert.ToInt32(jd["GROUPA"]["AA"].ToString());
         }
         else
         {
@@ -2246,7 +2247,7 @@ public class Marshaler_JSON : MonoBehaviour
 
         if (recv_result.code == 1000)
         {
-            com.U45432 = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
+            com.UnionPoint = System.Convert.ToInt32(jd["GROUPA"]["AP"].ToString());
 
             com.Rework_Upoint = System.Convert.ToInt32(jd["BF"].ToString());
 

@@ -33,7 +33,7 @@ public class MnACalculate : MonoBehaviour {
         // is larger.
         calc = -GetMain + GetSub;
 
-        Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, calc, false);
+        Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, calc, false);
     }
 
     /// <summary>

@@ -126,7 +126,7 @@ public class MnAContent : MonoBehaviour
     private void DeleteMain()
     {
         // The 30 keys are taken before the request is sent, without waiting for its reply.
-        Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Key, -30L, false);
+        Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Key, -30L, false);
         Singleton<NetworkManager>.Instance.Req_MnA_Mo_Del(data.name,Del_MainDelete);
     }
 
@@ -140,7 +140,7 @@ public class MnAContent : MonoBehaviour
     {
         int ProductLV = Singleton<TableDataManager>.Instance.m_OpenMnAGrade[nIndex].ProductLevel;
 
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < ProductLV)
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < ProductLV)
         {
             // Find returns null if no product item has this level, which would throw here.
             lb_Deactive.text = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_ProductItem.Find(r => r.productLevel == ProductLV).nameLI);

@@ -58,14 +58,14 @@ public class MnAGradeUpPopup : Popup
 
         Info = string.Empty;
 
-        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.gsdjyttrwr == 0)
+        if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade == 0)
         {
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(308);
             Info += "\n";
         }
 
         // The limit line shows the subMax of the m_CompanyGrade row at the current grade value.
-        Info += string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(307), Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.gsdjyttrwr].subMax);
+        Info += string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(307), Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].subMax);
 
         lt_Info.SetText(Info);
     }

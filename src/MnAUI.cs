@@ -1,3 +1,4 @@
+using UnityEngine;
 public class MnAUI : Singleton<MnAUI> {
 	public UILabel			lb_Battle, lb_MainCont, lb_SubCont;
 	public UnityEngine.GameObject		btn_Battle, btn_MainCont, btn_SubCont;

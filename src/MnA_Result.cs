@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Compares KKKGNNGRUUFNS against the matched rival's sales, shows win or lose, and sends the
+/// Compares TotalSales against the matched rival's sales, shows win or lose, and sends the
 /// result when confirmed.
 /// </summary>
 public class MnA_Result : MonoBehaviour {
@@ -67,12 +67,12 @@ public class MnA_Result : MonoBehaviour {
     }
 
     public void Refresh() {
-        GetMoney = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS;
+        GetMoney = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales;
         // The rival counts as a main contract when an entry in li_MainCont has the same name. A
         // null result means a normal match, and the match is by name only.
         FindTarget = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.li_MainCont.Find(r2 => r2.name == Singleton<MnAUI>.Instance.MatchingTarget.name);
         // Only a strictly lower value loses, so a tie counts as a win.
-        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS < Singleton<MnAUI>.Instance.MatchingTarget.sales) {
+        if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales < Singleton<MnAUI>.Instance.MatchingTarget.sales) {
             Singleton<SoundManager>.Instance.PlaySound(SoundType.MnA_defeat);
 
             Win.SetActive(false);
@@ -109,7 +109,7 @@ public class MnA_Result : MonoBehaviour {
         }
 
         lb_CompanyName_My.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Company_Name;
-        lb_Sales_Value_My.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS.ToString("N0");
+        lb_Sales_Value_My.text = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales.ToString("N0");
         lb_CompanyName_Target.text = Singleton<MnAUI>.Instance.MatchingTarget.name;
         lb_Sales_Value_Target.text = Singleton<MnAUI>.Instance.MatchingTarget.sales.ToString("N0");
     }
@@ -132,7 +132,7 @@ public class MnA_Result : MonoBehaviour {
         switch (WinLoseResult)
         {
             case WinLoseType.Normal_Win:
-                Singleton<NetworkManager>.Instance.KLFDSLFNERUqq(Target, EndMnA);
+                Singleton<NetworkManager>.Instance.Req_MnA_Ja_Put(Target, EndMnA);
                 break;
             case WinLoseType.Normal_Lose:
                 // A normal loss is reported through Req_MnA_Mo_Put with a value of 0.
@@ -176,12 +176,12 @@ public class MnA_Result : MonoBehaviour {
 
     void EndMnA()
     {
-        // The grade-up result is read before JJNG and the gold payout run.
+        // The grade-up result is read before SaveSalesRecord and the gold payout run.
         Singleton<OfficeUI>.Instance.Popup_MnAUp.isMnALevelUp = Singleton<CompanyManager>.Instance.CheckGradeUp();
-        Singleton<CompanyManager>.Instance.m_MyCompanyInfo.JJNG();
+        Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SaveSalesRecord();
         // GetMoney is paid for every outcome, losses included, since Refresh sets it before
         // deciding the result.
-        Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, GetMoney);
+        Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, GetMoney);
         Singleton<CompanyManager>.Instance.m_MyCompanyInfo.MnA_State(false);
         Singleton<QuestManager>.Instance.CheckQuest_MnAStart();
         parentScp.ChangeStep(ProductStep.EndProduct);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using ServerCommunication;
 
 public class NetworkManager : Singleton<NetworkManager>
 {
@@ -114,6 +115,7 @@ public class NetworkManager : Singleton<NetworkManager>
 
 	public string SetStateURL(NetState state)
 	{
+		m_RealServerURL = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:8080";
 		string surl;
 		switch(state)
 		{
@@ -661,7 +663,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		SWST stat = findInfo.SawonStat;
 
 		string url = SetStateURL(NetState.SB);
-		string data = Marshaler_JSON.WrieSawon_Buy(
+		string data = Marshaler_JSON.Write_Sawon_Buy(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(min), 
@@ -698,7 +700,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	{
 		Del_Sawon_Update_1 = del;
 		string url = SetStateURL(NetState.SUY);
-		string data = Marshaler_JSON.WriteSawon_Update_1(
+		string data = Marshaler_JSON.Write_Sawon_Update_Year(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
@@ -721,7 +723,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Update_1(www.text);
+			Recv_Result recv = Marshaler_JSON.Read_Sawon_Training(www.text);
 			Del_Sawon_Update_1();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -731,7 +733,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	{
 		Del_Sawon_Update_2 = del;
 		string url = SetStateURL(NetState.SUR);
-		string data = Marshaler_JSON.WriteSawon_Update_2(
+		string data = Marshaler_JSON.Write_Sawon_Update_Rank(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
@@ -754,7 +756,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Update_2(www.text);
+			Recv_Result recv = Marshaler_JSON.Read_Sawon_Payday(www.text);
 			if(Del_Sawon_Update_2 != null) Del_Sawon_Update_2();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -764,7 +766,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	{
 		Del_Sawon_Update_3 = del;
 		string url = SetStateURL(NetState.SUH);
-		string data = Marshaler_JSON.WriteSawon_Update_3(
+		string data = Marshaler_JSON.Write_Sawon_Payday(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
@@ -787,7 +789,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Update_3(www.text);
+			Recv_Result recv = Marshaler_JSON.Read_Sawon_Buy_Mind(www.text);
 			Del_Sawon_Update_3();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -865,11 +867,11 @@ public class NetworkManager : Singleton<NetworkManager>
 		}
 	}
 
-	public void Req_Product_Update(int first, int second, long amount, int fourth, del_Void _del)
+	public void Req_Product_Update(int first, int second, long amount, int fourth, del_Void _del = null)
 	{
 		Del_Product_Update = _del;
 		string url = SetStateURL(NetState.PU);
-		string data = Marshaler_JSON.Write_Product_Update(
+		string data = Marshaler_JSON.Write_Product_Put_Sales(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString(first),
 			Convert.ToString( second ),
@@ -889,7 +891,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Product_Update(www.text);
+			Recv_Result recv = Marshaler_JSON.Read_Product_Put_Upgrade(www.text);
 			if(Del_Product_Update != null) Del_Product_Update();
 		}
 	}
@@ -1165,7 +1167,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		string url = SetStateURL(NetState.CP);
 		string data = Marshaler_JSON.Wirte_Company_Put_Scale(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK,
-			Convert.ToString( Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TutorialInfo_Scale )
+			Convert.ToString( Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade )
 		);
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_Company_Put);
@@ -1185,9 +1187,9 @@ public class NetworkManager : Singleton<NetworkManager>
 	public void Req_Company_Put_OfficeRank()
 	{
 		string url = SetStateURL(NetState.CP);
-		string data = Marshaler_JSON.Wirte_Company_Put_OfficeRank(
+		string data = Marshaler_JSON.Wirte_Company_Put_Office(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK,
-			Convert.ToString( (int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.OfficeRank)
+			Convert.ToString( (int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Office)
 		);
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_Company_Put);
@@ -1197,7 +1199,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	{
 		del_CP = _del;
 		string url = SetStateURL(NetState.CP);
-		string data = Marshaler_JSON.Wirte_Company_Put_ProductLevel(
+		string data = Marshaler_JSON.Wirte_Company_Put_Level(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK,
 			Convert.ToString( Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel)
 			);
@@ -1219,7 +1221,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	public void Req_Company_Put_Quest(int questindex, int questcount)
 	{
 		string url = SetStateURL(NetState.CP);
-		string data = Marshaler_JSON.Write_Company_Put_Quest(
+		string data = Marshaler_JSON.Wirte_Company_Put_Quest(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK,
 			Convert.ToString( questindex),
 			Convert.ToString( questcount)
@@ -1249,7 +1251,7 @@ public class NetworkManager : Singleton<NetworkManager>
 	public void Req_Company_Put_Sales(long sales, int first, int second, int third, bool isShow = false)
 	{
 		string url = SetStateURL(NetState.CP);
-		string data = Marshaler_JSON.Write_Company_Put_Sales(
+		string data = Marshaler_JSON.Wirte_Company_Put_GoldCash(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString(sales),
 			Convert.ToString( first ),
@@ -1268,7 +1270,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Write_Company_Put_Sales_Read(www.text);
+			Recv_Result recv = Marshaler_JSON.Read_Company_Put_GoldCash(www.text);
 			Singleton<MainUI>.Instance.Refresh_GNB();
 			BackButtonManager.Instance.CheckEndGameAck();
 			if(del_BYGD != null) 

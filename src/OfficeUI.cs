@@ -183,7 +183,7 @@ public class OfficeUI : Singleton<OfficeUI>
         gameObject.SetActive (false);
 	}
 
-	public void Refresh(OfficeTabType Type)
+	public void Refresh(OfficeTabType Type = OfficeTabType.None)
 	{
 		// When blocked, every icon is dimmed with no highlight. Unblocked None lights all icons,
 		// still with no highlight.
@@ -317,7 +317,7 @@ public class OfficeUI : Singleton<OfficeUI>
             {
                 // A negative KLLKDSGLgF keeps the Auto tab closed. It plays the error click and
                 // shows warning texts 304/305 instead.
-                if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < 0)
+                if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 0)
                 {
                     Singleton<SoundManager>.Instance.PlaySound(SoundType.Click_002);
                     Singleton<PopupManager>.Instance.pop_Warning.Show(304, 305);
@@ -371,7 +371,7 @@ public class OfficeUI : Singleton<OfficeUI>
 		// Unity's integer Random.Range excludes its max, so the +1 lets KLLKDSGLgF itself be
 		// picked. For example, 20 gives 18, 19 or 20. m_ProductItem must have an entry at every
 		// index up to KLLKDSGLgF.
-		int rnd = UnityEngine.Random.Range (18, Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF + 1);
+		int rnd = UnityEngine.Random.Range (18, Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel + 1);
 		// The item's productType_id is used as an index into m_ProductType, so the two tables have
 		// to agree.
 		int typeid = (int)Singleton<TableDataManager>.Instance.m_ProductItem[rnd].productType_id;
@@ -411,7 +411,7 @@ public class OfficeUI : Singleton<OfficeUI>
     {
         // "N0" adds group separators and drops decimals per the current culture. For example,
         // 1234567 becomes "1,234,567".
-        lb_Enterprise.text = "자산가치 : " + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KFKDNTNTNTSSKL.ToString("N0");
+        lb_Enterprise.text = "자산가치 : " + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.EnterpriseValue.ToString("N0");
     }
 
 

@@ -18,7 +18,7 @@ public class Passerby : SaleActor
     public PartsManager m_PartsMgr;
     public float m_HP;
     public int m_MaxHP = 100;
-    public Sawon m_Sawon;
+    [System.NonSerialized] public Sawon m_Sawon;
     public bool m_isOK;
     public GameObject m_Vibration;
 
@@ -272,7 +272,7 @@ public class Passerby : SaleActor
                 // -1 overrides it.
                 if (m_isOK == true)
                 {
-                    if (Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.None)
+                    if (Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Run)
                         m_Speed = Singleton<Cheat>.Instance.m_SaleSpeed == -1 ? 4 : Singleton<Cheat>.Instance.m_SaleSpeed;
                     else if (Singleton<Cheat>.Instance.m_SaleTest == Cheat.SaleTest.Destroy)
                         forcibly_MoveEnd();

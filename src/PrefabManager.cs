@@ -168,7 +168,8 @@ public class PrefabManager : Singleton<PrefabManager> {
 
     /// <summary>
     /// Only the five Event_ SawonID values have prefabs here; any other id leaves _go null and
-    /// throws below.
+    /// throws below. Each prefab carries its character's class, so that GetComponent of EventChar
+    /// finds it.
     /// </summary>
     public GameObject Create_EventCharObject(SawonID _kind, Transform _parent)
     {
@@ -176,11 +177,11 @@ public class PrefabManager : Singleton<PrefabManager> {
 
         switch (_kind)
         {
-            case SawonID.Event_Baedal: { _go = GameObject.Instantiate(EventBaedal) as GameObject; } break;
-            case SawonID.Event_Gundal: { _go = GameObject.Instantiate(EventGundal) as GameObject; } break;
-            case SawonID.Event_Chinese: { _go = GameObject.Instantiate(EventChinese) as GameObject; } break;
-            case SawonID.Event_Rich: { _go = GameObject.Instantiate(EventRich) as GameObject; } break;
-            case SawonID.Event_Thief: { _go = GameObject.Instantiate(EventThief) as GameObject; } break;
+            case SawonID.Event_Baedal: { _go = GameObject.Instantiate(EventBaedal) as GameObject; _go.GetComponent<EventBaedal>(); } break;
+            case SawonID.Event_Gundal: { _go = GameObject.Instantiate(EventGundal) as GameObject; _go.GetComponent<EventGundal>(); } break;
+            case SawonID.Event_Chinese: { _go = GameObject.Instantiate(EventChinese) as GameObject; _go.GetComponent<EventChinese>(); } break;
+            case SawonID.Event_Rich: { _go = GameObject.Instantiate(EventRich) as GameObject; _go.GetComponent<EventRich>(); } break;
+            case SawonID.Event_Thief: { _go = GameObject.Instantiate(EventThief) as GameObject; _go.GetComponent<EventThief>(); } break;
         }
 
         _go.transform.parent = _parent;
@@ -437,7 +438,7 @@ public class PrefabManager : Singleton<PrefabManager> {
     /// <summary>
     /// NguiTarget tells MoveFollow whether FollowTarget is a UI element or a world object.
     /// </summary>
-    public GameObject Create_FingerNotice(Transform FollowTarget, bool NguiTarget , bool EventChar)
+    public GameObject Create_FingerNotice(Transform FollowTarget, bool NguiTarget , bool EventChar = false)
     {
         GameObject _go = Singleton<ObjectPool>.Instance.GetObject(Finger_Notice, UIManager.Instance.UIRoot_Effect);
 

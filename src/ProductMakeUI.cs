@@ -312,20 +312,20 @@ public class ProductMakeUI : Popup
     {
         if (CM.m_MyCompanyInfo.isUnionSales)
         {
-            Singleton<NetworkManager>.Instance.FKMEIERIESMNff(CM.m_MyCompanyInfo.KKKGNNGRUUFNS, 1, ShowResult);
+            Singleton<NetworkManager>.Instance.Req_Rank_Put(CM.m_MyCompanyInfo.TotalSales, 1, ShowResult);
         }
         else
         {
 
-            Singleton<NetworkManager>.Instance.FKMEIERIESMNff(CM.m_MyCompanyInfo.KKKGNNGRUUFNS, 0, ShowResult);
+            Singleton<NetworkManager>.Instance.Req_Rank_Put(CM.m_MyCompanyInfo.TotalSales, 0, ShowResult);
         }
     }
 
     void ShowResult()
     {
         OfficeUI.Instance.m_sellcnt++;
-        // Full-screen ad shows on every second sale once KLLKDSGLgF is at least 6.
-        if ((Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF >= 6) && (OfficeUI.Instance.m_sellcnt % 2 == 0))
+        // Full-screen ad shows on every second sale once ProductLevel is at least 6.
+        if ((Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel >= 6) && (OfficeUI.Instance.m_sellcnt % 2 == 0))
         {
             AdMob_Manager.AdMob_FullAd_Show();
         }
@@ -352,7 +352,7 @@ public class ProductMakeUI : Popup
         {
             return;
         }
-        CM.TITIMSFDSNAJAKLNVN(GoodsType.Gold, -CM.m_MyCompanyInfo.SelectItem.cancelCost, false);
+        CM.AddGoods(GoodsType.Gold, -CM.m_MyCompanyInfo.SelectItem.cancelCost, false);
         RePlaning();
         PopupManager.Instance.pop_Check.Show(184);
     }

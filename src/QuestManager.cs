@@ -976,7 +976,7 @@ public class QuestManager : Singleton<QuestManager>
 
         // The office counts as upgraded when its id reaches 1510003, which relies on office ids
         // increasing in order.
-        if((int)INFO.OfficeID >= 1510003)
+        if((int)INFO.Office >= 1510003)
         {
             QuestClear();
         }

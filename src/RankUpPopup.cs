@@ -121,7 +121,7 @@ public class RankUpPopup : Popup
             AddStat.e += classData.rankUp_Night;
 
             // 네트워크
-            Singleton<NetworkManager>.Instance.SendSawonRankUp(data.id, 1, AddStat, Del_RankUp);
+            Singleton<NetworkManager>.Instance.Req_Sawon_Update_2(data.id, 1, AddStat, Del_RankUp);
 
             Hide();
         }
@@ -139,7 +139,7 @@ public class RankUpPopup : Popup
 
         SWST stat = new SWST();
 
-        Singleton<NetworkManager>.Instance.SendSawonYearCount(data.id, -usedYears, stat, Del_EndRankUp);
+        Singleton<NetworkManager>.Instance.Req_Sawon_Update_1(data.id, -usedYears, stat, Del_EndRankUp);
     }
 
     /// <summary>
@@ -161,7 +161,7 @@ public class RankUpPopup : Popup
     public long GetRankUpCost(eRank _data)
     {
         EducationCost educationCost = Singleton<TableDataManager>.Instance.m_EducationCost[_data];
-        int x = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyLevel;
+        int x = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel;
 
         // The company level is squared, e.g. level 4 adds 4*4*500 = 8000 to the table cost.
         return educationCost.cost_RankUp + ((x * x) * 500);

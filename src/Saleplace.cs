@@ -140,6 +140,7 @@ public class Saleplace : MonoBehaviour
         SalePlaceSetting();
 
         CntLabel_Create();
+        SaleRotation_AllEnqueue();
         SaleEventChar_Init();
     }
 
@@ -188,12 +189,12 @@ public class Saleplace : MonoBehaviour
     public void SaleEventChar_Init()
     {
         // Event visitors depend on the number of sale places: with 1 place there is a 30% thief
-        // chance and only at KLLKDSGLgF 6 or more; with 2 to 7 places there is a 50% roll. Counts
+        // chance and only at ProductLevel 6 or more; with 2 to 7 places there is a 50% roll. Counts
         // of 0 or above 7 spawn nothing.
         switch (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.List_SalePlace.Count)
         {
             case 1:
-                if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF >= 6)
+                if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel >= 6)
                 {
                     if (Random.Range(0, 10) < 3)
                     {

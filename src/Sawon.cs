@@ -279,7 +279,7 @@ public class Sawon : Anim
 	public void SetSawonSitPosForSale()
 	{
 		Saleplace current_Saleplace = MainManager.Instance.Current_Saleplace;
-		if (current_Saleplace.m_SDrt == Saleplace.Direct.Left)
+		if (current_Saleplace.m_SDrt == Saleplace.SawonDirect.Left)
 		{
 			m_Transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		}
@@ -423,9 +423,9 @@ public class Sawon : Anim
 				}
 				break;
 			case StaminaState.Stamina_Zero:
-				// The sawon is sent off work only while its current action is a Work state.
+				// The sawon is sent off work only while its current action is an idle (at the desk).
 				// Otherwise the Zero state is checked again each frame until that holds.
-				if (m_ActionAi.m_CurrentActionData.StateType == ActionData.StateKind.Work)
+				if (m_ActionAi.m_CurrentActionData.StateType == ActionStateType.Idle)
 				{
 					m_ActionAi.ActionChange_Condition(ActionCallType.Cond_LeaveWork);
 					// Action is a terminal state, and nothing in this class leaves it except
@@ -578,7 +578,7 @@ public class Sawon : Anim
 		}
 	}
 
-	public void SaleActor_Set(SaleActor _pb, float _posx, float _posy)
+	public void SaleActor_Set(SaleActor _pb, float _posx = 1f, float _posy = 0f)
 	{
 		m_Target_Actor = _pb;
 		m_FollowPos_X = _posx;

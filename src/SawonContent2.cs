@@ -99,7 +99,7 @@ public class SawonContent2 : MonoBehaviour
         {
             // Locked by level; the tile names the product item whose productLevel matches
             // NeedLevel, and if none exists, Find returns null and this line throws.
-            if(data.SawonTable.NeedLevel > Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyLevel)
+            if(data.SawonTable.NeedLevel > Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel)
             {
                 isBuy = false;
                 var findItemName = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_ProductItem.Find(r => r.productLevel == data.SawonTable.NeedLevel).nameLI);
@@ -165,7 +165,7 @@ public class SawonContent2 : MonoBehaviour
         {
             equip = true;
         }
-        Singleton<NetworkManager>.Instance.SendBuySawon(data.id, equip, Del_BuySawon);
+        Singleton<NetworkManager>.Instance.Req_Sawon_Buy(data.id, equip, Del_BuySawon);
     }
 
     void Del_BuySawon()

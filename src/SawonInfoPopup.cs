@@ -395,7 +395,7 @@ public class SawonInfoPopup : Popup
 			tempResetSawon.SetDesk();
 
 		// Grants the refund and takes the 300 Cash only after the server accepts the reset.
-		Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(ResetBonus, -300, 0, 0, false);
+		Singleton<CompanyManager>.Instance.AddGoods(ResetBonus, -300, 0, 0, false);
 		Singleton<PopupManager>.Instance.pop_Check.Show(438);
 		// false keeps the existing model; only the numbers and labels change.
 		Refresh(false);

@@ -69,7 +69,7 @@ public class Sell_ResultUI : MonoBehaviour
 		}
 		this.lb_TotalGetMoney_Value.text = string.Empty;
 		// The previous rank is stored per company key, so a company with no saved value reads 0.
-		string key = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK + "PrevRank";
+		string key = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KeyPrefix + "PrevRank";
 		this.prevRank = SecurityPlayerPrefs.GetInt(key, 0);
 		// Positive means the rank number went down, which counts as a rise. Example: 12 before and
 		// 9 now gives +3.
@@ -79,10 +79,10 @@ public class Sell_ResultUI : MonoBehaviour
 		this.Color_Rank(this.UpDown);
 		this.lb_Rank_UpDown.gameObject.SetActive(false);
 		// Integer division drops the remainder, so earnings below 100 give 0 experience.
-		this.gainExp = (int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS / 100;
+		this.gainExp = (int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales / 100;
 		// This total is what gets credited and what Skip shows, so it can differ from the
 		// counted-up figure.
-		this.GetMoney = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS;
+		this.GetMoney = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales;
 		this.sp_Icon.spriteName = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectItem.iconName;
 		this.go_NewRecord.SetActive(false);
 		this.go_NewRecord_Eng.SetActive(false);
@@ -270,8 +270,8 @@ public class Sell_ResultUI : MonoBehaviour
 				return;
 			}
 			Singleton<SoundManager>.Instance.PlaySound(SoundType.Click_001, false);
-			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.JJNG();
-			Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(GoodsType.Gold, this.GetMoney, false);
+			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SaveSalesRecord();
+			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, this.GetMoney, false);
 			this.parentScp.ChangeStep(ProductStep.EndProduct);
 			this.Hide();
 		}

@@ -98,7 +98,7 @@ public class SellingBar : MonoBehaviour
         float sellPlaceRate = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SelectPlace.infoValue / 1000.0f;
         Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SellPlaceGold = (int)(total_saleGold * sellPlaceRate);
         // With the figures above: 5000 - 2000 + 500 + 250 = 3750.
-        Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KKKGNNGRUUFNS = 
+        Singleton<CompanyManager>.Instance.m_MyCompanyInfo.TotalSales = 
             Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SaleGold
             - Singleton<CompanyManager>.Instance.m_MyCompanyInfo.MakeGold
             + Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ThiefGold

@@ -53,7 +53,7 @@ public class SkillContent : MonoBehaviour
 		}
 
 		// The lock label shows only while the company's product level is below openLevel.
-		if (CompanyManager.Instance.m_MyCompanyInfo.productLevel < data.openLevel)
+		if (CompanyManager.Instance.m_MyCompanyInfo.ProductLevel < data.openLevel)
 		{
 			lb_Equip.gameObject.SetActive(true);
 		}

@@ -25,7 +25,7 @@ public class TargetContent : MonoBehaviour
 	public void Refresh()
 	{
 		// Both branches set the same name, so only the button state depends on the level.
-		if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < this.data.needLevel)
+		if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < this.data.needLevel)
 		{
 			this.btn_This.GetComponent<UIButton>().isEnabled = false;
 			this.lb_Target.text = Singleton<TableDataManager>.Instance.GetLocalizeText(this.data.nameLI);

@@ -94,7 +94,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 		{
 			// The office tutorial only makes sense at office level one; otherwise it is marked
 			// finished and saved so it is not offered again.
-			if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.vbnvbcj != eOffice.LV1){
+			if(Singleton<CompanyManager>.Instance.m_MyCompanyInfo.Office != eOffice.LV1){
 				SetTutorialProgress(TutorialPrograss.None);
 				return;
 			}

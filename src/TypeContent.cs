@@ -46,7 +46,7 @@ public class TypeContent : MonoBehaviour
 			this.sp_Title.spriteName = typeTitleInfo.IconName;
 		}
 		// A type opens one level early: productLevel 5 is unblocked from level 4.
-		if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF < this.data.productLevel - 1)
+		if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < this.data.productLevel - 1)
 		{
 			this.go_Block.SetActive(true);
 			this.lb_Type.color = Singleton<UtilityTools>.Instance.GetNomalizeColor(235, 120, 120);
@@ -69,7 +69,7 @@ public class TypeContent : MonoBehaviour
 				return;
 			}
 			// At the opening level this flag stops the selection and shows a notice instead.
-			if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KLLKDSGLgF == this.data.productLevel - 1 && Singleton<CompanyManager>.Instance.m_MyCompanyInfo.isMnA)
+			if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel == this.data.productLevel - 1 && Singleton<CompanyManager>.Instance.m_MyCompanyInfo.isMnA)
 			{
 				Singleton<PopupManager>.Instance.pop_Check.Show(0x16D);
 				return;

@@ -145,7 +145,7 @@ public class WardrobeContent : MonoBehaviour
 		if (!Singleton<CompanyManager>.Instance.CheckGoods(data.buyType, data.buyCost))
 			return;
 
-		Singleton<CompanyManager>.Instance.TITIMSFDSNAJAKLNVN(data.buyType, -data.buyCost, false);
+		Singleton<CompanyManager>.Instance.AddGoods(data.buyType, -data.buyCost, false);
 		Singleton<NetworkManager>.Instance.Req_Costume_Buy(data.id, m_SawonData.id, Del_BuyCostume);
 	}
 

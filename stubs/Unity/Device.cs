@@ -6,14 +6,18 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 
-public static class Device
+public static partial class Device
 {
-    /// <summary>The active object of that name, or of a path ending in it; several of them is an error.</summary>
+    /// <summary>The active object of that name, or of a path ending in it; NAME#N is the Nth of several (from 1),
+    /// and several without a number is an error.</summary>
     public static GameObject Find(string name)
     {
+        int index = 0, mark = name.LastIndexOf('#');
+        if (mark > 0 && int.TryParse(name.Substring(mark + 1), out index)) name = name.Substring(0, mark);
         List<GameObject> found = Engine.AllObjects().Where(g => g.activeInHierarchy
             && (g.name == name || Engine.PathOf(g).EndsWith("/" + name))).ToList();
-        if (found.Count == 0) throw new ArgumentException("Nothing named '" + name + "' is on the screen.");
+        if (found.Count == 0 || index > found.Count) throw new ArgumentException("Nothing named '" + name + "' is on the screen.");
+        if (index > 0) return found[index - 1];
         if (found.Count > 1)
             throw new ArgumentException("'" + name + "' could be: " + string.Join(", ", found.Select(Engine.PathOf)));
         return found[0];
@@ -40,7 +44,10 @@ public static class Device
     public static void Type(string name, string text)
     {
         GameObject go = Find(name);
-        UIInput input = go.GetComponents<UIInput>().FirstOrDefault() ?? go.GetComponentInChildren<UIInput>();
+        UIInput input = go.GetComponents<UIInput>().FirstOrDefault();
+        UILabel label = go.GetComponents<UILabel>().FirstOrDefault();
+        if (input == null && label != null) { label.text = text; return; }
+        input = input ?? go.GetComponentInChildren<UIInput>();
         input.value = text;
         if (input.label != null) input.label.text = text;
     }

@@ -20,6 +20,8 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, Type[]> s_Scenes = new Dictionary<string, Type[]>();
         static readonly List<Tuple<Type, string, float>> s_AnimationEvents = new List<Tuple<Type, string, float>>();
+        static readonly List<Tuple<Type, string, int>> s_SceneLists = new List<Tuple<Type, string, int>>();
+        static readonly List<Tuple<Type, Action<Component>>> s_SceneSetups = new List<Tuple<Type, Action<Component>>>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         static string s_PendingScene;
 
@@ -41,17 +43,30 @@ namespace UnityEngine
             s_AnimationEvents.Add(Tuple.Create(type, method, delay));
         }
 
+        /// <summary>A list or array that the scene fills: the class's field gets that many objects, made as the wiring makes a field's.</summary>
+        public static void DeclareSceneList(Type type, string field, int count)
+        {
+            s_SceneLists.Add(Tuple.Create(type, field, count));
+        }
+
+        /// <summary>What the scene's inspector sets on a class's object beyond its fields (an NGUI callback): run once it is wired.</summary>
+        public static void DeclareSceneSetup(Type type, Action<Component> setup)
+        {
+            s_SceneSetups.Add(Tuple.Create(type, setup));
+        }
+
         /// <summary>Destroys every object and forgets the registrations: a new world for the next run.</summary>
         public static void Reset()
         {
             foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
             s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
-            s_Scenes.Clear(); s_AnimationEvents.Clear(); Errors.Clear();
+            s_Scenes.Clear(); s_AnimationEvents.Clear(); s_SceneLists.Clear(); s_SceneSetups.Clear(); Errors.Clear();
             s_PendingScene = null; ActiveScene = ""; FrameCount = 0;
             Time.Reset();
             Input.Reset();
             Application.Reset();
             PlayerPrefs.DeleteAll();
+            GooglePlayGames.PlayGamesPlatform.ResetStandIn();
         }
 
         // ---- the frame -------------------------------------------------------------------------
@@ -167,7 +182,11 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 s_Behaviours.Add(mb);
-                if (type.Assembly != typeof(Engine).Assembly) Wire(mb, mb, 0);
+                if (type.Assembly != typeof(Engine).Assembly)
+                {
+                    Wire(mb, go, 0);
+                    foreach (var setup in s_SceneSetups) if (setup.Item1.IsInstanceOfType(mb)) setup.Item2(mb);
+                }
                 if (go.activeInHierarchy) Awaken(mb);
             }
             return c;
@@ -276,16 +295,32 @@ namespace UnityEngine
         }
 
         /// <summary>Gives each null serialized field the object that the scene would have given it.</summary>
-        static void Wire(object target, MonoBehaviour owner, int depth)
+        static void Wire(object target, GameObject go, int depth)
         {
-            GameObject go = owner.gameObject;
+            var given = new HashSet<Component>();
             foreach (FieldInfo f in Fields(target.GetType()))
             {
                 Type ft = f.FieldType;
                 object value = f.GetValue(target);
+                var declared = s_SceneLists.FirstOrDefault(l => l.Item1.IsInstanceOfType(target) && l.Item2 == f.Name);
+                if (declared != null && (value == null || ((IList)value).Count == 0))
+                {
+                    Type element = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                    IList items = ft.IsArray ? Array.CreateInstance(element, declared.Item3) : (IList)(value ?? Activator.CreateInstance(ft));
+                    for (int i = 0; i < declared.Item3; i++)
+                    {
+                        Transform child = Child(go, f.Name + "_" + i);
+                        object item = element == typeof(GameObject) ? child.gameObject : element == typeof(Transform) ? (object)child
+                            : typeof(Component).IsAssignableFrom(element) ? child.gameObject.AddComponent(element) : Activator.CreateInstance(element, true);
+                        if (!(item is Object)) Wire(item, child.gameObject, depth + 1);
+                        if (ft.IsArray) items[i] = item; else items.Add(item);
+                    }
+                    f.SetValue(target, items);
+                    continue;
+                }
                 if (value is Object uo ? uo != null : value != null)
                 {
-                    if (depth < 4 && IsSerializableClass(ft)) Wire(value, owner, depth + 1);
+                    if (depth < 4 && IsSerializableClass(ft)) Wire(value, go, depth + 1);
                     continue;
                 }
                 if (ft == typeof(GameObject)) f.SetValue(target, Child(go, f.Name).gameObject);
@@ -295,18 +330,27 @@ namespace UnityEngine
                     Component found = null;
                     if (ft.Assembly != typeof(Engine).Assembly)
                     {
-                        IEnumerable<Component> scope = InInstance(go)
-                            ? go.transform.root.gameObject.GetComponentsInChildren<Component>(true)
+                        GameObject instance = InstanceRoot(go);
+                        IEnumerable<Component> scope = instance != null
+                            ? instance.GetComponentsInChildren<Component>(true)
                             : AllComponents(ft, true);
-                        found = scope.FirstOrDefault(c => ft.IsInstanceOfType(c) && !c.m_Destroyed);
+                        found = scope.FirstOrDefault(c => ft.IsInstanceOfType(c) && !c.m_Destroyed && !given.Contains(c));
                     }
-                    f.SetValue(target, found ?? Child(go, f.Name).gameObject.AddComponent(ft));
+                    if (found == null)
+                    {
+                        // A screen that opens itself on request is saved hidden in the scene.
+                        GameObject child = Child(go, f.Name).gameObject;
+                        if (ft.Assembly != typeof(Engine).Assembly && ft.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.Name == "Show")) child.m_Active = false;
+                        found = child.AddComponent(ft);
+                    }
+                    given.Add(found);
+                    f.SetValue(target, found);
                 }
                 else if (depth < 4 && IsSerializableClass(ft))
                 {
                     object inner = Activator.CreateInstance(ft, true);
                     f.SetValue(target, inner);
-                    Wire(inner, owner, depth + 1);
+                    Wire(inner, go, depth + 1);
                 }
             }
         }
@@ -318,10 +362,11 @@ namespace UnityEngine
                 && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
         }
 
-        static bool InInstance(GameObject go)
+        /// <summary>The nearest copy made by Instantiate that holds the object: a prefab's parts are its own.</summary>
+        static GameObject InstanceRoot(GameObject go)
         {
-            for (Transform t = go.transform; t != null; t = t.parent) if (t.gameObject.m_IsInstance) return true;
-            return false;
+            for (Transform t = go.transform; t != null; t = t.parent) if (t.gameObject.m_IsInstance) return t.gameObject;
+            return null;
         }
 
         static Transform Child(GameObject parent, string name)

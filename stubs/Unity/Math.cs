@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Vector2
+    public partial struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -13,7 +13,7 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
-    public struct Vector3
+    public partial struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -41,7 +41,7 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
-    public struct Quaternion
+    public partial struct Quaternion
     {
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -58,6 +58,14 @@ namespace UnityEngine
             double h = angle * Math.PI / 360.0;
             Vector3 n = axis.normalized * (float)Math.Sin(h);
             return new Quaternion(n.x, n.y, n.z, (float)Math.Cos(h));
+        }
+        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+        {
+            Vector3 a = from.normalized, b = to.normalized;
+            Vector3 axis = new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+            float dot = Mathf.Clamp(a.x * b.x + a.y * b.y + a.z * b.z, -1f, 1f);
+            if (axis.magnitude < 1e-5f) return dot > 0 ? identity : AngleAxis(180f, Mathf.Abs(a.x) < 0.9f ? Vector3.right : Vector3.up);
+            return AngleAxis((float)(Math.Acos(dot) * 180 / Math.PI), axis);
         }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -87,7 +95,7 @@ namespace UnityEngine
         static float Wrap(float a) { a = (float)Math.Round(a, 3) % 360f; return a < 0 ? a + 360f : a; }
     }
 
-    public struct Color
+    public partial struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -98,7 +106,7 @@ namespace UnityEngine
         public override string ToString() { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
     }
 
-    public static class Mathf
+    public static partial class Mathf
     {
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
@@ -107,7 +115,7 @@ namespace UnityEngine
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
     }
 
-    public static class Random
+    public static partial class Random
     {
         static readonly System.Random s_Random = new System.Random();
         /// <summary>Integers: the upper bound is left out.</summary>

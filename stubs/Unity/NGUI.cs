@@ -4,12 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class UIRect : MonoBehaviour
+public partial class UIRect : MonoBehaviour
 {
     public virtual float alpha { get; set; } = 1f;
 }
 
-public class UIWidget : UIRect
+public partial class UIWidget : UIRect
 {
     public Color color = Color.white;
     public int depth;
@@ -18,7 +18,7 @@ public class UIWidget : UIRect
     public Vector2 localSize { get { return new Vector2(width, height); } }
 }
 
-public class UILabel : UIWidget
+public partial class UILabel : UIWidget
 {
     public enum Effect { None, Shadow, Outline, Outline8 }
     public string text = "";
@@ -28,30 +28,30 @@ public class UILabel : UIWidget
     public Effect effectStyle;
 }
 
-public class UIBasicSprite : UIWidget
+public partial class UIBasicSprite : UIWidget
 {
     public enum Flip { Nothing, Horizontally, Vertically, Both }
     public Flip flip;
     public float fillAmount = 1f;
 }
 
-public class UISprite : UIBasicSprite
+public partial class UISprite : UIBasicSprite
 {
     public string spriteName = "";
 }
 
-public class UITexture : UIBasicSprite
+public partial class UITexture : UIBasicSprite
 {
     public Texture mainTexture;
 }
 
-public class UIPanel : UIRect
+public partial class UIPanel : UIRect
 {
     public int depth;
 }
 
 /// <summary>Lays its active children out in cells, a row of maxPerLine at a time (0: one line).</summary>
-public class UIGrid : MonoBehaviour
+public partial class UIGrid : MonoBehaviour
 {
     public enum Arrangement { Horizontal, Vertical }
     public Arrangement arrangement;
@@ -77,31 +77,32 @@ public class UIGrid : MonoBehaviour
     }
 }
 
-public class UIScrollView : MonoBehaviour
+public partial class UIScrollView : MonoBehaviour
 {
     public void ResetPosition() { transform.localPosition = Vector3.zero; }
 }
 
-public class UICenterOnChild : MonoBehaviour
+public partial class UICenterOnChild : MonoBehaviour
 {
     public GameObject centeredObject { get; private set; }
     public void CenterOn(Transform target) { centeredObject = target == null ? null : target.gameObject; }
+    public void Recenter() { CenterOn(transform.childCount > 0 ? transform.GetChild(0) : null); }
 }
 
 /// <summary>A button: while it is not enabled a tap does nothing.</summary>
-public class UIButton : MonoBehaviour
+public partial class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
 }
 
-public class UIInput : MonoBehaviour
+public partial class UIInput : MonoBehaviour
 {
     public string value = "";
     public UILabel label;
 }
 
 /// <summary>The callbacks of a touch on its object; Device.Tap calls onClick.</summary>
-public class UIEventListener : MonoBehaviour
+public partial class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
@@ -115,10 +116,12 @@ public class UIEventListener : MonoBehaviour
 }
 
 /// <summary>Moves its value from `from` to `to` over `duration` of game time, then calls onFinished.</summary>
-public abstract class UITweener : MonoBehaviour
+public abstract partial class UITweener : MonoBehaviour
 {
     public float duration = 1f, delay;
     public List<Action> onFinished = new List<Action>();
+    public GameObject eventReceiver;
+    public string callWhenFinished;
     float m_Time;
     bool m_Forward = true;
 
@@ -140,17 +143,18 @@ public abstract class UITweener : MonoBehaviour
             enabled = false;
             m_Time = 0f;
             foreach (Action a in onFinished.ToList()) a();
+            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished);
         }
     }
 }
 
-public class TweenPosition : UITweener
+public partial class TweenPosition : UITweener
 {
     public Vector3 from, to;
     protected override void OnUpdate(float f) { transform.localPosition = from + (to - from) * f; }
 }
 
-public class TweenAlpha : UITweener
+public partial class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
     protected override void OnUpdate(float f)
@@ -160,7 +164,7 @@ public class TweenAlpha : UITweener
     }
 }
 
-public static class NGUITools
+public static partial class NGUITools
 {
     public static Camera FindCameraForLayer(int layer) { return UnityEngine.Object.FindObjectOfType<Camera>(); }
 }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Object
+    public partial class Object
     {
         static int s_NextID;
         readonly int m_ID = ++s_NextID;
@@ -64,7 +64,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.AllComponents(typeof(T), false).Cast<T>().ToArray(); }
     }
 
-    public sealed class GameObject : Object
+    public sealed partial class GameObject : Object
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_Active = true;
@@ -174,7 +174,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
     }
 
-    public class Component : Object
+    public partial class Component : Object
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
@@ -193,7 +193,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
-    public class Behaviour : Component
+    public partial class Behaviour : Component
     {
         internal bool m_Enabled = true;
         public bool enabled
@@ -210,7 +210,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
-    public class Coroutine
+    public partial class Coroutine
     {
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal MonoBehaviour m_Owner;
@@ -220,7 +220,7 @@ namespace UnityEngine
         internal bool m_Done;
     }
 
-    public class MonoBehaviour : Behaviour
+    public partial class MonoBehaviour : Behaviour
     {
         internal bool m_Awoken, m_Started;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();

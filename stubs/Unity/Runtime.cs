@@ -7,7 +7,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public static class Time
+    public static partial class Time
     {
         public static float timeScale = 1f;
         public static float time { get; private set; }
@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Escape = 27, F = 102, F5 = 286 }
 
-    public static class Input
+    public static partial class Input
     {
         static readonly HashSet<KeyCode> s_QueuedKeys = new HashSet<KeyCode>(), s_Keys = new HashSet<KeyCode>();
         static bool s_QueuedTap, s_Tap;
@@ -49,7 +49,7 @@ namespace UnityEngine
         internal static void Reset() { s_QueuedKeys.Clear(); s_Keys.Clear(); s_QueuedTap = s_Tap = false; }
     }
 
-    public static class Debug
+    public static partial class Debug
     {
         /// <summary>Where the log goes; null keeps it quiet. Errors go to standard error in any case.</summary>
         public static TextWriter Output;
@@ -74,7 +74,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { English = 10, Korean = 23 }
 
-    public static class Application
+    public static partial class Application
     {
         /// <summary>Set when the game asks to end; the start stops its loop.</summary>
         public static bool HasQuit { get; internal set; }
@@ -91,7 +91,7 @@ namespace UnityEngine
         internal static void Reset() { HasQuit = false; OpenedURLs.Clear(); }
     }
 
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
         public static void SetString(string key, string value) { s_Values[key] = value; }
@@ -108,15 +108,19 @@ namespace UnityEngine
         public static void Save() { }
     }
 
-    public class TextAsset : Object
+    public partial class TextAsset : Object
     {
         public string text { get; internal set; }
     }
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
-    public class Sprite : Object { }
+    public partial class Texture : Object { }
+    public partial class Texture2D : Texture { }
+    public partial class Sprite : Object
+    {
+        public Rect rect;
+        public Bounds bounds;
+    }
 
-    public static class Resources
+    public static partial class Resources
     {
         /// <summary>Where src/Resources is copied beside the build.</summary>
         public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -140,16 +144,27 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction
+    public partial class YieldInstruction { }
+    public partial class WaitForSeconds : YieldInstruction
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
+    public partial class WaitForEndOfFrame : YieldInstruction { }
+    public partial class WaitForFixedUpdate : YieldInstruction { }
 
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+    public static partial class LayerMask
+    {
+        static readonly List<string> s_Layers = new List<string> { "Default" };
+        public static int NameToLayer(string layerName)
+        {
+            if (!s_Layers.Contains(layerName)) s_Layers.Add(layerName);
+            return s_Layers.IndexOf(layerName);
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public partial class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public partial class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public partial class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Class)] public partial class ExecuteInEditMode : Attribute { }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> m_Children = new List<Transform>();
         Transform m_Parent;
@@ -83,7 +83,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.FromToRotation(Vector3.forward, value); } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)

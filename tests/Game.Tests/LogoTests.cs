@@ -25,7 +25,6 @@ public class LogoTests
         Assert.True(logo.LOGO.gameObject.activeSelf);
         Assert.True(Engine.RunUntil(() => !logo.LOGO.gameObject.activeSelf, 1.5f));
         Assert.True(logo.go_Loading.activeSelf);
-        Engine.Run(0.1f);
-        Assert.Contains(Debug.Lines, l => l.Contains("Scene 'TableLoad'"));
+        Assert.True(Engine.RunUntil(() => Engine.ActiveScene == "TableLoad", 0.2f));
     }
 }

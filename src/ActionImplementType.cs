@@ -1,0 +1,6 @@
+public enum ActionImplementType
+{
+    Sit,
+    Stand,
+    Etc
+}

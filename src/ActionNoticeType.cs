@@ -1,0 +1,6 @@
+public enum ActionNoticeType
+{
+    None = -1,
+    ZZZ,
+    DREAM
+}

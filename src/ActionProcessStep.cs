@@ -1,0 +1,6 @@
+public enum ActionProcessStep
+{
+    StanbyState,
+    PlanState,
+    SellState
+}

@@ -1,0 +1,6 @@
+public enum ActionStateType
+{
+    Idle,
+    Normal,
+    Satisfy
+}

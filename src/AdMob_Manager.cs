@@ -1,0 +1,40 @@
+using UnityEngine;
+using System;
+using GoogleMobileAds.Api;
+
+/// <summary>
+/// The full-screen ad (AdMob) shown between sales: one ad is loaded ahead, shown on request, and the
+/// next one is loaded when it closes.
+/// </summary>
+public class AdMob_Manager : Singleton<AdMob_Manager>
+{
+    // AdMob's unit for test interstitials.
+    const string m_AdUnitID = "ca-app-pub-3940256099942544/1033173712";
+
+    InterstitialAd m_Interstitial;
+
+    void Awake()
+    {
+        RequestInterstitial();
+    }
+
+    void RequestInterstitial()
+    {
+        m_Interstitial = new InterstitialAd(m_AdUnitID);
+        m_Interstitial.OnAdClosed += HandleAdClosed;
+        m_Interstitial.LoadAd(new AdRequest.Builder().Build());
+    }
+
+    void HandleAdClosed(object sender, EventArgs args)
+    {
+        RequestInterstitial();
+    }
+
+    public static void AdMob_FullAd_Show()
+    {
+        if (Instance.m_Interstitial.IsLoaded())
+        {
+            Instance.m_Interstitial.Show();
+        }
+    }
+}

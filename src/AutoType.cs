@@ -1,0 +1,5 @@
+public enum AutoType
+{
+    Dev = 0,
+    Sale
+}

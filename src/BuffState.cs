@@ -1,0 +1,6 @@
+public enum BuffState
+{
+    Event,
+    Skill,
+    ObjectAction
+}

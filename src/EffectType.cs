@@ -1,0 +1,19 @@
+public enum EffectType
+{
+    None,
+    HP_Recovery,
+    Dev_Speed_Plus,
+    Dev_Speed_Minus,
+    Dev_Score_Plus,
+    Dev_Score_Minus,
+    Sale_Speed_Plus,
+    Sale_Speed_Minus,
+    Sale_Score_Plus,
+    Sale_Score_Minus,
+    Skill_Dev1,
+    Skill_Dev2,
+    Skill_Dev3,
+    Skill_Sale1,
+    Skill_Sale2,
+    Skill_Sale3
+}

@@ -1,0 +1,9 @@
+public enum FaceKind
+{
+    Default,
+    Smile,
+    Surprise,
+    Angry,
+    Sad,
+    Sleepy
+}

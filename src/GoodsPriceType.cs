@@ -1,0 +1,6 @@
+public enum GoodsPriceType
+{
+    Gold,
+    Cash,
+    RealMoney
+}

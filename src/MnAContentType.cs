@@ -1,0 +1,5 @@
+public enum MnAContentType
+{
+    Main,
+    Sub
+}

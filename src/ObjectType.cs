@@ -1,0 +1,9 @@
+public enum ObjectType
+{
+    Kiosk,
+    TV,
+    Pot,
+    IceBox,
+    Printer,
+    Water
+}

@@ -1,0 +1,9 @@
+public enum OfficeTabType
+{
+    None,
+    Product,
+    Sawon,
+    Sales,
+    Disposition,
+    Auto
+}

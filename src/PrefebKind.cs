@@ -1,0 +1,5 @@
+public enum PrefebKind
+{
+    Man_01,
+    Woman_01
+}

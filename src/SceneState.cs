@@ -1,0 +1,6 @@
+public enum SceneState
+{
+    Logo,
+    LoadScene,
+    InGame
+}

@@ -1,0 +1,5 @@
+public enum StartUI_State
+{
+    Plan,
+    Sell
+}

@@ -1,0 +1,8 @@
+public enum TutorialPrograss
+{
+    None,
+    Basic,
+    Office,
+    SalePlace,
+    MnA
+}

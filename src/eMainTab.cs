@@ -1,0 +1,6 @@
+public enum eMainTab
+{
+    Office,
+    MnA,
+    Shop
+}

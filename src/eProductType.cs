@@ -1,0 +1,19 @@
+public enum eProductType
+{
+    RoadSideService,
+    Food,
+    DailySupplies,
+    Makeup,
+    BabySupplies,
+    Leisure,
+    Toy,
+    Cloth,
+    Furniture,
+    Electronic,
+    LargeHomeAppliances,
+    Computer,
+    CarSupplies,
+    Robot,
+    Bio,
+    Software
+}

@@ -1,0 +1,12 @@
+public enum eRank
+{
+    Intern,
+    Sawon,
+    Juim,
+    Daeri,
+    Gwajang,
+    Chajang,
+    Bujang,
+    Isa,
+    Sajang
+}
