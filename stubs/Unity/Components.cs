@@ -131,6 +131,8 @@ namespace UnityEngine
     {
         public float normalizedTime { get; internal set; }
         public int fullPathHash { get; internal set; }
+        /// <summary>No clip is in the build, so no state loops.</summary>
+        public bool loop { get; internal set; }
     }
 
     /// <summary>The animator: its parameters, and the state that they select.</summary>
@@ -140,8 +142,8 @@ namespace UnityEngine
         float m_StateStart;
         public void SetInteger(string name, int value) { m_Parameters[name] = value; m_StateStart = Time.time; }
         public int GetInteger(string name) { return m_Parameters.TryGetValue(name, out object v) ? (int)v : 0; }
-        public void SetTrigger(string name) { m_Parameters[name] = true; m_StateStart = Time.time; }
-        public void Play(string stateName) { m_Parameters["state"] = stateName; m_StateStart = Time.time; }
+        /// <summary>Plays the state from normalizedTime (a clip lasts one second, as every clip here).</summary>
+        public void Play(string stateName, int layer, float normalizedTime) { m_Parameters["state"] = stateName; m_StateStart = Time.time - normalizedTime; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo { normalizedTime = Time.time - m_StateStart, fullPathHash = GetInteger("State") };

@@ -66,6 +66,7 @@ namespace UnityEngine
             Input.Reset();
             Application.Reset();
             PlayerPrefs.DeleteAll();
+            Debug.Lines.Clear();
             GooglePlayGames.PlayGamesPlatform.ResetStandIn();
         }
 

@@ -189,6 +189,11 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            return gameObject.GetComponentsInChildren<Component>(includeInactive).Where(c => type.IsInstanceOfType(c)).ToArray();
+        }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }

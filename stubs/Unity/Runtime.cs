@@ -150,6 +150,13 @@ namespace UnityEngine
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
+    /// <summary>The phone draws no picture: a capture records the file name it was taken under.</summary>
+    public static class ScreenCapture
+    {
+        public static readonly List<string> Taken = new List<string>();
+        public static void CaptureScreenshot(string filename) { Taken.Add(filename); }
+    }
+
     public partial class WaitForEndOfFrame : YieldInstruction { }
     public partial class WaitForFixedUpdate : YieldInstruction { }
 
