@@ -56,6 +56,7 @@ public partial class GameServer
                     SI = StartStaff.SI, SA = StartStaff.SA, SB = StartStaff.SB, SC = StartStaff.SC, SD = StartStaff.SD, SE = StartStaff.SE,
                     SF = StartStaff.SF, SG = StartStaff.SG, SH = StartStaff.SH, SJ = StartStaff.SJ, SK = StartStaff.SK,
                 });
+                AddCostume(c.Staff[0], StartStaff.SK);
                 foreach (int id in StartObjects) c.Objects[(id - 1818000) / 1000] = id;
                 c.SalePlaces.Add(StartSalePlace);
                 Companies.RemoveAll(x => x.Email == c.Email);
@@ -120,11 +121,14 @@ public partial class GameServer
                 SetStats(s, q);
                 s.SJ = q["SJ"]?.GetValue<bool>() ?? false;
                 s.SK = Int(q, "SK");
+                // the hire owns the clothes that he comes in
+                if (s.Costumes.All(x => x.SN != s.SK)) AddCostume(s, s.SK);
                 return StaffReply(me);
             }
-            case 17: { Staff s = StaffOf(me, q); s.SB = Int(q, "SB"); SetStats(s, q); return StaffReply(me); }
-            case 16: { Staff s = StaffOf(me, q); s.SA = Int(q, "SA"); SetStats(s, q); return StaffReply(me); }
-            case 15: { Staff s = StaffOf(me, q); s.SC = Int(q, "SC"); SetStats(s, q); return StaffReply(me); }
+            // training, promotion and hobby send what they add: years, ranks or hobbies, and the stats gained
+            case 17: { Staff s = StaffOf(me, q); s.SB += Int(q, "SB"); AddStats(s, q); return StaffReply(me); }
+            case 16: { Staff s = StaffOf(me, q); s.SA += Int(q, "SA"); AddStats(s, q); return StaffReply(me); }
+            case 15: { Staff s = StaffOf(me, q); s.SC += Int(q, "SC"); AddStats(s, q); return StaffReply(me); }
             case 14: { Staff s = StaffOf(me, q); s.SJ = q["SJ"]?.GetValue<bool>() ?? false; return StaffReply(me); }
             case 18: return StaffReply(me);
             case 40:
@@ -137,8 +141,7 @@ public partial class GameServer
             case 34:
             {
                 Staff s = StaffOf(me, q);
-                int pk = Companies.SelectMany(x => x.Staff).SelectMany(x => x.Costumes).Select(x => x.SM).DefaultIfEmpty(0).Max() + 1;
-                s.Costumes.Add(new Costume { SM = pk, SN = Int(q, "SN") });
+                AddCostume(s, Int(q, "SN"));
                 JsonObject r = Result(1000);
                 r["GROUPO"] = Costumes(s);
                 return r;
@@ -343,6 +346,17 @@ public partial class GameServer
     static void SetStats(Staff s, JsonObject q)
     {
         s.SD = Int(q, "SD"); s.SE = Int(q, "SE"); s.SF = Int(q, "SF"); s.SG = Int(q, "SG"); s.SH = Int(q, "SH");
+    }
+
+    void AddCostume(Staff s, int id)
+    {
+        int pk = Companies.SelectMany(x => x.Staff).SelectMany(x => x.Costumes).Select(x => x.SM).DefaultIfEmpty(0).Max() + 1;
+        s.Costumes.Add(new Costume { SM = pk, SN = id });
+    }
+
+    static void AddStats(Staff s, JsonObject q)
+    {
+        s.SD += Int(q, "SD"); s.SE += Int(q, "SE"); s.SF += Int(q, "SF"); s.SG += Int(q, "SG"); s.SH += Int(q, "SH");
     }
 
     static JsonObject StaffReply(Company me)
