@@ -26,6 +26,8 @@ public static class Program
         Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "MakeStart", 2f);
         // The NGUI callback set in the inspector: the notice's tween calls EndTween when it finishes.
         Engine.DeclareSceneSetup(typeof(MoveNotice), c => ((MoveNotice)c).Tp.onFinished.Add(((MoveNotice)c).EndTween));
+        // The scene's Cheat object has its cheats off (the touch-gold skip, HobbySelectPopup staying open).
+        Engine.DeclareSceneSetup(typeof(Cheat), c => ((Cheat)c).isUseCheat = false);
 
         // The lists that the scenes fill in the inspector.
         Engine.DeclareSceneList(typeof(TutorialUI), "ColliderSet", 4);

@@ -71,8 +71,8 @@ namespace GooglePlayGames
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            if (SignedIn) RecordedSteps[achievementID] = RecordedSteps.GetValueOrDefault(achievementID) + steps;
-            callback(SignedIn);
+            if (SignedIn && achievementID != null) RecordedSteps[achievementID] = RecordedSteps.GetValueOrDefault(achievementID) + steps;
+            callback(SignedIn && achievementID != null);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
