@@ -95,26 +95,26 @@ public class ProductTests
     {
         using (Phone phone = Signed("Cancel", s => s.StartGold = 300))
         {
-            for (int i = 0; i < 2; i++)
+            void CloseAtTheTargetStep()
             {
-                if (i == 0) phone.Tap("btn_Product");
+                phone.Tap("btn_Product");
                 phone.Tap("btn_This#1");
                 phone.Tap("btn_This#1");
                 Device.Type("btn_Input", "500");
                 phone.Tap("Production_MaterialSelect/btn_Confirm");
                 phone.Back();
                 phone.Tap("pop_UseGoods/btn_Confirm");
-                Assert.Equal(100, phone.Server.Find("Cancel@example.com").Gold);
-                if (i == 0)
-                {
-                    Assert.Equal(ProductStep.Plan_TypeSelect, Info.productStep);
-                    Assert.Null(Info.SelectType);
-                    Assert.False(Find<ProductMakeUI>().gameObject.activeSelf);
-                    phone.Tap("pop_Check/btn_Confirm");
-                    phone.Tap("btn_Product");
-                }
             }
+            CloseAtTheTargetStep();
+            Assert.Equal(100, phone.Server.Find("Cancel@example.com").Gold);
+            Assert.Equal(ProductStep.Plan_TypeSelect, Info.productStep);
+            Assert.Null(Info.SelectType);
+            Assert.False(Find<ProductMakeUI>().gameObject.activeSelf);
+            phone.Tap("pop_Check/btn_Confirm");
+
+            CloseAtTheTargetStep();
             Assert.True(Singleton<PopupManager>.Instance.pop_GoToShop.gameObject.activeSelf);
+            Assert.Equal(100, phone.Server.Find("Cancel@example.com").Gold);
             Assert.Equal(ProductStep.Plan_TargetSelect, Info.productStep);
         }
     }
