@@ -288,7 +288,7 @@ public class ProductTests
         using (Phone phone = Signed("Locked"))
         {
             phone.Tap("btn_Product");
-            phone.Tap("btn_This#2");
+            phone.Tap("btn_This#3");
             Assert.True(Singleton<PopupManager>.Instance.pop_Warning.gameObject.activeSelf);
             Assert.Equal(ProductStep.Plan_TypeSelect, Info.productStep);
             phone.Tap("pop_Warning/btn_Confirm");
