@@ -26,6 +26,8 @@ public static class Program
         Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "MakeStart", 2f);
         // The NGUI callback set in the inspector: the notice's tween calls EndTween when it finishes.
         Engine.DeclareSceneSetup(typeof(MoveNotice), c => ((MoveNotice)c).Tp.onFinished.Add(((MoveNotice)c).EndTween));
+        // The item list's help button opens the grade table of the chosen type (HelpPopup.Show).
+        Engine.DeclareSceneSetup(typeof(ItemSelectPopup), c => UIEventListener.Get(c.transform.Find("btn_Help").gameObject).onClick = go => Singleton<OfficeUI>.Instance.Popup_Help.Show());
 
         // The lists that the scenes fill in the inspector.
         Engine.DeclareSceneList(typeof(TutorialUI), "ColliderSet", 4);

@@ -8,8 +8,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class AdMob_Manager : Singleton<AdMob_Manager>
 {
-    // AdMob's unit for test interstitials.
-    const string m_AdUnitID = "ca-app-pub-3940256099942544/1033173712";
+    const string m_AdUnitID = "YOUR_ADMOB_INTERSTITIAL_ID";
 
     InterstitialAd m_Interstitial;
 

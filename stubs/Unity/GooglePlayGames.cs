@@ -63,16 +63,19 @@ namespace GooglePlayGames
 
         public void SignOut() { m_LocalUser.SignOut(); }
 
+        /// <summary>An achievement without an id is none that the service knows: it answers false and records nothing.</summary>
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            if (SignedIn) RecordedAchievements[achievementID] = Math.Max(progress, RecordedAchievements.GetValueOrDefault(achievementID));
-            callback(SignedIn);
+            bool known = SignedIn && achievementID != null;
+            if (known) RecordedAchievements[achievementID] = Math.Max(progress, RecordedAchievements.GetValueOrDefault(achievementID));
+            callback(known);
         }
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            if (SignedIn) RecordedSteps[achievementID] = RecordedSteps.GetValueOrDefault(achievementID) + steps;
-            callback(SignedIn);
+            bool known = SignedIn && achievementID != null;
+            if (known) RecordedSteps[achievementID] = RecordedSteps.GetValueOrDefault(achievementID) + steps;
+            callback(known);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)

@@ -113,7 +113,22 @@ namespace UnityEngine
         public string text { get; internal set; }
     }
     public partial class Texture : Object { }
-    public partial class Texture2D : Texture { }
+    /// <summary>The phone draws no picture: a texture read from the screen holds nothing, and its PNG is empty.</summary>
+    public partial class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void Apply() { }
+        public byte[] EncodeToPNG() { return new byte[0]; }
+    }
+    public enum TextureFormat { RGB24 }
+    /// <summary>The phone's screen: 720 x 1280, as the camera's aspect.</summary>
+    public static class Screen
+    {
+        public static int width { get { return 720; } }
+        public static int height { get { return 1280; } }
+    }
     public partial class Sprite : Object
     {
         public Rect rect;
@@ -150,13 +165,6 @@ namespace UnityEngine
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-    /// <summary>The phone draws no picture: a capture records the file name it was taken under.</summary>
-    public static class ScreenCapture
-    {
-        public static readonly List<string> Taken = new List<string>();
-        public static void CaptureScreenshot(string filename) { Taken.Add(filename); }
-    }
-
     public partial class WaitForEndOfFrame : YieldInstruction { }
     public partial class WaitForFixedUpdate : YieldInstruction { }
 
