@@ -126,9 +126,7 @@ public class ProductTests
         {
             PlanTo(phone, 1, 1, "500");
             Phone.Run(3);
-            phone.Tap("btn_TouchGold");
             Assert.Equal(ProductStep.Plan_Planing, Info.productStep);
-            Singleton<Cheat>.Instance.isUseCheat = true;
             phone.Tap("btn_TouchGold");
             Assert.Equal(ProductStep.Plan_Result, Info.productStep);
             Phone.Run(10);
