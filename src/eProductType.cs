@@ -1,8 +1,8 @@
 public enum eProductType
 {
     RoadSideService,
-    Food,
     DailySupplies,
+    Food,
     Makeup,
     BabySupplies,
     Leisure,

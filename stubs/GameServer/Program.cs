@@ -1,5 +1,7 @@
-// Stand-in for the game's server: `dotnet run --project stubs/GameServer -- PORT` serves http://127.0.0.1:PORT.
+// Stand-in for the game's server: `dotnet run --project stubs/GameServer -- PORT [Field=Value ...]` serves
+// http://127.0.0.1:PORT; each Field=Value sets that public field of the server (StartTutorial=0, StartGold=50000).
 using System;
+using System.Linq;
 using System.Threading;
 
 public static class ServerStart
@@ -9,6 +11,8 @@ public static class ServerStart
         int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
         using (var server = new GameServer(port))
         {
+            foreach (string[] kv in args.Skip(1).Select(a => a.Split('=')))
+                typeof(GameServer).GetField(kv[0]).SetValue(server, Convert.ChangeType(kv[1], typeof(GameServer).GetField(kv[0]).FieldType));
             Console.WriteLine("game server stand-in on " + server.Url);
             Thread.Sleep(Timeout.Infinite);
         }

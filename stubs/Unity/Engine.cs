@@ -22,6 +22,8 @@ namespace UnityEngine
         static readonly List<Tuple<Type, string, float>> s_AnimationEvents = new List<Tuple<Type, string, float>>();
         static readonly List<Tuple<Type, string, int>> s_SceneLists = new List<Tuple<Type, string, int>>();
         static readonly List<Tuple<Type, Action<Component>>> s_SceneSetups = new List<Tuple<Type, Action<Component>>>();
+        // The game-class parts that the wiring made as an object's own children: no other object is given them.
+        static readonly HashSet<Component> s_OwnParts = new HashSet<Component>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         static string s_PendingScene;
 
@@ -60,7 +62,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
             s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
-            s_Scenes.Clear(); s_AnimationEvents.Clear(); s_SceneLists.Clear(); s_SceneSetups.Clear(); Errors.Clear();
+            s_Scenes.Clear(); s_AnimationEvents.Clear(); s_SceneLists.Clear(); s_SceneSetups.Clear(); s_OwnParts.Clear(); Errors.Clear();
             s_PendingScene = null; ActiveScene = ""; FrameCount = 0;
             Time.Reset();
             Input.Reset();
@@ -335,7 +337,8 @@ namespace UnityEngine
                         IEnumerable<Component> scope = instance != null
                             ? instance.GetComponentsInChildren<Component>(true)
                             : AllComponents(ft, true);
-                        found = scope.FirstOrDefault(c => ft.IsInstanceOfType(c) && !c.m_Destroyed && !given.Contains(c));
+                        found = scope.FirstOrDefault(c => ft.IsInstanceOfType(c) && !c.m_Destroyed && !given.Contains(c)
+                            && (!s_OwnParts.Contains(c) || go.transform.IsChildOf(c.transform)));
                     }
                     if (found == null)
                     {
@@ -343,6 +346,7 @@ namespace UnityEngine
                         GameObject child = Child(go, f.Name).gameObject;
                         if (ft.Assembly != typeof(Engine).Assembly && ft.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.Name == "Show")) child.m_Active = false;
                         found = child.AddComponent(ft);
+                        s_OwnParts.Add(found);
                     }
                     given.Add(found);
                     f.SetValue(target, found);
