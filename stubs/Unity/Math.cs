@@ -119,7 +119,8 @@ namespace UnityEngine
 
     public static partial class Random
     {
-        static readonly System.Random s_Random = new System.Random();
+        static System.Random s_Random = new System.Random();
+        public static void InitState(int seed) { s_Random = new System.Random(seed); }
         /// <summary>Integers: the upper bound is left out.</summary>
         public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
         /// <summary>Floats: both bounds can come out.</summary>

@@ -35,6 +35,7 @@ public sealed class Phone : IDisposable
     {
         Environment.SetEnvironmentVariable("PLAYER_ID", player);
         Engine.Reset();
+        UnityEngine.Random.InitState(1);
         MainManager.InGamePause = false;
         Program.Register();
         SceneManager.LoadScene("Logo");
@@ -63,7 +64,7 @@ public sealed class Phone : IDisposable
     public static void Until(Func<bool> condition, float seconds)
     {
         if (!Engine.RunUntil(condition, seconds))
-            throw new TimeoutException("not reached in " + seconds + " s; errors: " + string.Join(" | ", Engine.Errors.Select(e => e.Message)));
+            throw new TimeoutException("not reached in " + seconds + " s; errors: " + string.Join(" | ", Engine.Errors.Select(e => e.Message)) + "\n" + Device.Look());
     }
 
     public static string Screen { get { return Device.Look(); } }

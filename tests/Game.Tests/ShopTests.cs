@@ -231,7 +231,11 @@ public class ShopTests
             Device.Type("btn_Input", "50");
             phone.Tap("Production_MaterialSelect/btn_Confirm");
             phone.Tap("btn_This#1");
-            Phone.Until(() => Phone.Company.productStep == ProductStep.Plan_Result, 120);
+            Phone.Until(() =>
+            {
+                if (Singleton<PopupManager>.Instance.pop_EventNormal.gameObject.activeSelf) Device.Tap("pop_EventNormal/btn_Confirm");
+                return Phone.Company.productStep == ProductStep.Plan_Result;
+            }, 120);
             Phone.Run(3);
             phone.Tap("Plan_Result/btn_Start");
             Phone.Run(3);
