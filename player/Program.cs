@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: registers each scene's roots as the scene files would hold them, declares the
 /// animation events that the clips would send, loads "Logo", then runs frames and reads the
-/// player's lines: tap NAME, type NAME TEXT, back, wait SECONDS, look, quit.
+/// player's lines: tap NAME, type NAME TEXT, drag NAME X Y, back, wait SECONDS, look, quit.
 /// </summary>
 public static class Program
 {
@@ -66,11 +66,12 @@ public static class Program
                 {
                     case "tap": Device.Tap(words[1]); Run(1f); break;
                     case "type": Device.Type(words[1], words.Length > 2 ? words[2] : ""); Run(1f); break;
+                    case "drag": { string[] xy = words[2].Split(' '); Device.Drag(words[1], float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)); Run(1f); break; }
                     case "back": Device.Back(); Run(1f); break;
                     case "wait": Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
                     case "look": Console.Write(Device.Look()); break;
                     case "quit": return 0;
-                    default: Console.WriteLine("? tap NAME | type NAME TEXT | back | wait SECONDS | look | quit"); break;
+                    default: Console.WriteLine("? tap NAME | type NAME TEXT | drag NAME X Y | back | wait SECONDS | look | quit"); break;
                 }
             }
             catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)

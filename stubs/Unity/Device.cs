@@ -35,6 +35,16 @@ public static partial class Device
         if (listener != null && listener.onClick != null) listener.onClick(go);
     }
 
+    /// <summary>A finger dragged over the object by (x, y) pixels, then lifted: its NGUI drag, then its drag end.</summary>
+    public static void Drag(string name, float x, float y)
+    {
+        GameObject go = Find(name);
+        UIEventListener listener = go.GetComponents<UIEventListener>().FirstOrDefault();
+        if (listener == null) return;
+        if (listener.onDrag != null) listener.onDrag(go, new Vector2(x, y));
+        if (listener.onDragEnd != null) listener.onDragEnd(go);
+    }
+
     /// <summary>A touch on the screen where no button is.</summary>
     public static void Touch() { Input.QueueTap(); }
 

@@ -58,7 +58,8 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets the registrations: a new world for the next run.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
+            // Until none is left: what an OnDestroy makes as the world goes (a singleton asked for) goes too.
+            while (s_Roots.Count > 0) foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
             s_Roots.Clear(); s_Behaviours.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_DestroyQueue.Clear();
             s_Scenes.Clear(); s_AnimationEvents.Clear(); s_SceneLists.Clear(); s_SceneSetups.Clear(); Errors.Clear();
             s_PendingScene = null; ActiveScene = ""; FrameCount = 0;

@@ -134,8 +134,10 @@ namespace UnityEngine
                 string file = Path.Combine(Root, path + ".txt");
                 return File.Exists(file) ? new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) } : null;
             }
-            // Missing art: a blank placeholder named after the path.
-            if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = path };
+            // Missing art: a blank placeholder named after the path; a sprite the size of the screen
+            // (720 x 1280 pixels, 100 to a unit), since real art is never of no size.
+            if (systemTypeInstance == typeof(Sprite))
+                return new Sprite { name = path, rect = new Rect(0, 0, 720, 1280), bounds = new Bounds(Vector3.zero, new Vector3(7.2f, 12.8f, 0)) };
             if (typeof(Texture).IsAssignableFrom(systemTypeInstance)) return new Texture2D { name = path };
             var placeholder = new GameObject(path);
             Engine.RemoveRoot(placeholder);
