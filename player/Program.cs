@@ -56,7 +56,8 @@ public static class Program
                 if (Engine.ActiveScene != scene) Console.WriteLine("[scene " + (scene = Engine.ActiveScene) + "]");
             }
         }
-        Run(1f);
+        // The logo plays, then the title screen loads its tables and signs in.
+        Run(5f);
         string line;
         while (!Application.HasQuit && (line = Console.ReadLine()) != null)
         {
