@@ -26,6 +26,10 @@ public static class Program
         Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "MakeStart", 2f);
         // The NGUI callback set in the inspector: the notice's tween calls EndTween when it finishes.
         Engine.DeclareSceneSetup(typeof(MoveNotice), c => ((MoveNotice)c).Tp.onFinished.Add(((MoveNotice)c).EndTween));
+        // The battle's opening plays on over the office once the M&A tab closes: the scene holds it beside the tab, not in it.
+        Engine.DeclareSceneSetup(typeof(MnAUI), c => ((MnAUI)c).MnAStart.transform.SetParent(c.transform.parent, false));
+        // The settlement's close button calls MnACalculate.Hide, which saves the day.
+        Engine.DeclareSceneSetup(typeof(MnACalculate), c => UIEventListener.Get(c.transform.Find("btn_Close").gameObject).onClick = go => ((MnACalculate)c).Hide());
         // The item list's help button opens the grade table of the chosen type (HelpPopup.Show).
         Engine.DeclareSceneSetup(typeof(ItemSelectPopup), c => UIEventListener.Get(c.transform.Find("btn_Help").gameObject).onClick = go => Singleton<OfficeUI>.Instance.Popup_Help.Show());
 
