@@ -15,7 +15,7 @@ public static partial class Device
         int index = 0, mark = name.LastIndexOf('#');
         if (mark > 0 && int.TryParse(name.Substring(mark + 1), out index)) name = name.Substring(0, mark);
         List<GameObject> found = Engine.AllObjects().Where(g => g.activeInHierarchy
-            && (g.name == name || Engine.PathOf(g).EndsWith("/" + name))).ToList();
+            && (g.name == name || Engine.PathOf(g) == name || Engine.PathOf(g).EndsWith("/" + name))).ToList();
         if (found.Count == 0 || index > found.Count) throw new ArgumentException("Nothing named '" + name + "' is on the screen.");
         if (index > 0) return found[index - 1];
         if (found.Count > 1)
