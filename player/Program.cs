@@ -26,6 +26,8 @@ public static class Program
         Engine.DeclareAnimationEvent(typeof(MnA_BattleStart), "MakeStart", 2f);
         // The NGUI callback set in the inspector: the notice's tween calls EndTween when it finishes.
         Engine.DeclareSceneSetup(typeof(MoveNotice), c => ((MoveNotice)c).Tp.onFinished.Add(((MoveNotice)c).EndTween));
+        // The quest's notice fades out over its tween, which then closes it (else the clock stays stopped behind it).
+        Engine.DeclareSceneSetup(typeof(NoticePopup), c => { ((NoticePopup)c).tw_alpha_Quest.duration = 3f; ((NoticePopup)c).tw_alpha_Quest.onFinished.Add(((NoticePopup)c).Hide); });
         // The item list's help button opens the grade table of the chosen type (HelpPopup.Show).
         Engine.DeclareSceneSetup(typeof(ItemSelectPopup), c => UIEventListener.Get(c.transform.Find("btn_Help").gameObject).onClick = go => Singleton<OfficeUI>.Instance.Popup_Help.Show());
 

@@ -70,7 +70,7 @@ public class CompanyManager : Singleton<CompanyManager>
 		//퀘스트
 		public int TaskOriginID;
 		public int TaskParam;
-		public int RepeatCount;
+		public int RepeatCount { get { return ProductLevel; } }//반복 퀘스트 레벨: 제품 레벨
 
 		//인벤토리
 		public List<InvenInfo> List_InvenInfo = new System.Collections.Generic.List<InvenInfo>();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The last screen of a product: the item made and its grade. Selling the item of the next product
-/// level raises the level; confirming goes back to the type select for the next product.
+/// The last screen of a product: the item made and its grade. The sale counts for the quests; selling
+/// the item of the next product level raises the level; confirming goes back to the type select.
 /// </summary>
 public class EndProduct : MonoBehaviour
 {
@@ -26,6 +26,10 @@ public class EndProduct : MonoBehaviour
 		lb_Grade.text = parentScp.GetPlanStarText();
 
 		gameObject.SetActive(true);
+
+		Singleton<QuestManager>.Instance.CheckQuest_Sale(info.SelectItem.id);
+		Singleton<QuestManager>.Instance.CheckQuest_Sale_Repeat(info.SelectItem);
+		Singleton<QuestManager>.Instance.CheckQuest_BestSale(info.TotalSales);
 
 		// The level's item opens one level early (TypeContent, ItemContent); selling it raises the
 		// level, and LevelUpPopup shows once the server has it.
