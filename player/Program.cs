@@ -30,6 +30,8 @@ public static class Program
         Engine.DeclareSceneSetup(typeof(MnAUI), c => ((MnAUI)c).MnAStart.transform.SetParent(c.transform.parent, false));
         // The settlement's close button calls MnACalculate.Hide, which saves the day.
         Engine.DeclareSceneSetup(typeof(MnACalculate), c => UIEventListener.Get(c.transform.Find("btn_Close").gameObject).onClick = go => ((MnACalculate)c).Hide());
+        // The quest's notice fades out over its tween, which then closes it (else the clock stays stopped behind it).
+        Engine.DeclareSceneSetup(typeof(NoticePopup), c => { ((NoticePopup)c).tw_alpha_Quest.duration = 3f; ((NoticePopup)c).tw_alpha_Quest.onFinished.Add(((NoticePopup)c).Hide); });
         // The item list's help button opens the grade table of the chosen type (HelpPopup.Show).
         Engine.DeclareSceneSetup(typeof(ItemSelectPopup), c => UIEventListener.Get(c.transform.Find("btn_Help").gameObject).onClick = go => Singleton<OfficeUI>.Instance.Popup_Help.Show());
 
