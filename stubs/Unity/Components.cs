@@ -7,7 +7,7 @@ using System.Linq;
 namespace UnityEngine
 {
     /// <summary>A camera whose screen is its world: one unit is one pixel.</summary>
-    public partial class Camera : Behaviour
+    public class Camera : Behaviour
     {
         public float orthographicSize = 6.4f;
         public float aspect = 720f / 1280f;
@@ -15,22 +15,22 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) { return position - transform.position; }
     }
 
-    public partial struct Rect
+    public struct Rect
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Vector2 size { get { return new Vector2(width, height); } }
     }
 
-    public partial struct Bounds
+    public struct Bounds
     {
         public Vector3 center, size;
         public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
     }
 
-    public partial class Mesh : Object { }
+    public class Mesh : Object { }
 
-    public partial class Material : Object
+    public class Material : Object
     {
         public Color color = Color.white;
         readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
@@ -39,7 +39,7 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { m_Values[name] = value; }
     }
 
-    public partial class Renderer : Component
+    public class Renderer : Component
     {
         public bool enabled = true;
         public int sortingOrder;
@@ -48,34 +48,34 @@ namespace UnityEngine
         public Material material { get { return sharedMaterial; } set { m_Material = value; } }
     }
 
-    public partial class SpriteRenderer : Renderer
+    public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
     }
 
-    public partial class SkinnedMeshRenderer : Renderer
+    public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh;
         public Transform[] bones = new Transform[0];
     }
 
-    public partial class Collider2D : Behaviour
+    public class Collider2D : Behaviour
     {
         public Vector2 offset;
     }
 
-    public partial class BoxCollider2D : Collider2D
+    public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
     }
 
-    public partial struct RaycastHit2D
+    public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
     }
 
-    public static partial class Physics2D
+    public static class Physics2D
     {
         /// <summary>The active collider whose box holds the point.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
@@ -90,14 +90,14 @@ namespace UnityEngine
         }
     }
 
-    public partial class ParticleSystem : Component
+    public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 
-    public partial class AnimationState
+    public class AnimationState
     {
         /// <summary>No clip is in the build: every clip lasts one second.</summary>
         public float length = 1f;
@@ -107,7 +107,7 @@ namespace UnityEngine
     }
 
     /// <summary>The legacy animation player: the clip that plays and its time on the game clock.</summary>
-    public partial class Animation : Behaviour
+    public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         AnimationState m_Current;
@@ -127,16 +127,15 @@ namespace UnityEngine
         public void Stop() { m_Current = null; }
     }
 
-    public partial struct AnimatorStateInfo
+    public struct AnimatorStateInfo
     {
         public float normalizedTime { get; internal set; }
-        public int fullPathHash { get; internal set; }
         /// <summary>No clip is in the build, so no state loops.</summary>
         public bool loop { get; internal set; }
     }
 
     /// <summary>The animator: its parameters, and the state that they select.</summary>
-    public partial class Animator : Behaviour
+    public class Animator : Behaviour
     {
         readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
         float m_StateStart;
@@ -146,7 +145,7 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime) { m_Parameters["state"] = stateName; m_StateStart = Time.time - normalizedTime; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { normalizedTime = Time.time - m_StateStart, fullPathHash = GetInteger("State") };
+            return new AnimatorStateInfo { normalizedTime = Time.time - m_StateStart };
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 
-public static partial class Device
+public static class Device
 {
     /// <summary>The active object of that name, or of a path ending in it; NAME#N is the Nth of several (from 1),
     /// and several without a number is an error.</summary>

@@ -591,10 +591,6 @@ namespace UnityEngine
         {
             s_Invokes.RemoveAll(i => i.Owner == owner && !i.Animation && (method == null || i.Method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Any(i => i.Owner == owner && !i.Animation && (method == null || i.Method == method));
-        }
 
         static void RunInvokes()
         {

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public partial struct Vector2
+    public struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
@@ -13,7 +13,7 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
-    public partial struct Vector3
+    public struct Vector3
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -41,7 +41,7 @@ namespace UnityEngine
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
-    public partial struct Quaternion
+    public struct Quaternion
     {
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -95,7 +95,7 @@ namespace UnityEngine
         static float Wrap(float a) { a = (float)Math.Round(a, 3) % 360f; return a < 0 ? a + 360f : a; }
     }
 
-    public partial struct Color
+    public struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
@@ -106,7 +106,7 @@ namespace UnityEngine
         public override string ToString() { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
     }
 
-    public static partial class Mathf
+    public static class Mathf
     {
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
@@ -117,7 +117,7 @@ namespace UnityEngine
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
     }
 
-    public static partial class Random
+    public static class Random
     {
         static System.Random s_Random = new System.Random();
         public static void InitState(int seed) { s_Random = new System.Random(seed); }
@@ -125,6 +125,5 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
         /// <summary>Floats: both bounds can come out.</summary>
         public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
-        public static float value { get { return (float)s_Random.NextDouble(); } }
     }
 }

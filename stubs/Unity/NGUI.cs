@@ -4,12 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public partial class UIRect : MonoBehaviour
+public class UIRect : MonoBehaviour
 {
     public virtual float alpha { get; set; } = 1f;
 }
 
-public partial class UIWidget : UIRect
+public class UIWidget : UIRect
 {
     public Color color = Color.white;
     public int depth;
@@ -18,7 +18,7 @@ public partial class UIWidget : UIRect
     public Vector2 localSize { get { return new Vector2(width, height); } }
 }
 
-public partial class UILabel : UIWidget
+public class UILabel : UIWidget
 {
     public enum Effect { None, Shadow, Outline, Outline8 }
     public string text = "";
@@ -28,30 +28,30 @@ public partial class UILabel : UIWidget
     public Effect effectStyle;
 }
 
-public partial class UIBasicSprite : UIWidget
+public class UIBasicSprite : UIWidget
 {
     public enum Flip { Nothing, Horizontally, Vertically, Both }
     public Flip flip;
     public float fillAmount = 1f;
 }
 
-public partial class UISprite : UIBasicSprite
+public class UISprite : UIBasicSprite
 {
     public string spriteName = "";
 }
 
-public partial class UITexture : UIBasicSprite
+public class UITexture : UIBasicSprite
 {
     public Texture mainTexture;
 }
 
-public partial class UIPanel : UIRect
+public class UIPanel : UIRect
 {
     public int depth;
 }
 
 /// <summary>Lays its active children out in cells, a row of maxPerLine at a time (0: one line).</summary>
-public partial class UIGrid : MonoBehaviour
+public class UIGrid : MonoBehaviour
 {
     public enum Arrangement { Horizontal, Vertical }
     public Arrangement arrangement;
@@ -77,12 +77,12 @@ public partial class UIGrid : MonoBehaviour
     }
 }
 
-public partial class UIScrollView : MonoBehaviour
+public class UIScrollView : MonoBehaviour
 {
     public void ResetPosition() { transform.localPosition = Vector3.zero; }
 }
 
-public partial class UICenterOnChild : MonoBehaviour
+public class UICenterOnChild : MonoBehaviour
 {
     public GameObject centeredObject { get; private set; }
     public void CenterOn(Transform target) { centeredObject = target == null ? null : target.gameObject; }
@@ -90,19 +90,19 @@ public partial class UICenterOnChild : MonoBehaviour
 }
 
 /// <summary>A button: while it is not enabled a tap does nothing.</summary>
-public partial class UIButton : MonoBehaviour
+public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
 }
 
-public partial class UIInput : MonoBehaviour
+public class UIInput : MonoBehaviour
 {
     public string value = "";
     public UILabel label;
 }
 
 /// <summary>The callbacks of a touch on its object; Device.Tap calls onClick.</summary>
-public partial class UIEventListener : MonoBehaviour
+public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
@@ -116,7 +116,7 @@ public partial class UIEventListener : MonoBehaviour
 }
 
 /// <summary>Moves its value from `from` to `to` over `duration` of game time, then calls onFinished.</summary>
-public abstract partial class UITweener : MonoBehaviour
+public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f, delay;
     public List<Action> onFinished = new List<Action>();
@@ -129,9 +129,6 @@ public abstract partial class UITweener : MonoBehaviour
 
     public void ResetToBeginning() { m_Time = 0f; OnUpdate(m_Forward ? 0f : 1f); }
     public void PlayForward() { m_Forward = true; enabled = true; }
-    public void PlayReverse() { m_Forward = false; enabled = true; }
-    public void SetOnFinished(Action del) { onFinished.Clear(); onFinished.Add(del); }
-    public void AddOnFinished(Action del) { onFinished.Add(del); }
 
     void Update()
     {
@@ -148,13 +145,13 @@ public abstract partial class UITweener : MonoBehaviour
     }
 }
 
-public partial class TweenPosition : UITweener
+public class TweenPosition : UITweener
 {
     public Vector3 from, to;
     protected override void OnUpdate(float f) { transform.localPosition = from + (to - from) * f; }
 }
 
-public partial class TweenAlpha : UITweener
+public class TweenAlpha : UITweener
 {
     public float from = 1f, to = 1f;
     protected override void OnUpdate(float f)
@@ -164,7 +161,7 @@ public partial class TweenAlpha : UITweener
     }
 }
 
-public static partial class NGUITools
+public static class NGUITools
 {
     public static Camera FindCameraForLayer(int layer) { return UnityEngine.Object.FindObjectOfType<Camera>(); }
 }

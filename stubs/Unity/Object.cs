@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public partial class Object
+    public class Object
     {
         static int s_NextID;
         readonly int m_ID = ++s_NextID;
@@ -15,7 +15,6 @@ namespace UnityEngine
         string m_Name;
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
-        public int GetInstanceID() { return m_ID; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
@@ -64,7 +63,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.AllComponents(typeof(T), false).Cast<T>().ToArray(); }
     }
 
-    public sealed partial class GameObject : Object
+    public sealed class GameObject : Object
     {
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_Active = true;
@@ -101,7 +100,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        [Obsolete] public bool active { get { return activeSelf; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -122,10 +120,6 @@ namespace UnityEngine
             Component c = m_Components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_Destroyed);
             if (c == null && Engine.CanAdd(type)) c = AddComponent(type);
             return c;
-        }
-        public Component GetComponent(string type)
-        {
-            return m_Components.FirstOrDefault(x => x.GetType().Name == type && !x.m_Destroyed);
         }
         public T[] GetComponents<T>() { return m_Components.Where(x => x is T && !x.m_Destroyed).Cast<T>().ToArray(); }
 
@@ -149,15 +143,6 @@ namespace UnityEngine
             list.AddRange(t.gameObject.m_Components.Where(x => x is T && !x.m_Destroyed).Cast<T>());
             foreach (Transform child in t.m_Children.ToList()) Collect(child, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.m_Components.FirstOrDefault(x => x is T && !x.m_Destroyed);
-                if (c != null) return (T)(object)c;
-            }
-            return default(T);
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
@@ -166,15 +151,9 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) Engine.CallMethod(mb, methodName, value);
         }
 
-        public static GameObject Find(string name)
-        {
-            return Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || Engine.PathOf(g).EndsWith("/" + name)));
-        }
-        public static GameObject FindWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
     }
 
-    public partial class Component : Object
+    public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
@@ -188,7 +167,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -198,7 +176,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
     }
 
-    public partial class Behaviour : Component
+    public class Behaviour : Component
     {
         internal bool m_Enabled = true;
         public bool enabled
@@ -212,10 +190,9 @@ namespace UnityEngine
                     Engine.CallLifecycle(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
-    public partial class Coroutine
+    public class Coroutine
     {
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal MonoBehaviour m_Owner;
@@ -225,7 +202,7 @@ namespace UnityEngine
         internal bool m_Done;
     }
 
-    public partial class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Behaviour
     {
         internal bool m_Awoken, m_Started;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
@@ -236,25 +213,11 @@ namespace UnityEngine
         {
             return StartCoroutine((IEnumerator)Engine.CallMethod(this, methodName, value));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines) if (c.m_Stack.Contains(routine)) c.m_Done = true;
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in m_Coroutines)
-                if (c.m_Stack.Count > 0 && c.m_Stack.Last().GetType().Name.Contains("<" + methodName + ">")) c.m_Done = true;
-        }
         public void StopAllCoroutines() { foreach (Coroutine c in m_Coroutines) c.m_Done = true; }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -7,28 +7,25 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public static partial class Time
+    public static class Time
     {
         public static float timeScale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
         public static float fixedDeltaTime = 0.02f;
-        public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance()
         {
             deltaTime = Engine.FrameTime * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += Engine.FrameTime;
         }
-        internal static void Reset() { timeScale = 1f; time = 0f; deltaTime = 0f; realtimeSinceStartup = 0f; }
+        internal static void Reset() { timeScale = 1f; time = 0f; deltaTime = 0f; }
     }
 
     public enum KeyCode { None = 0, Escape = 27, F = 102, F5 = 286 }
 
-    public static partial class Input
+    public static class Input
     {
         static readonly HashSet<KeyCode> s_QueuedKeys = new HashSet<KeyCode>(), s_Keys = new HashSet<KeyCode>();
         static bool s_QueuedTap, s_Tap;
@@ -36,7 +33,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_Tap; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_Tap; }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         /// <summary>The phone's key and touch of the next frame.</summary>
         internal static void QueueKey(KeyCode key) { s_QueuedKeys.Add(key); }
@@ -49,7 +45,7 @@ namespace UnityEngine
         internal static void Reset() { s_QueuedKeys.Clear(); s_Keys.Clear(); s_QueuedTap = s_Tap = false; }
     }
 
-    public static partial class Debug
+    public static class Debug
     {
         /// <summary>Where the log goes; null keeps it quiet. Errors go to standard error in any case.</summary>
         public static TextWriter Output;
@@ -74,24 +70,23 @@ namespace UnityEngine
 
     public enum SystemLanguage { English = 10, Korean = 23 }
 
-    public static partial class Application
+    public static class Application
     {
         /// <summary>Set when the game asks to end; the start stops its loop.</summary>
         public static bool HasQuit { get; internal set; }
-        public static readonly List<string> OpenedURLs = new List<string>();
 
         public static void Quit() { HasQuit = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("Application.OpenURL " + url); }
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
         public static bool isEditor { get { return false; } }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static SystemLanguage systemLanguage
         {
             get { return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ko" ? SystemLanguage.Korean : SystemLanguage.English; }
         }
-        internal static void Reset() { HasQuit = false; OpenedURLs.Clear(); }
+        internal static void Reset() { HasQuit = false; }
     }
 
-    public static partial class PlayerPrefs
+    public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
         public static void SetString(string key, string value) { s_Values[key] = value; }
@@ -100,21 +95,16 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { s_Values[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static void SetFloat(string key, float value) { s_Values[key] = value; }
-        public static float GetFloat(string key, float defaultValue) { return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { s_Values.Remove(key); }
         public static void DeleteAll() { s_Values.Clear(); }
-        public static void Save() { }
     }
 
-    public partial class TextAsset : Object
+    public class TextAsset : Object
     {
         public string text { get; internal set; }
     }
-    public partial class Texture : Object { }
+    public class Texture : Object { }
     /// <summary>The phone draws no picture: a texture read from the screen holds nothing, and its PNG is empty.</summary>
-    public partial class Texture2D : Texture
+    public class Texture2D : Texture
     {
         public Texture2D() { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
@@ -129,19 +119,18 @@ namespace UnityEngine
         public static int width { get { return 720; } }
         public static int height { get { return 1280; } }
     }
-    public partial class Sprite : Object
+    public class Sprite : Object
     {
         public Rect rect;
         public Bounds bounds;
     }
 
-    public static partial class Resources
+    public static class Resources
     {
         /// <summary>Where src/Resources is copied beside the build.</summary>
         public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (systemTypeInstance == typeof(TextAsset))
@@ -161,16 +150,16 @@ namespace UnityEngine
         }
     }
 
-    public partial class YieldInstruction { }
-    public partial class WaitForSeconds : YieldInstruction
+    public class YieldInstruction { }
+    public class WaitForSeconds : YieldInstruction
     {
         internal readonly float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-    public partial class WaitForEndOfFrame : YieldInstruction { }
-    public partial class WaitForFixedUpdate : YieldInstruction { }
+    public class WaitForEndOfFrame : YieldInstruction { }
+    public class WaitForFixedUpdate : YieldInstruction { }
 
-    public static partial class LayerMask
+    public static class LayerMask
     {
         static readonly List<string> s_Layers = new List<string> { "Default" };
         public static int NameToLayer(string layerName)
@@ -180,8 +169,8 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public partial class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public partial class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public partial class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Class)] public partial class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }

@@ -5,9 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public partial class Transform : Component, IEnumerable
+    public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> m_Children = new List<Transform>();
         Transform m_Parent;
@@ -36,19 +34,9 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount { get { return m_Children.Count; } }
+        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
         public Transform GetChild(int index) { return m_Children[index]; }
         public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
-        public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if (m_Parent == null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Insert(Mathf.Clamp(index, 0, m_Parent.m_Children.Count), this);
-        }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (Transform c in m_Children.ToList()) c.SetParent(null); }
 
         /// <summary>A path of child names; a child that the scene would hold and the code asks for is made here.</summary>
         public Transform Find(string path)
@@ -81,8 +69,6 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.FromToRotation(Vector3.forward, value); } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -92,15 +78,8 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
+        /// <summary>Moves along the object's own axes.</summary>
+        public void Translate(Vector3 translation) { position += rotation * translation; }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Transform target) { }
     }
 }

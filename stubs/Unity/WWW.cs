@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public partial class WWW
+    public class WWW
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task m_Task;
