@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -35,6 +37,10 @@ public static class Program
         // The item list's help button opens the grade table of the chosen type (HelpPopup.Show).
         Engine.DeclareSceneSetup(typeof(ItemSelectPopup), c => UIEventListener.Get(c.transform.Find("btn_Help").gameObject).onClick = go => Singleton<OfficeUI>.Instance.Popup_Help.Show());
 
+        // The office's scene: its background, a desk for each seat of the largest office (each with
+        // its path to the door), and every object but the kiosk, which stands at the sale place.
+        Engine.DeclareSceneSetup(typeof(Office), c => OfficeScene((Office)c));
+
         // The lists that the scenes fill in the inspector.
         Engine.DeclareSceneList(typeof(TutorialUI), "ColliderSet", 4);
         Engine.DeclareSceneList(typeof(Plan_ResultUI), "li_Star", 6);
@@ -45,6 +51,27 @@ public static class Program
         Engine.DeclareSceneList(typeof(ADPopup), "li_Contents", 3);
         Engine.DeclareSceneList(typeof(EventPopup_Normal), "li_BG", 9);
         Engine.DeclareSceneList(typeof(EventPopup_BusinessFair), "li_BG", 5);
+    }
+
+    static void OfficeScene(Office office)
+    {
+        office.m_Background = office.transform.Find("Office_BG").GetComponent<SpriteRenderer>();
+        int deskCount = Singleton<TableDataManager>.Instance.m_OfficeData.Max(r => r.sawonCount);
+        office.List_Desk = new List<Desk>();
+        for (int i = 0; i < deskCount; i++)
+        {
+            Transform desk = office.transform.Find("Desk_" + i);
+            desk.Find("Door").GetComponent<MotionPath>();
+            office.List_Desk.Add(desk.GetComponent<Desk>());
+        }
+        office.List_Object = new List<ObjectInfo>();
+        foreach (ObjectType type in Enum.GetValues(typeof(ObjectType)))
+        {
+            if (type == ObjectType.Kiosk) continue;
+            ObjectInfo obj = office.transform.Find(type.ToString()).GetComponent<ObjectInfo>();
+            obj.Type = type;
+            office.List_Object.Add(obj);
+        }
     }
 
     public static int Main(string[] args)

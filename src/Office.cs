@@ -19,31 +19,6 @@ public class Office : MonoBehaviour
 
     void Awake()
     {
-        // The scene held the office's background, desks and objects in these fields; they are
-        // found among the office's children by name: a desk a seat of the largest office, each with
-        // its path to the door, and every object but the kiosk, which stands at the sale place.
-        m_Background = transform.Find("Office_BG").GetComponent<SpriteRenderer>();
-        int deskCount = 0;
-        foreach (OfficeData data in Singleton<TableDataManager>.Instance.m_OfficeData)
-        {
-            deskCount = Math.Max(deskCount, data.sawonCount);
-        }
-        List_Desk = new List<Desk>();
-        for (int i = 0; i < deskCount; i++)
-        {
-            Transform desk = transform.Find("Desk_" + i);
-            desk.Find("Door").GetComponent<MotionPath>();
-            List_Desk.Add(desk.GetComponent<Desk>());
-        }
-        List_Object = new List<ObjectInfo>();
-        foreach (ObjectType type in Enum.GetValues(typeof(ObjectType)))
-        {
-            if (type == ObjectType.Kiosk) continue;
-            ObjectInfo obj = transform.Find(type.ToString()).GetComponent<ObjectInfo>();
-            obj.Type = type;
-            List_Object.Add(obj);
-        }
-
         // One flag per desk, sized once from the inspector list; desks added to List_Desk later
         // are not covered.
         Desk_Use = new bool[List_Desk.Count];
