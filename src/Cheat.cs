@@ -11,7 +11,6 @@ public class Cheat : Singleton<Cheat>
     public enum SaleTest
     {
         Run,
-        Normal = Run, None = Run,
         Destroy,
     }
     public SaleTest m_SaleTest;
