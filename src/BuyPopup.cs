@@ -49,19 +49,7 @@ public class BuyPopup : Popup
         sp_Icon.spriteName = m_Goods.iconName;
         lb_Name.text = Singleton<TableDataManager>.Instance.GetLocalizeText(m_Goods.nameLI);
 
-        lb_Amount.text = (m_Goods.amount + m_Goods.bonus).ToString("n0");
-        Singleton<UtilityTools>.Instance.SetLabelColor(lb_Amount, (int)m_Goods.type, sp_Amount);
-
-        if (m_Goods.priceType == GoodsPriceType.RealMoney)
-        {
-            lb_Price.text = "$" + m_Goods.price.ToString("0.00");
-            Singleton<UtilityTools>.Instance.SetLabelColor(lb_Price, 3, sp_Price);
-        }
-        else
-        {
-            lb_Price.text = ((long)m_Goods.price).ToString("n0");
-            Singleton<UtilityTools>.Instance.SetLabelColor(lb_Price, (int)m_Goods.priceType, sp_Price);
-        }
+        ShopContent.SetGoods(m_Goods, lb_Amount, sp_Amount, lb_Price, sp_Price);
     }
 
     void Onclick(GameObject go)

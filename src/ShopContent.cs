@@ -28,6 +28,14 @@ public class ShopContent : MonoBehaviour
         lb_Name.text = Singleton<TableDataManager>.Instance.GetLocalizeText(data.nameLI);
         lb_Info.text = Singleton<TableDataManager>.Instance.GetLocalizeText(data.infoLI);
 
+        SetGoods(data, lb_Amount, sp_Amount, lb_Price, sp_Price);
+    }
+
+    /// <summary>
+    /// What the goods give and their price, for the row and the buy screen alike.
+    /// </summary>
+    public static void SetGoods(Goods data, UILabel lb_Amount, UISprite sp_Amount, UILabel lb_Price, UISprite sp_Price)
+    {
         lb_Amount.text = (data.amount + data.bonus).ToString("n0");
         Singleton<UtilityTools>.Instance.SetLabelColor(lb_Amount, (int)data.type, sp_Amount);
 
