@@ -579,8 +579,11 @@ namespace UnityEngine
                     again |= c.m_Done;
                 }
             }
-            s_Coroutines.RemoveAll(c => c.m_Done);
-            foreach (MonoBehaviour mb in s_Behaviours) mb.m_Coroutines.RemoveAll(c => c.m_Done);
+            foreach (Coroutine c in s_Coroutines.Where(c => c.m_Done).ToList())
+            {
+                s_Coroutines.Remove(c);
+                c.m_Owner.m_Coroutines.Remove(c);
+            }
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
