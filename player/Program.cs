@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -41,6 +43,22 @@ public static class Program
         // its path to the door), and every object but the kiosk, which stands at the sale place.
         Engine.DeclareSceneSetup(typeof(Office), c => OfficeScene((Office)c));
 
+        // The groups that hold a screen's widgets, as its code shows and hides them.
+        Nest(typeof(ADContent), "btn_Watch: lb_Watch", "go_Timer: lb_Timer");
+        Nest(typeof(AutoUI), "go_Develop: sc_Develop gr_Develop", "go_Sales: sc_Sales gr_Sales");
+        Nest(typeof(BuyOfficePopup), "go_Office: lb_Name lb_Info", "go_Object: lb_ObjName lb_ObjInfo sp_Icon");
+        Nest(typeof(EventPopup_BusinessFair), "btn_Accept: lb_Accept", "btn_Cancel: lb_Cancel", "btn_Join: lb_Join", "btn_PPT: lb_PPT", "btn_Model: lb_Model", "btn_Celeb: lb_Celeb", "btn_Result: lb_Result", "btn_Close: lb_Close");
+        Nest(typeof(MnAContent), "Active: sp_Icon lb_Name lb_Sales go_Main go_Sub", "go_Main: lb_Challenge btn_Challenge lb_Delete_Main lb_Delete_MainValue btn_Delete_Main", "go_Sub: lb_Delete_Sub btn_Delete_Sub", "DeActive: lb_Deactive go_Lock");
+        Nest(typeof(NoticePopup), "go_GetGold: lb_GetGoldTitle lb_GetGold sp_GoodsIcon lb_Get", "go_Quest: lb_Quest lb_QuestDone", "go_Normal: lb_Title lb_Info");
+        Nest(typeof(OfficeUI), "MnAPrograss: lb_MnAPrograss");
+        Nest(typeof(Production_MaterialSelectUI), "go_Hint: lb_Hint");
+        Nest(typeof(QuestUI), "go_Quest: lb_Name lb_Count sp_Filled lb_Reward go_Done", "go_None: lb_Timer");
+        Nest(typeof(RankingUI), "go_Rank: sc_Rank gr_Rank MyRank", "go_MySales: sc_MySales gr_MySales lb_StackGold btn_GetGold lb_GetGold");
+        Nest(typeof(SawonContent2), "BlockObject: go_Question lb_Lock", "EquipObject: lb_Work");
+        Nest(typeof(SkillButtonManager), "btn_Skill1: sp_Skill1 sp_Cool1 lb_Cool1", "btn_Skill2: sp_Skill2 sp_Cool2 lb_Cool2", "btn_Skill3: sp_Skill3 sp_Cool3 lb_Cool3");
+        Nest(typeof(TableLoadManager), "go_Login: lb_LoginState");
+        Nest(typeof(WardrobeContent), "go_isEquip: lb_Equip", "go_isHave: lb_isBuy sp_Color");
+
         // The lists that the scenes fill in the inspector.
         Engine.DeclareSceneList(typeof(TutorialUI), "ColliderSet", 4);
         Engine.DeclareSceneList(typeof(Plan_ResultUI), "li_Star", 6);
@@ -51,6 +69,25 @@ public static class Program
         Engine.DeclareSceneList(typeof(ADPopup), "li_Contents", 3);
         Engine.DeclareSceneList(typeof(EventPopup_Normal), "li_BG", 9);
         Engine.DeclareSceneList(typeof(EventPopup_BusinessFair), "li_BG", 5);
+    }
+
+    /// <summary>Each "group: field ..." puts those fields' objects inside the group's object, as the scene holds them.</summary>
+    static void Nest(Type screen, params string[] groups)
+    {
+        Transform Part(Component c, string field)
+        {
+            object value = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+            return value is GameObject go ? go.transform : ((Component)value).transform;
+        }
+        Engine.DeclareSceneSetup(screen, c =>
+        {
+            foreach (string[] group in groups.Select(g => g.Split(new[] { ':', ' ' }, StringSplitOptions.RemoveEmptyEntries)))
+                foreach (string field in group.Skip(1))
+                {
+                    Transform part = Part(c, field);
+                    if (part.parent == c.transform) part.SetParent(Part(c, group[0]), false);
+                }
+        });
     }
 
     static void OfficeScene(Office office)
@@ -78,6 +115,9 @@ public static class Program
     {
         if (Array.IndexOf(args, "--log") >= 0) Debug.Output = Console.Error;
         Register();
+        // Each player's phone keeps its storage in a file of its own.
+        PlayerPrefs.KeepIn(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-phone",
+            (Environment.GetEnvironmentVariable("PLAYER_ID") ?? "signed-out") + ".json"));
         SceneManager.LoadScene("Logo");
         string scene = "";
         void Run(float seconds)

@@ -202,8 +202,7 @@ public class DispositionUI : Popup
 	}
 
 	/// <summary>
-	/// During the office tutorial step the goods check is skipped, yet AddGoods still subtracts the
-	/// cost.
+	/// During the office tutorial step the upgrade is free: neither checked nor charged.
 	/// </summary>
 	void BuyOffice()
 	{
@@ -213,7 +212,8 @@ public class DispositionUI : Popup
 			return;
 		}
 
-		CompanyManager.Instance.AddGoods(-NextOfficeData.buyGold, -NextOfficeData.buyCash, 0, 0, false);
+		if (CompanyManager.Instance.m_MyCompanyInfo.TutoPrograss != TutorialPrograss.Office)
+			CompanyManager.Instance.AddGoods(-NextOfficeData.buyGold, -NextOfficeData.buyCash, 0, 0, false);
 		CompanyManager.Instance.m_MyCompanyInfo.Office++;
 		NetworkManager.Instance.Req_Company_Put_OfficeRank();
 

@@ -27,7 +27,7 @@ public enum BusinessReward
 
 /// <summary>
 /// Trade-fair popup flow: YesNo, then Select (join free or pay for a booth), then Result, then
-/// Close. The reward is rolled on selection and only granted when the popup hides.
+/// Close. The reward is rolled on selection and only granted when the popup hides after Close.
 /// </summary>
 public class EventPopup_BusinessFair : Popup
 {
@@ -71,8 +71,7 @@ public class EventPopup_BusinessFair : Popup
     private float SayTime = 0.0f;
     public UISprite sp_Say;
     /// <summary>
-    /// This is what Hide always grants. If the player cancels at the first question it still holds
-    /// its default or an earlier roll, so cancelling also pays it out.
+    /// The roll that Hide grants once its result has been shown; a declined fair pays nothing.
     /// </summary>
     private BusinessReward reward = BusinessReward.Gold_1000;
 
@@ -166,10 +165,11 @@ public class EventPopup_BusinessFair : Popup
         // highlight when no award is pending.
         Singleton<GameEventManager>.Instance.isBusiness = false;
         Singleton<GameEventManager>.Instance.CheckEventButton();
-        // The reward is granted after the popup hides and before the day is saved to the server,
-        // so the saved state includes the reward.
+        // The reward of a fair taken part in (its result shown) is granted after the popup hides
+        // and before the day is saved to the server, so the saved state includes the reward.
         base.Hide();
-        GetReward(reward);
+        if (btn_Close.activeSelf)
+            GetReward(reward);
         Singleton<NetworkManager>.Instance.Req_Company_Put_Day();
     }
 

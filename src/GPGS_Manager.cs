@@ -375,7 +375,7 @@ public class GPGS_Manager : Singleton<GPGS_Manager>
                 Type_AchieveID[3] = "YOUR_ACHIEVEMENT_ID_SOFTWARE_50";
                 break;
 
-            default: break;
+            default: return new string[0];
         
         }
         return Type_AchieveID;

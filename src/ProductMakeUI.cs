@@ -310,6 +310,7 @@ public class ProductMakeUI : Popup
 
     void Del_EventGoldGet()
     {
+        GPGS_Manager.Instance.ReportScore(CM.m_MyCompanyInfo.TotalSales);
         if (CM.m_MyCompanyInfo.isUnionSales)
         {
             Singleton<NetworkManager>.Instance.Req_Rank_Put(CM.m_MyCompanyInfo.TotalSales, 1, ShowResult);
@@ -343,6 +344,15 @@ public class ProductMakeUI : Popup
         }
 
         OfficeUI.Instance.BlockAllButton(false);
+
+        // With M&A open (level 12) and its Start allowed (a free contract slot, a rank), a rival is drawn
+        // against the rank just put; the event button offers the battle at the next choice of type.
+        if (CM.m_MyCompanyInfo.ProductLevel >= 12)
+        {
+            CM.SetCurrentContractor();
+            if (CM.GetMnA_MainCount() < CM.m_MyCompanyInfo.MainContMax && CM.GetMnA_SubOpenEmptyCount() > 0 && CM.m_MyCompanyInfo.My_Rank != 0)
+                Singleton<MnAUI>.Instance.MatchingRandom();
+        }
     }
 
     void CheckRePlaning()

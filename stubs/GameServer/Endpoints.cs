@@ -2,6 +2,7 @@
 // and answers in the shape that the game's Marshaler_JSON.Read_* reads.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -15,6 +16,9 @@ public partial class GameServer
     public Staff StartStaff = new Staff { SI = 1, SB = 1, SD = 5, SE = 5, SF = 3, SG = 3, SH = 3, SJ = true, SK = 14000 };
     /// <summary>The union sale season's goal.</summary>
     public long UnionGoal = 100000000;
+    /// <summary>The season's reward tiers, as the union screen lists them (26_UnionSaleReward): the sales to reach, the points.</summary>
+    static readonly List<Tuple<long, int>> s_UnionTiers = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "26_UnionSaleReward.txt"))
+        .Where(l => l.Trim().Length > 0).Select(l => l.Split('|')).Select(v => Tuple.Create(long.Parse(v[3]), int.Parse(v[2]))).ToList();
 
     readonly Dictionary<string, Tuple<long, int, bool>> m_Coupons = new Dictionary<string, Tuple<long, int, bool>>();
     readonly Dictionary<string, Tuple<long, int>> m_PaidPurchases = new Dictionary<string, Tuple<long, int>>();
@@ -24,6 +28,9 @@ public partial class GameServer
 
     /// <summary>A test's own paid purchase: the store's token for it and what it credits.</summary>
     public void AddPaidPurchase(string token, long gold, int cash) { lock (m_Lock) m_PaidPurchases[token] = Tuple.Create(gold, cash); }
+
+    /// <summary>The points of the highest tier that the company's union sales reach; none below the first.</summary>
+    static int UnionReward(Company c) { return s_UnionTiers.Where(t => c.UnionSales >= t.Item1).Select(t => t.Item2).DefaultIfEmpty(0).Max(); }
 
     JsonObject Notice()
     {
@@ -207,7 +214,7 @@ public partial class GameServer
                 if (total >= UnionGoal)
                 {
                     JsonObject over = Result(2014);
-                    over["BN"] = new JsonObject { ["msg"] = "", ["code"] = me.UnionSales > 0 && !me.UnionRewarded ? 1000 : 1001 };
+                    over["BN"] = new JsonObject { ["msg"] = "", ["code"] = UnionReward(me) > 0 && !me.UnionRewarded ? 1000 : 1001 };
                     return over;
                 }
                 List<Company> order = Companies.Where(x => x.UnionSales > 0).OrderByDescending(x => x.UnionSales).ToList();
@@ -218,8 +225,8 @@ public partial class GameServer
             }
             case 44:
             {
-                if (me.UnionRewarded || me.UnionSales == 0 || Companies.Sum(x => x.UnionSales) < UnionGoal) return Result(1001, "no reward due");
-                int reward = (int)Math.Max(1, me.UnionSales * 1000 / UnionGoal);
+                int reward = UnionReward(me);
+                if (me.UnionRewarded || reward == 0 || Companies.Sum(x => x.UnionSales) < UnionGoal) return Result(1001, "no reward due");
                 me.Union += reward;
                 me.UnionRewarded = true;
                 JsonObject r = Result(1000);

@@ -13,7 +13,9 @@ using System.Threading;
 public partial class GameServer : IDisposable
 {
     readonly HttpListener m_Listener = new HttpListener();
-    readonly List<KeyValuePair<string, string>> m_Keys = new List<KeyValuePair<string, string>>();
+    // The packets' key and IV, fresh at each start: Fcall gives it to every client, so that the notice, which is
+    // asked for without a session, can be read by all of them.
+    readonly KeyValuePair<string, string> m_Key = new KeyValuePair<string, string>(RandomText(16), RandomText(16));
     readonly object m_Lock = new object();
     readonly Thread m_Thread;
 
@@ -78,22 +80,14 @@ public partial class GameServer : IDisposable
     {
         if (page == "Fcall.jsp")
         {
-            // A fresh key and IV where Read_Fcall takes them: characters 16-31 and 48-63.
-            string text = RandomText(64);
-            m_Keys.Insert(0, new KeyValuePair<string, string>(text.Substring(16, 16), text.Substring(48, 16)));
-            return text;
+            // The key and IV where Read_Fcall takes them: characters 16-31 and 48-63.
+            return RandomText(16) + m_Key.Key + RandomText(16) + m_Key.Value;
         }
         if (!page.StartsWith("IK_US") || !page.EndsWith(".jsp")) return null;
         int number = int.Parse(page.Substring(5, 3));
-        if (number == 38) return Seal(Notice(), m_Keys[0]);
-        foreach (var key in m_Keys)
-        {
-            JsonObject request;
-            try { request = (JsonObject)JsonNode.Parse(Encoding.UTF8.GetString(Crypt(key, Convert.FromBase64String(body), false))); }
-            catch (Exception e) when (e is CryptographicException || e is FormatException || e is System.Text.Json.JsonException || e is InvalidCastException) { continue; }
-            return Seal(Handle(number, request), key);
-        }
-        throw new InvalidOperationException("the packet is not sealed with a key that Fcall gave");
+        if (number == 38) return Seal(Notice(), m_Key);
+        var request = (JsonObject)JsonNode.Parse(Encoding.UTF8.GetString(Crypt(m_Key, Convert.FromBase64String(body), false)));
+        return Seal(Handle(number, request), m_Key);
     }
 
     static string Seal(JsonObject reply, KeyValuePair<string, string> key)

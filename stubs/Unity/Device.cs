@@ -32,7 +32,9 @@ public static class Device
         if (button != null && !button.isEnabled) return;
         go.SendMessage("OnClick");
         UIEventListener listener = go.GetComponents<UIEventListener>().FirstOrDefault();
-        if (listener != null && listener.onClick != null) listener.onClick(go);
+        // As Unity, an exception in the handler is logged and the game goes on.
+        try { if (listener != null && listener.onClick != null) listener.onClick(go); }
+        catch (Exception e) { Engine.Fail(e); }
     }
 
     /// <summary>A finger dragged over the object by (x, y) pixels, then lifted: its NGUI drag, then its drag end.</summary>

@@ -68,7 +68,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Application.Reset();
-            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Reset();
             Debug.Lines.Clear();
             GooglePlayGames.PlayGamesPlatform.ResetStandIn();
         }
@@ -507,7 +507,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Fail(e.InnerException); return null; }
         }
 
-        static void Fail(Exception e)
+        internal static void Fail(Exception e)
         {
             Errors.Add(e);
             Debug.LogException(e);

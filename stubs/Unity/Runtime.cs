@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -86,16 +87,33 @@ namespace UnityEngine
         internal static void Reset() { HasQuit = false; }
     }
 
+    /// <summary>The phone's storage: in memory, and kept in a file once the start names one (a test names none).</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> s_Values = new Dictionary<string, object>();
-        public static void SetString(string key, string value) { s_Values[key] = value; }
+        static string s_File;
+        public static void SetString(string key, string value) { s_Values[key] = value; Save(); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static void SetInt(string key, int value) { s_Values[key] = value; }
+        public static void SetInt(string key, int value) { s_Values[key] = value; Save(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return s_Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static void DeleteAll() { s_Values.Clear(); }
+
+        /// <summary>Reads what the file holds, and writes every change back to it.</summary>
+        public static void KeepIn(string file)
+        {
+            s_File = file;
+            if (!File.Exists(file)) return;
+            foreach (var pair in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file)))
+                s_Values[pair.Key] = pair.Value.ValueKind == JsonValueKind.Number ? (object)pair.Value.GetInt32() : pair.Value.GetString();
+        }
+        static void Save()
+        {
+            if (s_File == null) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(s_File)));
+            File.WriteAllText(s_File, JsonSerializer.Serialize(s_Values));
+        }
+        internal static void Reset() { s_Values.Clear(); s_File = null; }
     }
 
     public class TextAsset : Object

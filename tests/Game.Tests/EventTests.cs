@@ -81,6 +81,20 @@ public class EventTests
     }
 
     [Fact]
+    public void ADeclinedFairPaysNothing()
+    {
+        using (Phone phone = Signed("Declined", day: 645))
+        {
+            Phone.Until(() => Singleton<OfficeUI>.Instance.Button_Event.btn_Event.activeInHierarchy, 10);
+            phone.Tap("btn_Event");
+            phone.Tap("pop_EventBusiness/btn_Cancel");
+            Company server = phone.Server.Find("Declined@example.com");
+            Assert.Equal(new long[] { 100000, phone.Server.StartCash }, new long[] { server.Gold, server.Cash });
+            Assert.False(Popups.pop_EventBusiness.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void AwardOnceAYearPaysAPrizeOfTheProductLevel()
     {
         using (Phone phone = Signed("Award", day: 3605, level: 3))

@@ -34,6 +34,15 @@ public class MnATests
     /// <summary>From the battle's opening through a product cycle (second item of the first type) to the M&amp;A result.</summary>
     static MnA_Result Battle(Phone phone, bool tapPassersBy)
     {
+        Sell(phone, tapPassersBy);
+        MnA_Result result = Phone.Find<MnA_Result>();
+        Phone.Until(() => result.gameObject.activeInHierarchy, 10);
+        return result;
+    }
+
+    /// <summary>From the choice of type through a product cycle (second item of the first type) to the sale's end.</summary>
+    static void Sell(Phone phone, bool tapPassersBy)
+    {
         Phone.Until(() => Info.productStep == ProductStep.Plan_TypeSelect && Phone.Find<TypeSelectPopup>().gameObject.activeInHierarchy, 5);
         phone.Tap("btn_This#1");
         phone.Tap("btn_This#2");
@@ -56,9 +65,6 @@ public class MnATests
                     UIEventListener.Get(p.gameObject).onClick(p.gameObject);
             Phone.Run(0.5f);
         }
-        MnA_Result result = Phone.Find<MnA_Result>();
-        Phone.Until(() => result.gameObject.activeInHierarchy, 10);
-        return result;
     }
 
     [Fact]
@@ -95,6 +101,26 @@ public class MnATests
             Assert.Empty(server.Subs);
             Assert.Empty(Info.li_SubCont);
             Assert.Empty(Engine.Errors);
+        }
+    }
+
+    [Fact]
+    public void AfterASaleTheEventButtonOffersABattleWithARivalOfLowerSales()
+    {
+        using (Phone phone = AtLevel12("Random", null, Rival("Rival", 1)))
+        {
+            phone.Tap("btn_Product");
+            Sell(phone, true);
+            Phone.Run(10);
+            phone.Tap("Sell_Result/btn_Confirm");
+            phone.Tap("End_Product/btn_Confirm");
+            Assert.True(Singleton<GameEventManager>.Instance.isRandomMnA);
+
+            phone.Tap("btn_MnABattle");
+            Assert.True(Info.isMnA);
+            Assert.Equal("Rival", MnA.MnAStart.lb_TargetName.text);
+            Phone.Until(() => Info.productStep == ProductStep.Plan_TypeSelect && Phone.Find<TypeSelectPopup>().gameObject.activeInHierarchy, 5);
+            Assert.False(Singleton<OfficeUI>.Instance.Button_Event.btn_MnABattle.activeInHierarchy);
         }
     }
 

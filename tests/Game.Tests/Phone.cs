@@ -30,11 +30,13 @@ public sealed class Phone : IDisposable
 
     public static CompanyManager.CompanyInfo Company { get { return Singleton<CompanyManager>.Instance.m_MyCompanyInfo; } }
 
-    /// <summary>Starts the app as the player: logo, then the title screen once sign-in is done.</summary>
-    public void Launch(string player)
+    /// <summary>Starts the app as the player: logo, then the title screen once sign-in is done; the phone's
+    /// storage in memory, or kept in the given file as the start keeps it.</summary>
+    public void Launch(string player, string prefsFile = null)
     {
         Environment.SetEnvironmentVariable("PLAYER_ID", player);
         Engine.Reset();
+        if (prefsFile != null) PlayerPrefs.KeepIn(prefsFile);
         UnityEngine.Random.InitState(1);
         MainManager.InGamePause = false;
         Program.Register();

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -188,6 +189,28 @@ public class ProductTests
     }
 
     [Fact]
+    public void StackedGoldIsThereAfterARestartAsTheSamePlayer()
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        try
+        {
+            using (Phone phone = Signed("Restart"))
+            {
+                phone.Server.Find("Restart@example.com").Products.Add(new Product { SU = 1011100, SV = 3, SW = 12345, SX = 10 });
+                phone.Launch("Restart@example.com", prefs);
+                phone.Enter();
+                Phone.Run(600);
+                Assert.Equal(1234, Info.AutoStackGold);
+
+                phone.Launch("Restart@example.com", prefs);
+                phone.Enter();
+                Assert.Equal(1234, Info.AutoStackGold);
+            }
+        }
+        finally { File.Delete(prefs); }
+    }
+
+    [Fact]
     public void UnionSaleRunsFromLevel24InKoreanAndItsSeasonPaysTheReward()
     {
         CultureInfo culture = CultureInfo.CurrentUICulture;
@@ -216,11 +239,15 @@ public class ProductTests
                 Assert.True(Info.TotalSales > 0);
                 Assert.Equal(Info.TotalSales, server.UnionSales);
 
+                // The season ends with the company's union sales in the Silver tier: its 30 points, no more.
+                int points = server.Union;
+                server.UnionSales = 500000;
                 phone.Server.UnionGoal = server.UnionSales;
                 phone.Tap("Sell_Result/btn_Confirm");
                 phone.Tap("End_Product/btn_Confirm");
                 phone.Tap("btn_UnionSales");
                 Assert.True(server.UnionRewarded);
+                Assert.Equal(points + 30, server.Union);
                 Assert.Equal(server.Union, Info.UnionPoint);
                 Assert.True(Singleton<PopupManager>.Instance.pop_RewardPopup.gameObject.activeSelf);
             }

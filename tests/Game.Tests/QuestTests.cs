@@ -149,13 +149,15 @@ public class QuestTests
             Make(phone, 2, 1);
             phone.Tap("Popup_LvUp/btn_Confirm");
             Say(10009);
+            Company server = phone.Server.Find("Office@example.com");
+            long gold = server.Gold;
             TapHighlighted(phone, "btn_Disposition");
             TapHighlighted(phone, "dispositionUI/btn_OfficeUp");
             TapHighlighted(phone, "pop_BuyOffice/btn_Confirm");
             TapHighlighted(phone, "Popup_OfficeUp/btn_Confirm");
             Say(10010);
-            Company server = phone.Server.Find("Office@example.com");
-            Assert.Equal(new[] { 0, 1510002 }, new[] { server.Tutorial, server.Office });
+            // The section's upgrade is free.
+            Assert.Equal(new long[] { 0, 1510002, gold }, new long[] { server.Tutorial, server.Office, server.Gold });
             Assert.True(Singleton<PopupManager>.Instance.pop_YesNo.gameObject.activeSelf);
         }
         using (Phone phone = Signed("MnA", null, c =>

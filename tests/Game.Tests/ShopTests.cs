@@ -40,6 +40,7 @@ public class ShopTests
             Assert.Equal(new[] { "Rival", "Me" }, rows.Select(r => r.lb_CompanyName.text));
             Assert.Equal("5,000", rows[0].lb_GetGold.text);
             Assert.Equal("2", ranking.MyRank.lb_Rank.text);
+            Assert.False(ranking.btn_GetGold.activeInHierarchy);
 
             phone.Tap("btn_MnARank");
             Assert.Equal("Rival", rows[0].lb_CompanyName.text);
@@ -217,35 +218,46 @@ public class ShopTests
     }
 
     [Fact]
-    public void SalesReportAchievementsThatTheListShows()
+    public void SalesReportAchievementsOfTheirOwnTypeAndTheLeaderboardThatTheListsShow()
     {
         using (Phone phone = Signed("Seller", c => c.Level = 12))
         {
             phone.Tap("officeUI/btn_Quest");
             Assert.StartsWith("Leaderboard", PlayGamesPlatform.ShownText);
 
-            phone.Tap("btn_Product");
-            int type = Singleton<OfficeUI>.Instance.productMakeUI.GetComponentsInChildren<TypeContent>().ToList().FindIndex(t => t.data.id == eProductType.DailySupplies);
-            phone.Tap("btn_This#" + (type + 1));
-            phone.Tap("btn_This#1");
-            Device.Type("btn_Input", "50");
-            phone.Tap("Production_MaterialSelect/btn_Confirm");
-            phone.Tap("btn_This#1");
-            Phone.Until(() =>
+            void Sell(eProductType product)
             {
-                if (Singleton<PopupManager>.Instance.pop_EventNormal.gameObject.activeSelf) Device.Tap("pop_EventNormal/btn_Confirm");
-                return Phone.Company.productStep == ProductStep.Plan_Result;
-            }, 120);
-            Phone.Run(3);
-            phone.Tap("Plan_Result/btn_Start");
-            Phone.Run(3);
-            phone.Tap("Plan_Result/btn_Start");
-            Phone.Until(() => Phone.Company.productStep == ProductStep.Sell_Result, 300);
-            Phone.Run(5);
-            phone.Tap("Sell_Result/btn_Confirm");
-
+                phone.Tap("btn_Product");
+                int type = Singleton<OfficeUI>.Instance.productMakeUI.GetComponentsInChildren<TypeContent>().ToList().FindIndex(t => t.data.id == product);
+                phone.Tap("btn_This#" + (type + 1));
+                phone.Tap("btn_This#1");
+                Device.Type("btn_Input", "50");
+                phone.Tap("Production_MaterialSelect/btn_Confirm");
+                phone.Tap("btn_This#1");
+                Phone.Until(() =>
+                {
+                    if (Singleton<PopupManager>.Instance.pop_EventNormal.gameObject.activeSelf) Device.Tap("pop_EventNormal/btn_Confirm");
+                    return Phone.Company.productStep == ProductStep.Plan_Result;
+                }, 120);
+                Phone.Run(3);
+                phone.Tap("Plan_Result/btn_Start");
+                Phone.Run(3);
+                phone.Tap("Plan_Result/btn_Start");
+                Phone.Until(() => Phone.Company.productStep == ProductStep.Sell_Result, 300);
+                Phone.Run(5);
+                phone.Tap("Sell_Result/btn_Confirm");
+            }
+            Sell(eProductType.DailySupplies);
             phone.Tap("btn_Achieve");
             Assert.Contains("YOUR_ACHIEVEMENT_ID_DAILY_SUPPLIES_5: ", PlayGamesPlatform.ShownText);
+            phone.Tap("officeUI/btn_Quest");
+            Assert.EndsWith(" " + Phone.Company.TotalSales, PlayGamesPlatform.ShownText);
+
+            // The road shop has no achievements: its sale moves none of another type's.
+            int steps = PlayGamesPlatform.RecordedSteps["YOUR_ACHIEVEMENT_ID_DAILY_SUPPLIES_5"];
+            phone.Tap("End_Product/btn_Confirm");
+            Sell(eProductType.RoadSideService);
+            Assert.Equal(steps, PlayGamesPlatform.RecordedSteps["YOUR_ACHIEVEMENT_ID_DAILY_SUPPLIES_5"]);
         }
     }
 
