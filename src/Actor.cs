@@ -32,8 +32,6 @@ public class Actor : Depth {
     public void SetAnimation(AnimState _state)
     {
         m_Animator.SetInteger("State", (int)_state);
-        // The state info is read in the same frame the parameter is set, so it can still describe
-        // the earlier state.
         m_AnimStateInfo = m_Animator.GetCurrentAnimatorStateInfo(0);
     }
 
@@ -43,6 +41,7 @@ public class Actor : Depth {
     /// </summary>
     public bool CheackPlaying(float RepeatCnt)
     {
+        m_AnimStateInfo = m_Animator.GetCurrentAnimatorStateInfo(0);
         if (m_AnimStateInfo.loop)
         {
             return true;

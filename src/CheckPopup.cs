@@ -14,7 +14,7 @@ public class CheckPopup : Popup
 	
 	public void Show(int title)
 	{
-		// The int and plain string overloads do not clear del_Yes; Hide clears it after calling
+		// The int and plain string overloads do not clear del_Yes; Hide clears it before calling
 		// it.
 		base.Show();
 
@@ -69,13 +69,14 @@ public class CheckPopup : Popup
 	{
 		base.Hide ();
 
-		// Runs on every hide, not only on confirm, and is cleared afterwards so it runs only once
-		// for each Show.
+		// Runs on every hide, not only on confirm, and is cleared before it runs so it runs only once
+		// for each Show, and a callback that shows this popup again keeps its own.
 		if(del_Yes != null)
 		{
-			del_Yes();
-
+			del_CallBack del = del_Yes;
 			del_Yes = null;
+
+			del();
 		}
 	}
 }

@@ -208,12 +208,12 @@ public class Customize : Singleton<Customize>
     
                     break;
 
-                // Skirt is missing from this list, so a skirt never takes the tint.
                 case PartsManager.eEpuipPos.Body:
                 case PartsManager.eEpuipPos.ArmL:
                 case PartsManager.eEpuipPos.ArmR:
                 case PartsManager.eEpuipPos.LegL:
                 case PartsManager.eEpuipPos.LegR:
+                case PartsManager.eEpuipPos.Skirt:
 
                     SkinnedMeshRenderer GetSpriteRenderer1 = m_Epuip.Parts_Renderer.GetComponent<SkinnedMeshRenderer>();
 

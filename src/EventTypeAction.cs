@@ -253,7 +253,10 @@ public class EventTypeAction : BaseAction{
             case ActionState.Action_1302:
             case ActionState.Action_2302:
                 // Leaving and coming back refills stamina, even when the action is cut short.
-                m_Sawon.StaminaSet(Sawon.StaminaState.Stamina_Full);
+                if (m_Sawon != null)
+                {
+                    m_Sawon.StaminaSet(Sawon.StaminaState.Stamina_Full);
+                }
                 break;
         }
 

@@ -68,6 +68,7 @@ public class LabelText : MonoBehaviour
 
 			m_Builder.Remove(0, m_Builder.Length);
 			m_Builder.Append(m_DialogList[m_ListIndex]);
+			isEnd = false;
 		}
 		else
 		{

@@ -26,7 +26,7 @@ public class LoginID : MonoBehaviour
 			if (lb_InputField.text.Length > 50)
 			{
 				PopupManager.Instance.pop_Warning.Show(TableDataManager.Instance.GetLocalizeText(90),
-				                                   string.Format(TableDataManager.Instance.GetLocalizeText(88), 9)
+				                                   string.Format(TableDataManager.Instance.GetLocalizeText(88), 50)
 			                                   );
 				Debug.LogError("너무 긴 이름이 들어옴");
 				return;

@@ -69,6 +69,10 @@ public class MapMoveController : MonoBehaviour
         float _screen_Width = _screen_HeightMeter * m_MainCamera.aspect;
         //가로이동 범위 + 버튼 좌우마진 범위만큼 ex) 전체 310 - 가상해상도 180 = 130 / 2 = 65+50 = 115
         m_LimitMove_X = ((( m_MapWidth - _screen_Width )/ 2)- m_Img_Margin_X)*0.01f;
+        if (m_LimitMove_X < 0)
+        {
+            m_LimitMove_X = 0;
+        }
         //세로는 갯수에 따른 약간의 이동
         
         float _img_top = (m_MapHeight / 2) + (m_Spr.transform.position.y* 100);
@@ -85,7 +89,7 @@ public class MapMoveController : MonoBehaviour
         m_LimitMove_Y_Top = ((_img_top - _screen_pivot_top) - m_Img_Margin_Y) * 0.01f;
         m_LimitMove_Y_Bottom = ((_img_bottom - _screen_pivot_bottom) - m_Img_Margin_Y) * 0.01f;
 
-        // A negative limit would flip the clamp range, so Y is pinned at 0 instead.
+        // A negative limit would flip the clamp range, so Y is pinned at 0 instead, as X is above.
         if (m_LimitMove_Y_Top < 0)
         {
             m_LimitMove_Y_Top = 0;

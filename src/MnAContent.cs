@@ -97,7 +97,7 @@ public class MnAContent : MonoBehaviour
         else if(btn_Delete_Main == go)
         {
             Singleton<SoundManager>.Instance.PlaySound(SoundType.Click_001);
-            // Keys are checked before confirming and charged only after Yes, in DeleteMain.
+            // Keys are checked before confirming and charged only once the removal is done, in Del_MainDelete.
             if (!Singleton<CompanyManager>.Instance.CheckGoods(GoodsType.Key, 30L))
                 return;
             Singleton<PopupManager>.Instance.pop_YesNo.Show(Singleton<TableDataManager>.Instance.GetLocalizeText(293),string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(295),30),DeleteMain);
@@ -125,13 +125,13 @@ public class MnAContent : MonoBehaviour
 
     private void DeleteMain()
     {
-        // The 30 keys are taken before the request is sent, without waiting for its reply.
-        Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Key, -30L, false);
         Singleton<NetworkManager>.Instance.Req_MnA_Mo_Del(data.name,Del_MainDelete);
     }
 
     private void Del_MainDelete()
     {
+        // The 30 keys are taken once the server has removed the contractor.
+        Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Key, -30L, false);
         Singleton<MnAUI>.Instance.MainContUI.Refresh();
         Singleton<MnAUI>.Instance.MainContUI.RefreshGrid();
     }

@@ -14,12 +14,13 @@ public class MyRankContent : MonoBehaviour {
 	{
 		info = _info;
 
-		// A missing product is only logged, and the next use of data then throws.
+		// A missing product is logged and its row is left as it is.
 		data = Singleton<TableDataManager>.Instance.m_ProductItem.Find((ProductItem r) => { return r.id == _info.itemId; });
 
 		if (data == null)
 		{
 			Debug.LogError("상품 데이터를 못찼음");
+			return;
 		}
 
 		lb_Sales.text = string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(93), info.sales_count);		
@@ -32,6 +33,8 @@ public class MyRankContent : MonoBehaviour {
 	
 	public void Refresh_Timer()
 	{
+		if (data == null)
+			return;
 		lb_ItemName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(data.nameLI) + " [ff9900] " + Singleton<UtilityTools>.Instance.MakeTimeFromSecond(info.endTime, info.time); 
 
 		// Fraction of sale time used: time 30 of endTime 120 fills 0.25. An endTime of zero gives

@@ -92,11 +92,11 @@ public class NetworkManager : Singleton<NetworkManager>
 	private del_Void 			Del_USI_Get;
 
 	[NonSerialized]
-	string m_TestServerURL = "http://203.0.113.10:8099";
+	string m_TestServerURL = "https://203.0.113.10:8099";
 	[NonSerialized]
-	string m_RealServerURL = "http://203.0.113.20:8080";
+	string m_RealServerURL = "https://203.0.113.20:8080";
 	[NonSerialized]
-	string m_GlobalServerURL = "http://203.0.113.30:8080";
+	string m_GlobalServerURL = "https://203.0.113.30:8080";
 	long tempSalesValue = 0;
 	#region 패킷전송
 	public bool GetTest()
@@ -1197,14 +1197,14 @@ public class NetworkManager : Singleton<NetworkManager>
 
 	public void Req_Company_Put_ProductLevel(del_Void _del)
 	{
-		del_CP = _del;
 		string url = SetStateURL(NetState.CP);
 		string data = Marshaler_JSON.Wirte_Company_Put_Level(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK,
 			Convert.ToString( Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel)
 			);
 		
-		Singleton<WWWHelper>.Instance.post(url, data, Ack_Company_Put);
+		// The callback is set as its own reply comes, so a day or quest reply still on its way does not take it.
+		Singleton<WWWHelper>.Instance.post(url, data, www => { del_CP = _del; Ack_Company_Put(www); });
 	}
 
 	public void Req_Company_Put_Tutorial(int tutorial)

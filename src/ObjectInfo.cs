@@ -214,8 +214,14 @@ public class ObjectInfo : MonoBehaviour
     {
         if (OutSideExit)
         {
-            // This also cancels pending glow delays and the created marker coroutine on this item.
+            // This also cancels pending glow delays and the created marker coroutine on this item,
+            // so its marker goes back to the pool here.
             StopAllCoroutines();
+            if (m_Create != null)
+            {
+                Singleton<ObjectPool>.Instance.Restore(m_Create);
+                m_Create = null;
+            }
         }
         IsOutline = false;
         m_Outline.SetOutlineOnOff(false);

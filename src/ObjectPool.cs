@@ -41,6 +41,8 @@ public sealed class ObjectPool : Singleton<ObjectPool>
         // Pools are keyed by the prefab reference, so callers must pass the same prefab to share a
         // pool.
         tempPool = objectPools[objToPool];
+        // Copies destroyed with a parent that held them are dropped.
+        tempPool.RemoveAll(o => o == null);
 
         for (int i = 0; i < tempPool.Count; i++)
         {

@@ -454,9 +454,15 @@ public class OfficeUI : Singleton<OfficeUI>
 
 	public void MoveIcon(bool isOpen)
 	{
-		// The coroutine runs on this object, so deactivating it stops the slide midway. isMove is
-		// cleared only when an end point is reached.
+		// The coroutine runs on this object, so deactivating it stops the slide midway; OnEnable
+		// takes it up again. isMove is cleared only when an end point is reached.
 		StartCoroutine (MoveIconSet (isOpen));
+	}
+
+	void OnEnable()
+	{
+		if (isMove)
+			MoveIcon(isOpenIcon);
 	}
 
 	IEnumerator MoveIconSet(bool isOpen)

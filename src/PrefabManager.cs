@@ -268,7 +268,7 @@ public class PrefabManager : Singleton<PrefabManager> {
             case EffectType.Dev_Score_Minus:
             case EffectType.Sale_Score_Minus:
                 {
-                    _go = Singleton<ObjectPool>.Instance.GetObject(Effect_Dev_Speed_Minus, parent);
+                    _go = Singleton<ObjectPool>.Instance.GetObject(Effect_Dev_Score_Minus, parent);
                     _go.transform.localPosition = Vector3.zero;
                     _go.GetComponent<EffectManager>().Init(effect_time);
                 } break;

@@ -60,6 +60,7 @@ public class ResourceDataBuilder
 		string path = Application.dataPath + "/" + targetName + "/" + folderName;
 		DirectoryInfo dir = new DirectoryInfo(path);
 		FileInfo[] info = dir.GetFiles("*.unity3d");
+		map.AssetList.Clear();
 		foreach (FileInfo f in info)
 		{
 			map.AssetList.Add(Singleton<ResourceManager>.Instance.GetAssetListIndex(f.Name));

@@ -40,7 +40,6 @@ public class SSIF
         YearCnt = SawonTable.YearCnt;
         Swst.Copy(SawonTable.SawonStat);
         SetCostume(SawonTable.Parts_Body);
-        FindCostume();
         //Add Costume Data
         Costume Temp_Compare = new Costume();
         // A default costume with pk -1 is added for the body part from the table.
@@ -48,6 +47,7 @@ public class SSIF
         Temp_Compare.id = SawonTable.Parts_Body;
         Temp_Compare.plus = 0;
         List_Costume.Add(Temp_Compare);
+        FindCostume();
     }
     public int GetCostume()
     {

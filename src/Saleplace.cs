@@ -523,9 +523,10 @@ public class Saleplace : MonoBehaviour
     {
         if (m_Number_Lable != null)
         {
-            // The label goes back to the pool but the reference is kept, so Create will not make a
-            // new one while it is non-null.
+            // The label goes back to the pool and the reference is dropped, so Create takes one
+            // again at the next opening.
             Singleton<ObjectPool>.Instance.Restore(m_Number_Lable.gameObject);
+            m_Number_Lable = null;
         }
     }
 }

@@ -77,6 +77,7 @@ public class Sawon : Anim
 	public MotionDelegate MotionEnd;
 
 	public bool m_isStaminaUpdate = true;
+	int m_StaminaStopCount;
 
 	private float Stm_Delta;
 
@@ -941,9 +942,12 @@ public class Sawon : Anim
 
 	private IEnumerator Coroutine_Stamina_Stop(float _keepTime)
 	{
+		// Counted, so that when stops overlap only the last one to end lets stamina run again.
+		m_StaminaStopCount++;
 		m_isStaminaUpdate = false;
 		yield return new WaitForSeconds(_keepTime);
-		m_isStaminaUpdate = true;
+		if (--m_StaminaStopCount == 0)
+			m_isStaminaUpdate = true;
 	}
 
 	public IEnumerator Coroutine_PasserbyRage(float _time)

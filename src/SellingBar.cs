@@ -42,6 +42,7 @@ public class SellingBar : MonoBehaviour
         if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SellEndTime <= Singleton<CompanyManager>.Instance.m_MyCompanyInfo.SellingTime)
         {
             SkipSell();
+            return;
         }
 
         Sell_RefreshTimer();

@@ -782,9 +782,8 @@ public class TableDataManager : Singleton<TableDataManager>
                 data.amount = int.Parse(values[j++]);
                 data.bonus = int.Parse(values[j++]);
                 data.priceType = (GoodsPriceType)(int.Parse(values[j++]));
-                // float.Parse uses the current culture. On a device whose culture uses a comma as
-                // the decimal separator, "1.99" fails to parse and the catch stops the load.
-                data.price = float.Parse(values[j++]);
+                // The table writes decimals with a point, whatever the device's culture.
+                data.price = float.Parse(values[j++], System.Globalization.CultureInfo.InvariantCulture);
                 // This skips one column between price and coolTime. That column is not stored.
                 j++;
                 data.coolTime = int.Parse(values[j++]);
@@ -1163,7 +1162,7 @@ public class TableDataManager : Singleton<TableDataManager>
             data.name = values[j++];
             data.nameLI = int.Parse(values[j++]);
             data.coolTime = int.Parse(values[j++]);
-            data.value = float.Parse(values[j++]);
+            data.value = float.Parse(values[j++], System.Globalization.CultureInfo.InvariantCulture);
             data.keepTime = int.Parse(values[j++]);
             data.openLevel = int.Parse(values[j++]);
             data.Desc = values[j++];

@@ -93,7 +93,7 @@ public class UtilityTools : Singleton<UtilityTools> {
         Vector2 touchPos = object_Camera.ScreenToWorldPoint(pos);
         // A zero direction tests only the touch point itself.
         RaycastHit2D hit = Physics2D.Raycast(touchPos, Vector2.zero, 500f);
-        return hit.collider.gameObject;
+        return hit.collider != null ? hit.collider.gameObject : null;
     }
 
     /// <summary>

@@ -25,6 +25,8 @@ public partial class GameServer : IDisposable
     /// <summary>The app version that the server reports (YG).</summary>
     public string AppVersion = "1.0.0";
     public int AppCode = 1;
+    /// <summary>A test's own endpoints that fail, as a server that cannot carry them out.</summary>
+    public readonly HashSet<int> Failing = new HashSet<int>();
 
     public GameServer(int port)
     {
@@ -85,6 +87,7 @@ public partial class GameServer : IDisposable
         }
         if (!page.StartsWith("IK_US") || !page.EndsWith(".jsp")) return null;
         int number = int.Parse(page.Substring(5, 3));
+        if (Failing.Contains(number)) throw new InvalidOperationException(page + " failed");
         if (number == 38) return Seal(Notice(), m_Key);
         var request = (JsonObject)JsonNode.Parse(Encoding.UTF8.GetString(Crypt(m_Key, Convert.FromBase64String(body), false)));
         return Seal(Handle(number, request), m_Key);

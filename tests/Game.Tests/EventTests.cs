@@ -131,6 +131,12 @@ public class EventTests
             Phone.Run(10);
             Assert.Equal(1f, sawon.m_EDSP, 3);
             Assert.Equal(eEventType.NONE, events.currentPlanEvent);
+
+            // The all-nighter lowers the score, under the score-minus effect.
+            events.AppearEvent(eEventType.AllNight);
+            phone.Tap("pop_EventNormal/btn_Confirm");
+            Assert.Equal(0.8f, sawon.m_EDSC, 3);
+            Assert.Contains(sawon.GetComponentsInChildren<EffectManager>(), e => e.name.StartsWith("Effect_Dev_Score_Minus"));
         }
     }
 

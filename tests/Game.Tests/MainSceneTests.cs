@@ -38,13 +38,18 @@ public class MainSceneTests
         using (Phone phone = Signed("Tabs"))
         {
             MainUI main = Singleton<MainUI>.Instance;
+            Transform iconBar = main.officeUI.sp_IconOpen.transform;
+            phone.Tap("sp_IconOpen");
             phone.Tap("btn_Shop");
             Assert.Equal(eMainTab.Shop, main.currentTab);
             Assert.True(main.shopUI.gameObject.activeSelf);
             Assert.False(main.officeUI.gameObject.activeSelf);
+            float x = iconBar.localPosition.x;
             phone.Tap("btn_Company");
             Assert.Equal(eMainTab.Office, main.currentTab);
             Assert.True(main.officeUI.gameObject.activeSelf);
+            // The icon bar's slide, cut off by the shop, goes on.
+            Assert.True(iconBar.localPosition.x > x);
 
             phone.Tap("btn_Friend");
             Assert.Equal(eMainTab.Office, main.currentTab);

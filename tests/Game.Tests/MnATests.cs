@@ -146,6 +146,14 @@ public class MnATests
             phone.Tap("btn_MainCont");
             phone.Tap("btn_Delete_Main");
             Assert.Equal(string.Format(Tables.GetLocalizeText(295), 30), Popups.pop_YesNo.lb_Desc.text);
+            // A removal that the server fails costs nothing.
+            phone.Server.Failing.Add(26);
+            phone.Tap("pop_YesNo/btn_Confirm");
+            Assert.Single(server.Mains);
+            Assert.Equal(40, server.Key);
+
+            phone.Server.Failing.Clear();
+            phone.Tap("btn_Delete_Main");
             phone.Tap("pop_YesNo/btn_Confirm");
             Assert.Empty(server.Mains);
             Assert.Equal(10, server.Key);

@@ -197,6 +197,15 @@ public class OfficeTests
             Assert.InRange(top, 0.5f, 6.4f);
             Assert.InRange(bottom, -6.4f, -0.5f);
             Assert.Equal(0f, camera.localPosition.x);
+
+            // Side margins wider than the background leaves beside the screen: the camera stays centred.
+            MapMoveController map = Find<MapMoveController>();
+            map.m_Img_Margin_X = 50;
+            map.gameObject.SetActive(false);
+            map.gameObject.SetActive(true);
+            Device.Drag("Office_BG", 500, 0);
+            Phone.Run(1);
+            Assert.Equal(0f, camera.localPosition.x);
         }
     }
 }

@@ -71,6 +71,7 @@ public class ProductTests
             Assert.True(Info.SaleCount > 0);
             Assert.Equal(ProductStep.Sell_Result, Info.productStep);
             Assert.Equal(Info.TotalSales.ToString("N0"), Find<Sell_ResultUI>().lb_TotalGetMoney_Value.text);
+            Assert.Equal(TableDataManager.Instance.GetLocalizeText(62), Find<SellingBar>().lb_Timer.text);
 
             long gold = phone.Server.Find("Cycle@example.com").Gold;
             phone.Tap("Sell_Result/btn_Confirm");
@@ -87,6 +88,16 @@ public class ProductTests
             Assert.Equal(ProductStep.NotProduct, Info.productStep);
             phone.Tap("btn_Product");
             Assert.True(Find<TypeSelectPopup>().gameObject.activeSelf);
+
+            // The next sale counts the waiting staff on a label of its own, over the sale place.
+            phone.Tap("btn_This#1");
+            phone.Tap("btn_This#2");
+            Device.Type("btn_Input", Info.Dic_MaterialValue[1011200].ToString());
+            phone.Tap("Production_MaterialSelect/btn_Confirm");
+            phone.Tap("btn_This#1");
+            RunPlan(phone);
+            phone.Tap("Plan_Result/btn_Start");
+            Assert.Contains("UIRoot_Work/IdlePasseByCnt(Clone)", Phone.Screen);
             Assert.Empty(Engine.Errors);
         }
     }

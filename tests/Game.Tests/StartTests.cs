@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -9,18 +10,30 @@ public class StartTests
     [Fact]
     public void LaunchLoadsTablesAndServerStateThenShowsStart()
     {
-        using (var phone = new Phone())
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // A phone whose culture writes decimals with a comma.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
         {
-            phone.Server.AppVersion = "2.3.4";
-            phone.Launch("launch@example.com");
-            TableLoadManager title = TableLoadManager.instans;
-            Assert.Equal("V2.3.4", title.lb_Version.text);
-            Assert.True(title.go_StartGame.activeSelf);
-            Assert.False(title.go_Login.activeSelf);
-            Assert.NotEmpty(Singleton<TableDataManager>.Instance.m_ProductItem);
-            Assert.NotEmpty(Singleton<TableDataManager>.Instance.m_QuestData);
-            Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Error: Load_"));
-            Assert.Empty(Engine.Errors);
+            using (var phone = new Phone())
+            {
+                phone.Server.AppVersion = "2.3.4";
+                phone.Launch("launch@example.com");
+                TableLoadManager title = TableLoadManager.instans;
+                Assert.Equal("V2.3.4", title.lb_Version.text);
+                Assert.True(title.go_StartGame.activeSelf);
+                Assert.False(title.go_Login.activeSelf);
+                Assert.NotEmpty(Singleton<TableDataManager>.Instance.m_ProductItem);
+                Assert.NotEmpty(Singleton<TableDataManager>.Instance.m_QuestData);
+                Assert.Contains(Singleton<TableDataManager>.Instance.m_GoodsData, g => g.price == 0.99f);
+                Assert.Contains(Singleton<TableDataManager>.Instance.m_SkillData, s => s.value == 1.5f);
+                Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Error: Load_"));
+                Assert.Empty(Engine.Errors);
+            }
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 
