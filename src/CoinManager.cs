@@ -26,7 +26,7 @@ public class CoinManager : MonoBehaviour
     {
         for (int i = 0; i < _cnt; i++)
         {
-            GameObject coin = Instantiate(go_Coin, transform) as GameObject;
+            GameObject coin = Instantiate(go_Coin, transform);
             coin.SetActive(true);
             coin.transform.position = _startpos;
             StartCoroutine(Coroutine_CoinMove(coin, _startpos));

@@ -860,7 +860,7 @@ public class CompanyManager : Singleton<CompanyManager>
 	/// </summary>
 	public void GetEventGold(bool isShowPopup = false)
 	{
-		AddGoods(GoodsType.Gold, (long)m_MyCompanyInfo.EventGold, isShowPopup);
+		AddGoods(GoodsType.Gold, m_MyCompanyInfo.EventGold, isShowPopup);
 		
 		m_MyCompanyInfo.EventGold = 0;
 	}

@@ -81,7 +81,7 @@ public class EventBaedal : SaleActor, EventChar
 
             m_Hp--;
 
-            Gauge_SetValue((float)m_Hp / (float)m_MaxHp);
+            Gauge_SetValue(m_Hp / (float)m_MaxHp);
 
             // OK runs once, because hiding the gauge blocks any further taps.
             if (m_Hp <= 0)

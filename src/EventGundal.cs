@@ -81,7 +81,7 @@ public class EventGundal : SaleActor, EventChar
 
             m_Hp--;
 
-            Gauge_SetValue((float)m_Hp / (float)m_MaxHp);
+            Gauge_SetValue(m_Hp / (float)m_MaxHp);
 
             if (m_Hp <= 0)
             {

@@ -168,7 +168,7 @@ public class EventThief : SaleActor, EventChar
 
         // The gauge shows remaining hit points; e.g. 11 of 22 shows half.
         m_Hp--;
-        Gauge_SetValue((float)m_Hp / (float)m_MaxHp);
+        Gauge_SetValue(m_Hp / (float)m_MaxHp);
         if (m_Hp <= 0)
         {
             Gauge_SetVisible(false);

@@ -177,7 +177,7 @@ public class MainUI : Singleton<MainUI> {
 
         // The grade value is used directly as an index into m_CompanyGrade, so it must stay within
         // that table.
-        lb.RankName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].nameLI);
+        lb.RankName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(Singleton<TableDataManager>.Instance.m_CompanyGrade[Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].nameLI);
         sp_CompanyImg.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon();
     }
 

@@ -163,7 +163,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 사원 구매
     public static string Write_Sawon_Buy(string KK, string SI, string SA, string SB, string SC, string SD, string SE, string SF, string SG, string SH, bool equip, string costume_equip_id)
     {
-        asdfadshbbb pack = new asdfadshbbb();
+        Send_Sawon_Buy pack = new Send_Sawon_Buy();
         pack.KK = KK;
         pack.SI = SI;
         pack.SA = SA;
@@ -188,7 +188,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 사원 근속년 업데이트
     public static string Write_Sawon_Update_Year(string KK, string SI, string SB, string SD, string SE, string SF, string SG, string SH)
     {
-        GGDFSBVSER pack = new GGDFSBVSER();
+        Send_Sawon_Update_Year pack = new Send_Sawon_Update_Year();
         pack.KK = KK;
         pack.SI = SI;
         pack.SB = SB;
@@ -209,7 +209,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 사원 계급 업데이트
     public static string Write_Sawon_Update_Rank(string KK, string SI, string SA, string SD, string SE, string SF, string SG, string SH)
     {
-        GGVSDasewq pack = new GGVSDasewq();
+        Send_Sawon_Update_Rank pack = new Send_Sawon_Update_Rank();
         pack.KK = KK;
         pack.SI = SI;
         pack.SA = SA;
@@ -230,7 +230,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 월급날
     public static string Write_Sawon_Payday(string KK, string SI, string SC, string SD, string SE, string SF, string SG, string SH)
     {
-        FDFDSBbtryte pack = new FDFDSBbtryte();
+        Send_Sawon_Payday pack = new Send_Sawon_Payday();
         pack.KK = KK;
         pack.SI = SI;
         pack.SD = SD;
@@ -281,7 +281,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 제품 올리기
     public static string Write_Product_Put(string KK, string itemid, string grade)
     {
-        HHSDFFDSDF pack = new HHSDFFDSDF();
+        Send_Product_Put pack = new Send_Product_Put();
         pack.KK = KK;
         pack.SU = itemid;
         pack.SV = grade;
@@ -297,7 +297,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 제품 올리기(판매량)
     public static string Write_Product_Put_Sales(string KK, string itemid, string grade, string sales, string sales_count)
     {
-        hssgdsfgsdf pack = new hssgdsfgsdf();
+        Send_Product_Put_Sales pack = new Send_Product_Put_Sales();
         pack.KK = KK;
         pack.SU = itemid;
         pack.SV = grade;
@@ -329,7 +329,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 랭킹 올리기
     public static string Write_Rank_Put(string KK, string sales_price, string AL)
     {
-        sdmGHFDDSF pack = new sdmGHFDDSF();
+        Send_Rank_Put pack = new Send_Rank_Put();
         pack.KK = KK;
         pack.CC = sales_price;
         pack.AL = AL;
@@ -391,7 +391,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! MNA 결과 입력
     public static string Write_MnA_Ja_Put(string KK, string CN, string SV, string RL, string SW, string RC)
     {
-        SDasfhg pack = new SDasfhg();
+        Send_MnA_Ja_Put pack = new Send_MnA_Ja_Put();
         pack.KK = KK;
         pack.CN = CN;
         pack.SV = SV;
@@ -500,7 +500,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 회사정보 업데이트 - 사원수를 올리겠습니다. - COMPTUE.
     public static string Wirte_Company_Put_Scale(string KK, string com_scale)
     {
-        DFDSfsghsd pack = new DFDSfsghsd();
+        Send_Company_Put_Scale pack = new Send_Company_Put_Scale();
         pack.KK = KK;
         pack.CS = com_scale;
 
@@ -530,7 +530,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 회사정보 업데이트 - 사무실
     public static string Wirte_Company_Put_Office(string KK, string office)
     {
-        FHTEEEE pack = new FHTEEEE();
+        Send_Company_Put_Office pack = new Send_Company_Put_Office();
         pack.KK = KK;
         pack.CR = office;
 
@@ -545,7 +545,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 회사정보 업데이트 - 레벨
     public static string Wirte_Company_Put_Level(string KK, string level)
     {
-        sdfgfsdgsnn pack = new sdfgfsdgsnn();
+        Send_Company_Put_Level pack = new Send_Company_Put_Level();
         pack.KK = KK;
         pack.CL = level;
 
@@ -560,7 +560,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 회사정보 업데이트 - 재화
     public static string Wirte_Company_Put_GoldCash(string KK, string cash, string money, string CA, string union_point)
     {
-        AFASFSAFVVVASSD pack = new AFASFSAFVVVASSD();
+        Send_Company_Put_GoldCash pack = new Send_Company_Put_GoldCash();
 
         pack.KK = KK;
         pack.AB = cash;
@@ -594,7 +594,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 회사정보 업데이트 - 퀘스트 카운트 및 완료 업데이..
     public static string Wirte_Company_Put_Quest(string KK, string questindex, string questcount)
     {
-        gdfgjtryGRSFDS pack = new gdfgjtryGRSFDS();
+        Send_Company_Put_Quest pack = new Send_Company_Put_Quest();
         pack.KK = KK;
         pack.CF = questindex;
         pack.CG = questcount;
@@ -625,7 +625,7 @@ public class Marshaler_JSON : MonoBehaviour
     //! 인벤토리 - 
     public static string Wirte_Invn_Put(string KK, string item_type, string item_count, string text)
     {
-        azxcvxckvlkLDDSF pack = new azxcvxckvlkLDDSF();
+        Send_Invn_Put pack = new Send_Invn_Put();
         pack.KK = KK;
         pack.RH = item_type;
         pack.RI = item_count;

@@ -53,7 +53,7 @@ public class MnAContent : MonoBehaviour
         lb_Name.text = data.name;
         lb_Sales.text = data.sales.ToString("N0");
 
-        sp_Icon.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon((int)data.grade);
+        sp_Icon.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon(data.grade);
     }
 
     public void Init_Sub(Contractor _data)
@@ -82,7 +82,7 @@ public class MnAContent : MonoBehaviour
             lb_Name.text = data.name;
             lb_Sales.text = data.sales.ToString("N0");
 
-            sp_Icon.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon((int)data.grade);
+            sp_Icon.spriteName = Singleton<CompanyManager>.Instance.GetMnA_Icon(data.grade);
         }
     }
 

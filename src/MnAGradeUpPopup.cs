@@ -65,7 +65,7 @@ public class MnAGradeUpPopup : Popup
         }
 
         // The limit line shows the subMax of the m_CompanyGrade row at the current grade value.
-        Info += string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(307), Singleton<TableDataManager>.Instance.m_CompanyGrade[(int)Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].subMax);
+        Info += string.Format(Singleton<TableDataManager>.Instance.GetLocalizeText(307), Singleton<TableDataManager>.Instance.m_CompanyGrade[Singleton<CompanyManager>.Instance.m_MyCompanyInfo.CompanyGrade].subMax);
 
         lt_Info.SetText(Info);
     }

@@ -39,6 +39,6 @@ public class MyRankContent : MonoBehaviour {
 
 		// Fraction of sale time used: time 30 of endTime 120 fills 0.25. An endTime of zero gives
 		// an invalid fill.
-		sp_Fill.fillAmount = (float)info.time / (float)info.endTime;
+		sp_Fill.fillAmount = info.time / (float)info.endTime;
 	}
 }

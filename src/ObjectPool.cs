@@ -20,7 +20,7 @@ public sealed class ObjectPool : Singleton<ObjectPool>
 
         for (int i = 0; i < initialPoolSize; i++)
         {
-            GameObject newObject = Instantiate(objToPool, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject newObject = Instantiate(objToPool, Vector3.zero, Quaternion.identity);
             newObject.SetActive(false);
             newObject.transform.parent = this.transform;
             tempPool.Add(newObject);
@@ -56,7 +56,7 @@ public sealed class ObjectPool : Singleton<ObjectPool>
         }
 
         // All copies are in use, so the pool grows by one and never shrinks.
-        GameObject newObject = Instantiate(objToPool, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject newObject = Instantiate(objToPool, Vector3.zero, Quaternion.identity);
         newObject.transform.parent = parent;
         newObject.SetActive(true);
         tempPool.Add(newObject);

@@ -315,7 +315,7 @@ public class OfficeUI : Singleton<OfficeUI>
 
             if (btn_Auto_Highlight.activeSelf == false)
             {
-                // A negative KLLKDSGLgF keeps the Auto tab closed. It plays the error click and
+                // A negative ProductLevel keeps the Auto tab closed. It plays the error click and
                 // shows warning texts 304/305 instead.
                 if (Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel < 0)
                 {
@@ -368,9 +368,9 @@ public class OfficeUI : Singleton<OfficeUI>
 		SecurityPlayerPrefs.SetInt ("isUnionReward", 1);
 		Singleton<CompanyManager>.Instance.m_MyCompanyInfo.isUnionSales = true;
 
-		// Unity's integer Random.Range excludes its max, so the +1 lets KLLKDSGLgF itself be
+		// Unity's integer Random.Range excludes its max, so the +1 lets ProductLevel itself be
 		// picked. For example, 20 gives 18, 19 or 20. m_ProductItem must have an entry at every
-		// index up to KLLKDSGLgF.
+		// index up to ProductLevel.
 		int rnd = UnityEngine.Random.Range (18, Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel + 1);
 		// The item's productType_id is used as an index into m_ProductType, so the two tables have
 		// to agree.

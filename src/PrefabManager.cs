@@ -136,8 +136,8 @@ public class PrefabManager : Singleton<PrefabManager> {
 
         switch(_kind)
         {
-            case PrefebKind.Man_01: { _go = GameObject.Instantiate(Char_M) as GameObject; } break;
-            case PrefebKind.Woman_01: { _go = GameObject.Instantiate(Char_F) as GameObject; } break;
+            case PrefebKind.Man_01: { _go = GameObject.Instantiate(Char_M); } break;
+            case PrefebKind.Woman_01: { _go = GameObject.Instantiate(Char_F); } break;
         }
 
         // Assigning the parent this way keeps the instance's world position rather than resetting
@@ -157,8 +157,8 @@ public class PrefabManager : Singleton<PrefabManager> {
 
         switch (_kind)
         {
-            case PrefebKind.Man_01: { _go = GameObject.Instantiate(Passerby_M) as GameObject; } break;
-            case PrefebKind.Woman_01: { _go = GameObject.Instantiate(Passerby_F) as GameObject; } break;
+            case PrefebKind.Man_01: { _go = GameObject.Instantiate(Passerby_M); } break;
+            case PrefebKind.Woman_01: { _go = GameObject.Instantiate(Passerby_F); } break;
         }
 
         _go.transform.parent = _parent;
@@ -177,11 +177,11 @@ public class PrefabManager : Singleton<PrefabManager> {
 
         switch (_kind)
         {
-            case SawonID.Event_Baedal: { _go = GameObject.Instantiate(EventBaedal) as GameObject; _go.GetComponent<EventBaedal>(); } break;
-            case SawonID.Event_Gundal: { _go = GameObject.Instantiate(EventGundal) as GameObject; _go.GetComponent<EventGundal>(); } break;
-            case SawonID.Event_Chinese: { _go = GameObject.Instantiate(EventChinese) as GameObject; _go.GetComponent<EventChinese>(); } break;
-            case SawonID.Event_Rich: { _go = GameObject.Instantiate(EventRich) as GameObject; _go.GetComponent<EventRich>(); } break;
-            case SawonID.Event_Thief: { _go = GameObject.Instantiate(EventThief) as GameObject; _go.GetComponent<EventThief>(); } break;
+            case SawonID.Event_Baedal: { _go = GameObject.Instantiate(EventBaedal); _go.GetComponent<EventBaedal>(); } break;
+            case SawonID.Event_Gundal: { _go = GameObject.Instantiate(EventGundal); _go.GetComponent<EventGundal>(); } break;
+            case SawonID.Event_Chinese: { _go = GameObject.Instantiate(EventChinese); _go.GetComponent<EventChinese>(); } break;
+            case SawonID.Event_Rich: { _go = GameObject.Instantiate(EventRich); _go.GetComponent<EventRich>(); } break;
+            case SawonID.Event_Thief: { _go = GameObject.Instantiate(EventThief); _go.GetComponent<EventThief>(); } break;
         }
 
         _go.transform.parent = _parent;
@@ -194,7 +194,7 @@ public class PrefabManager : Singleton<PrefabManager> {
     /// </summary>
     public GameObject Create_AdPage(Transform _parent)
     {
-        GameObject _go = GameObject.Instantiate(AdPage) as GameObject;
+        GameObject _go = GameObject.Instantiate(AdPage);
         _go.transform.parent = _parent;
         _go.transform.localScale = new Vector3(2, 2, 2);
         _go.transform.localPosition = Vector3.zero;
@@ -207,7 +207,7 @@ public class PrefabManager : Singleton<PrefabManager> {
     /// </summary>
     public GameObject Create_WorkGauge(Transform FollowTarget)
     {
-        GameObject _go = GameObject.Instantiate(WorkGauge) as GameObject;
+        GameObject _go = GameObject.Instantiate(WorkGauge);
         _go.transform.parent = UIManager.Instance.UIRoot_Work;
         _go.transform.localScale = Vector3.one;
         _go.transform.localPosition = Vector3.zero;
@@ -217,7 +217,7 @@ public class PrefabManager : Singleton<PrefabManager> {
 
     public GameObject Create_SaleGauge(Transform FollowTarget)
     {
-        GameObject _go = GameObject.Instantiate(SaleGauge) as GameObject;
+        GameObject _go = GameObject.Instantiate(SaleGauge);
         _go.transform.parent = UIManager.Instance.UIRoot_Work;
         _go.transform.localScale = Vector3.one;
         _go.transform.localPosition = Vector3.zero;

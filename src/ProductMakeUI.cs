@@ -492,7 +492,7 @@ public class ProductMakeUI : Popup
 	//별 갯수에 따른 값 반환
 	public int GetStarValue()
 	{
-		StarValue ___value = TDM.m_StarValue.Find(r => r.id == CM.m_MyCompanyInfo.PlanGrade) as StarValue;
+		StarValue ___value = TDM.m_StarValue.Find(r => r.id == CM.m_MyCompanyInfo.PlanGrade);
 		if (___value == null)
 		{
 			Debug.LogError("별 갯수에 따른 배율 값 참조 실패");

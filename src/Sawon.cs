@@ -494,7 +494,7 @@ public class Sawon : Anim
 			// Progress per second is (a + m_ODSP) / 3, scaled by the skill and event speed
 			// multipliers. For example, a = 20, m_ODSP = 4 and m_SDSP = 1.5 gives 8 * 1.5 = 12 per
 			// second, so a productHp of 60 fills in 5 seconds.
-			Work_Gauge += Time.deltaTime * (float)(m_SSIF.m_FinalStat.a + m_ODSP) / 3f * m_SDSP * m_EDSP;
+			Work_Gauge += Time.deltaTime * (m_SSIF.m_FinalStat.a + m_ODSP) / 3f * m_SDSP * m_EDSP;
 			m_WorkGauge.SetGauget(Work_Gauge / Work_MaxGauge);
 			if (Work_Gauge >= Work_MaxGauge)
 			{
@@ -502,7 +502,7 @@ public class Sawon : Anim
 				// The sum is divided by 3 as integers before the float multipliers apply. For
 				// example, b = 10, m_ODSC = 0 and m_ATDL = 1 gives 11 / 3 = 3, and then 3 * 1.5 *
 				// 1 = 4.5, which truncates to a score of 4.
-				DevScore = (int)((float)((m_SSIF.m_FinalStat.b + m_ODSC + m_ATDL) / 3) * m_SDSC * m_EDSC);
+				DevScore = (int)((m_SSIF.m_FinalStat.b + m_ODSC + m_ATDL) / 3 * m_SDSC * m_EDSC);
 				Work_Take(DevScore);
 			}
 		}
@@ -925,7 +925,7 @@ public class Sawon : Anim
 			Work_SetIng(false);
 			// Unlike a normal completion, this score ignores m_ODSC, and _value is read as
 			// per-mille. For example, (30 + 0) / 3 = 10 and 10 * 1500 / 1000 = 15.
-			DevScore = (int)((float)((m_SSIF.m_FinalStat.b + m_ATDL) / 3) * m_SDSC * m_EDSC);
+			DevScore = (int)((m_SSIF.m_FinalStat.b + m_ATDL) / 3 * m_SDSC * m_EDSC);
 			// The multiply runs before the divide so that small scores are not truncated to zero
 			// first. The product is int and can overflow only for very large inputs.
 			DevScore = DevScore * _value / 1000;

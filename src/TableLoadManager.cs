@@ -285,7 +285,7 @@ public class TableLoadManager : MonoBehaviour
     void TableLoadPlus()
     {
         m_Process++;
-        sp_Fill.fillAmount = (float)m_Process / (float)m_MaxProcess;
+        sp_Fill.fillAmount = m_Process / (float)m_MaxProcess;
     }
 }
 
@@ -359,7 +359,7 @@ public class Send_SalePlace_Buy
     public string SO;
 }
 
-public class asdfadshbbb
+public class Send_Sawon_Buy
 {
     public string KK; //* 세션키
     public string SI; //* 사원 인덱스
@@ -378,7 +378,7 @@ public class asdfadshbbb
     public string SK; //장착상태 0 장착해제, 1 장착
 }
 
-public class GGDFSBVSER
+public class Send_Sawon_Update_Year
 {
     public string KK; //* 세션키
     public string SI; //* 사원 인덱스
@@ -390,7 +390,7 @@ public class GGDFSBVSER
     public string SH; //자택
 }
 
-public class GGVSDasewq
+public class Send_Sawon_Update_Rank
 {
     public string KK; //* 세션키
     public string SI; //* 사원 인덱스
@@ -402,7 +402,7 @@ public class GGVSDasewq
     public string SH; //자택
 }
 
-public class FDFDSBbtryte
+public class Send_Sawon_Payday
 {
     public string KK; //* 세션키
     public string SI; //* 사원 인덱스
@@ -427,14 +427,14 @@ public class Send_Sawon_Get
     
 }
 
-public class HHSDFFDSDF
+public class Send_Product_Put
 {
     public string KK; //세션키
     public string SU; //학력
     public string SV; //최종학력
 }
 
-public class hssgdsfgsdf
+public class Send_Product_Put_Sales
 {
     public string KK; //세션키
     public string SU; //학력
@@ -449,7 +449,7 @@ public class Send_Product_Get
     
 }
 
-public class sdmGHFDDSF
+public class Send_Rank_Put
 {
     public string KK ; //세션키
     public string CC ; //제작횟수
@@ -469,7 +469,7 @@ public class Send_MnA_Battle_Get
     
 }
 
-public class SDasfhg
+public class Send_MnA_Ja_Put
 {
     public string KK; //세션키
     public string CN;       //회사명
@@ -518,7 +518,7 @@ public class Send_Ver_Get
 {
 }
 
-public class DFDSfsghsd
+public class Send_Company_Put_Scale
 {
     public string KK;       //세션키
     public string CS;       //목숨 Life, 마나 PA
@@ -530,20 +530,20 @@ public class Send_Company_Put_Day
     public string CD;  //코인
 }
 
-public class FHTEEEE
+public class Send_Company_Put_Office
 {
     public string KK; //세션키
     public string CR;  //Coin Exchang
 }
 
-public class sdfgfsdgsnn
+public class Send_Company_Put_Level
 {
     public string KK; //세션키
     public string CL;
     
 }
 
-public class AFASFSAFVVVASSD
+public class Send_Company_Put_GoldCash
 {
     public string KK; //세션키
     public string AB;  //Action
@@ -561,7 +561,7 @@ public class Send_Company_Put_Tutorial
     public string CT;
 }
 
-public class gdfgjtryGRSFDS
+public class Send_Company_Put_Quest
 {
     public string KK; //세션키
     public string CF; //Lang
@@ -575,7 +575,7 @@ public class Send_Coupuon_Put
     public string RE; //쿠폰번호
 }
 
-public class azxcvxckvlkLDDSF
+public class Send_Invn_Put
 {
     public string KK; //세션키
     public string RH; //inventory index

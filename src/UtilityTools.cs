@@ -11,7 +11,7 @@ public class UtilityTools : Singleton<UtilityTools> {
     /// </summary>
     public GameObject Instantiate_Parent(GameObject go, GameObject target)
     {
-        GameObject g_Obj = (GameObject)Instantiate(go);
+        GameObject g_Obj = Instantiate(go);
         g_Obj.transform.parent = target.transform;
         g_Obj.transform.localScale = Vector3.one;
         g_Obj.transform.localPosition = Vector3.zero;
