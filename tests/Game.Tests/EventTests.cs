@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: the events on the game clock, the visitors at the sale place and the server's notice.</summary>
+/// <summary>The events on the game clock, the visitors at the sale place and the server's notice.</summary>
 public class EventTests
 {
     static CompanyManager.CompanyInfo Info { get { return Phone.Company; } }

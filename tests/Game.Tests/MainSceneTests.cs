@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 3: the main scene, its tabs, the top bar, rename and the back key.</summary>
+/// <summary>The main scene, its tabs, the top bar, rename and the back key.</summary>
 public class MainSceneTests
 {
     static Phone Signed(string company)

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: M&amp;A from product level 12 against the other companies on the server; then the rules it rests on.</summary>
+/// <summary>M&amp;A from product level 12 against the other companies on the server; then the rules it rests on.</summary>
 public class MnATests
 {
     static CompanyManager.CompanyInfo Info { get { return Phone.Company; } }

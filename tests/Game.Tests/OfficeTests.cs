@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 and 7: the disposition screen and office life; then the rules they rest on.</summary>
+/// <summary>The disposition screen and office life; then the rules they rest on.</summary>
 public class OfficeTests
 {
     static CompanyManager.CompanyInfo Info { get { return Phone.Company; } }

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 10: the product cycle, automatic sales and union sales; then the rules they rest on.</summary>
+/// <summary>The product cycle, automatic sales and union sales; then the rules they rest on.</summary>
 public class ProductTests
 {
     static CompanyManager.CompanyInfo Info { get { return Phone.Company; } }

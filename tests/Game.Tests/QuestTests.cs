@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 and 14: the quests and the tutorial; then the rules they rest on.</summary>
+/// <summary>The quests and the tutorial; then the rules they rest on.</summary>
 public class QuestTests
 {
     static CompanyManager.CompanyInfo Info { get { return Phone.Company; } }

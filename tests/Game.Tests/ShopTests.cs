@@ -3,7 +3,7 @@ using System.Linq;
 using GooglePlayGames;
 using Xunit;
 
-/// <summary>Jobs 15 to 18: the rankings, the shop and the ads, post, options, screenshot and help, Play Games.</summary>
+/// <summary>The rankings, the shop and the ads, post, options, screenshot and help, Play Games.</summary>
 public class ShopTests
 {
     /// <summary>A signed-up company past the tutorial; with a setup, changed on the server and entered again.</summary>

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 and 5: the staff (hire, info, train, promote, hobby, reset, work and bench) and their costumes.</summary>
+/// <summary>The staff (hire, info, train, promote, hobby, reset, work and bench) and their costumes.</summary>
 public class StaffTests
 {
     /// <summary>A company past the tutorial; when <paramref name="state"/> is given, its server state is changed and the game entered again.</summary>

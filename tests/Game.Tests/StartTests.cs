@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3: launch, sign-up and log-in, the main screen.</summary>
+/// <summary>Launch, sign-up and log-in, the main screen.</summary>
 public class StartTests
 {
     [Fact]
