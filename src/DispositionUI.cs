@@ -72,7 +72,7 @@ public class DispositionUI : Popup
 	{
 		// Find returns null when no row matches the grade, and the lines below read
 		// CurrentOfficeData without a check.
-		CurrentOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => (int)r.id == (int)CompanyManager.Instance.m_MyCompanyInfo.Office);
+		CurrentOfficeData = TableDataManager.Instance.m_OfficeData.Find(r => r.id == CompanyManager.Instance.m_MyCompanyInfo.Office);
 
 		// A null NextOfficeData marks the top office grade; the button then shows the max text and
 		// clicks on it do nothing.

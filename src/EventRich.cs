@@ -61,11 +61,11 @@ public class EventRich : SaleActor, EventChar
         // The average is taken once here; later changes to the staff list do not update it.
         CompanyManager.CompanyInfo tInfo = Singleton<CompanyManager>.Instance.m_MyCompanyInfo;
         product_price = tInfo.SelectItem.buyGold;
-        int tLoopCnt = 0;
+        int tStatSum = 0;
         for (int i = 0; i < tInfo.List_Sawon.Count; i++)
-            tLoopCnt += tInfo.List_Sawon[i].m_SSIF.m_FinalStat.d;
+            tStatSum += tInfo.List_Sawon[i].m_SSIF.m_FinalStat.d;
         // Integer division drops the remainder, and an empty staff list would divide by zero.
-        Sawon_Stat = tLoopCnt / tInfo.List_Sawon.Count;
+        Sawon_Stat = tStatSum / tInfo.List_Sawon.Count;
     }
 
     protected override void Update()

@@ -180,8 +180,7 @@ public class GPGS_Manager : Singleton<GPGS_Manager>
     {
         if (Social.localUser.authenticated)
         {
-            string id = Social.localUser.id;
-            return id;
+            return Social.localUser.id;
         }
         return null;
     }
@@ -190,8 +189,7 @@ public class GPGS_Manager : Singleton<GPGS_Manager>
     {
         if (Social.localUser.authenticated)
         {
-            Texture2D img = Social.localUser.image;
-            return img;
+            return Social.localUser.image;
         }
         return null;
     }
@@ -200,8 +198,7 @@ public class GPGS_Manager : Singleton<GPGS_Manager>
     {
         if (Social.localUser.authenticated)
         {
-            string name = Social.localUser.userName;
-            return name;
+            return Social.localUser.userName;
         }
         return null;
     }
@@ -525,8 +522,7 @@ public class GPGS_Manager : Singleton<GPGS_Manager>
         var serializer = new XmlSerializer(typeof(CharacterData));
         XmlTextReader reader = new XmlTextReader(new StringReader(_xmlString));
         reader.XmlResolver = null;
-        System.Object result = serializer.Deserialize(reader);
-        return (CharacterData)result;
+        return (CharacterData)serializer.Deserialize(reader);
     }
 
     public void SaveGameDataFromCharacterData()

@@ -163,8 +163,7 @@ public class GameEventManager : Singleton<GameEventManager>
         // Every 12 days the M&A calculation shows, but only when there is at least one subsidiary.
         if (CM.m_MyCompanyInfo.Day % (12 * Day_SecondValue) == 0)
         {
-            int nTemp = CM.GetMnA_SubCount();
-            if (nTemp > 0)
+            if (CM.GetMnA_SubCount() > 0)
             {
                 Singleton<OfficeUI>.Instance.MnACalc.Show();
             }

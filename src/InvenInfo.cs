@@ -6,8 +6,8 @@ using LitJson;
 /// </summary>
 public class InvenInfo
 {
-    public int a;
-    public int b;
+    public int goodsType;
+    public int amount;
     public int c;
     public string text;
     public int pk;

@@ -59,14 +59,14 @@ public class LevelUpPopup : Popup
 
 
     /// <summary>
-    /// Gathers every unlock tied to the current level into one text. isOS records whether a line
+    /// Gathers every unlock tied to the current level into one text. hasLine records whether a line
     /// has been written yet, so a newline goes only between entries, never first. With no matches
     /// the text stays empty.
     /// </summary>
     void FindLevelUpContents()
     {
         Info = string.Empty;
-        bool isOS = false;
+        bool hasLine = false;
 
         int Level = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.ProductLevel;
         // Each Find returns only the first matching row, so a second unlock of the same kind at
@@ -76,14 +76,14 @@ public class LevelUpPopup : Popup
         if (productType != null)
         {
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(84) + Singleton<TableDataManager>.Instance.GetLocalizeText(productType.nameLI);
-            isOS = true;
+            hasLine = true;
         }
 
         ProductItem productItem = Singleton<TableDataManager>.Instance.m_ProductItem.Find(r =>  r.productLevel == Level);
 
         if (productItem != null)
         {
-            if (isOS == true)
+            if (hasLine == true)
             {
                 Info += "\n";
             }
@@ -92,69 +92,69 @@ public class LevelUpPopup : Popup
             // previous sprite stays.
             sp_Product.spriteName = productItem.iconName;
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(39) + Singleton<TableDataManager>.Instance.GetLocalizeText(productItem.nameLI);
-            isOS = true;
+            hasLine = true;
         }
 
         SellTarget sellTarget = Singleton<TableDataManager>.Instance.m_SellTarget.Find(r => r.needLevel == Level);
 
         if (sellTarget != null)
         {
-            if (isOS == true)
+            if (hasLine == true)
             {
                 Info += "\n";
             }
 
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(91) + Singleton<TableDataManager>.Instance.GetLocalizeText(sellTarget.nameLI);
-            isOS = true;
+            hasLine = true;
         }
 
         // Level 0 adds a fixed line of its own, whatever other unlocks exist.
         if (Level == 0)
         {
-            if (isOS == true) 
+            if (hasLine == true) 
             {
                 Info += "\n";
             }
 
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(306);
-            isOS = true;
+            hasLine = true;
         }
 
         //스킬 오픈
         SkillData skillData = Singleton<TableDataManager>.Instance.m_SkillData.Find(r => r.openLevel == Level);
         if (skillData != null)
         {
-            if (isOS == true)
+            if (hasLine == true)
             {
                 Info += "\n";
             }
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(329) + Singleton<TableDataManager>.Instance.GetLocalizeText(skillData.nameLI);
-            isOS = true;
+            hasLine = true;
         }
 
         //새로운 사원 오픈
         SawonData sawonData = Singleton<TableDataManager>.Instance.m_SawonData.Find(r => r.NeedLevel == Level);
         if(sawonData != null)
         {
-            if (isOS == true)
+            if (hasLine == true)
             {
                 Info += "\n";
             }
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(378) + Singleton<TableDataManager>.Instance.GetLocalizeText(sawonData.nameLI);
-            isOS = true;
+            hasLine = true;
         }
 
         //M&A 오픈
         OpenMnAGrade openMnAGrade = Singleton<TableDataManager>.Instance.m_OpenMnAGrade.Find(r => r.ProductLevel == Level );
         if(openMnAGrade != null)
         {
-            if( isOS == true)
+            if( hasLine == true)
             {
                 Info += "\n";
             }
 
             Info += Singleton<TableDataManager>.Instance.GetLocalizeText(390);
-            isOS = true;
+            hasLine = true;
         }
 
         lt_Info.SetText(Info);

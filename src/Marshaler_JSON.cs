@@ -1211,9 +1211,9 @@ public class Marshaler_JSON : MonoBehaviour
 		    // 사원 정보
 		    for (int i = 0; i < jd["GROUPS"].Count; i++)
 		    {
-		        SawonID tes = (SawonID)System.Convert.ToInt32(jd["GROUPS"][i]["SI"].ToString());
+		        SawonID sawon_id = (SawonID)System.Convert.ToInt32(jd["GROUPS"][i]["SI"].ToString());
 		
-		        SSIF ssif = com.List_SawonInfo.Find(find => find.id == tes);
+		        SSIF ssif = com.List_SawonInfo.Find(find => find.id == sawon_id);
 		
 		        ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
 		        ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
@@ -1260,9 +1260,9 @@ public class Marshaler_JSON : MonoBehaviour
 		    
 		    for (int i = 0; i < jd["GROUPS"].Count; i++)
 		    {
-		        SawonID tes = (SawonID)System.Convert.ToInt32(jd["GROUPS"][i]["SI"].ToString());
+		        SawonID sawon_id = (SawonID)System.Convert.ToInt32(jd["GROUPS"][i]["SI"].ToString());
 		
-		        SSIF ssif = com.List_SawonInfo.Find(find => find.id == tes);
+		        SSIF ssif = com.List_SawonInfo.Find(find => find.id == sawon_id);
 		
 		        ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
 		        ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
@@ -1947,8 +1947,8 @@ public class Marshaler_JSON : MonoBehaviour
             for (int i = 0; i < jd["GROUPD"].Count; i++)
             {
                 temp = new InvenInfo();
-                temp.a = System.Convert.ToInt32(jd["GROUPD"][i]["RH"].ToString());
-                temp.b = System.Convert.ToInt32(jd["GROUPD"][i]["RI"].ToString());
+                temp.goodsType = System.Convert.ToInt32(jd["GROUPD"][i]["RH"].ToString());
+                temp.amount = System.Convert.ToInt32(jd["GROUPD"][i]["RI"].ToString());
                 temp.text = jd["GROUPD"][i]["RJ"].ToString();
                 temp.pk = System.Convert.ToInt32(jd["GROUPD"][i]["RK"].ToString());
 
@@ -1980,8 +1980,8 @@ public class Marshaler_JSON : MonoBehaviour
             for (int i = 0; i < jd["GROUPD"].Count; i++)
             {
                 temp = new InvenInfo();
-                temp.a = System.Convert.ToInt32(jd["GROUPD"][i]["RH"].ToString());
-                temp.b = System.Convert.ToInt32(jd["GROUPD"][i]["RI"].ToString());
+                temp.goodsType = System.Convert.ToInt32(jd["GROUPD"][i]["RH"].ToString());
+                temp.amount = System.Convert.ToInt32(jd["GROUPD"][i]["RI"].ToString());
                 temp.text = jd["GROUPD"][i]["RJ"].ToString();
                 temp.pk = System.Convert.ToInt32(jd["GROUPD"][i]["RK"].ToString());
 

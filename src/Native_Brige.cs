@@ -29,14 +29,14 @@ public  class Native_Brige  {
     public static string GetPhoneNumber()
     {
 
-        string versionCode = string.Empty;
+        string phoneNumber = string.Empty;
         AndroidJNI.AttachCurrentThread();
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // The result comes from the activity's GetPhoneNumber method, and stays empty only if
         // nothing is assigned.
-        versionCode = currentActivity.Call<string>("GetPhoneNumber");
-        return versionCode;
+        phoneNumber = currentActivity.Call<string>("GetPhoneNumber");
+        return phoneNumber;
     }
     public static int GetVersionCode()
     {

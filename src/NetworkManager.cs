@@ -524,7 +524,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Object_Get(www.text);
+			Marshaler_JSON.Read_Object_Get(www.text);
 		}
 	}
 
@@ -549,7 +549,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Costume_Buy(www.text, cos_sawon_id);
+			Marshaler_JSON.Read_Costume_Buy(www.text, cos_sawon_id);
 			if(Del_Costume_Buy != null)
 				Del_Costume_Buy();
 		}
@@ -574,7 +574,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Costume_Equip(www.text);
+			Marshaler_JSON.Read_Costume_Equip(www.text);
 			Del_Costume_Equip();
 		}
 	}
@@ -595,7 +595,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Costume_Get(www.text);
+			Marshaler_JSON.Read_Costume_Get(www.text);
 		}
 	}
 
@@ -619,7 +619,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Auto_Buy(www.text);
+			Marshaler_JSON.Read_Auto_Buy(www.text);
 			Del_Auto_Buy();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -645,7 +645,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_SalePlace_Buy(www.text);
+			Marshaler_JSON.Read_SalePlace_Buy(www.text);
 			Del_SalePlace_Buy();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -690,7 +690,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Buy(www.text);
+			Marshaler_JSON.Read_Sawon_Buy(www.text);
 			Del_Sawon_Buy();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -723,7 +723,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Training(www.text);
+			Marshaler_JSON.Read_Sawon_Training(www.text);
 			Del_Sawon_Update_1();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -756,7 +756,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Payday(www.text);
+			Marshaler_JSON.Read_Sawon_Payday(www.text);
 			if(Del_Sawon_Update_2 != null) Del_Sawon_Update_2();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -789,7 +789,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Buy_Mind(www.text);
+			Marshaler_JSON.Read_Sawon_Buy_Mind(www.text);
 			Del_Sawon_Update_3();
 			Singleton<MainUI>.Instance.Refresh_GNB();
 		}
@@ -816,7 +816,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Update_Equip(www.text);
+			Marshaler_JSON.Read_Sawon_Update_Equip(www.text);
 			Del_Sawon_Update_Equip();
 		}
 	}
@@ -837,7 +837,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Sawon_Get(www.text);
+			Marshaler_JSON.Read_Sawon_Get(www.text);
 		}
 	}
 
@@ -862,7 +862,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Product_Put(www.text);
+			Marshaler_JSON.Read_Product_Put(www.text);
 			if(Del_Product_Put != null) Del_Product_Put();
 		}
 	}
@@ -891,7 +891,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Product_Put_Upgrade(www.text);
+			Marshaler_JSON.Read_Product_Put_Upgrade(www.text);
 			if(Del_Product_Update != null) Del_Product_Update();
 		}
 	}
@@ -912,7 +912,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Product_Get(www.text);
+			Marshaler_JSON.Read_Product_Get(www.text);
 		}
 	}
 
@@ -937,7 +937,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Rank_Put(www.text);
+			Marshaler_JSON.Read_Rank_Put(www.text);
 			if(Del_Rank_Put != null) Del_Rank_Put();
 		}
 	}
@@ -962,7 +962,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Rank_Get(www.text);
+			Marshaler_JSON.Read_Rank_Get(www.text);
 			Del_Rank_Get();
 		}
 	}
@@ -1015,7 +1015,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Ja_Put(www.text);
+			Marshaler_JSON.Read_MnA_Ja_Put(www.text);
 			if(Del_MnA_Ja_Put != null) Del_MnA_Ja_Put();
 		}
 	}
@@ -1040,7 +1040,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Ja_Del(www.text);
+			Marshaler_JSON.Read_MnA_Ja_Del(www.text);
 			Del_MnA_Ja_Del();
 		}
 	}
@@ -1061,7 +1061,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Ja_Get(www.text);
+			Marshaler_JSON.Read_MnA_Ja_Get(www.text);
 		}
 	}
 
@@ -1090,7 +1090,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Mo_Put(www.text);
+			Marshaler_JSON.Read_MnA_Mo_Put(www.text);
 			Del_MnA_Mo_Put();
 		}
 	}
@@ -1115,7 +1115,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Mo_Del(www.text);
+			Marshaler_JSON.Read_MnA_Mo_Del(www.text);
 			Del_MnA_Mo_Del();
 		}
 	}
@@ -1136,7 +1136,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnA_Mo_Get(www.text);
+			Marshaler_JSON.Read_MnA_Mo_Get(www.text);
 		}
 	}
 
@@ -1157,7 +1157,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Ver_Get(www.text);
+			Marshaler_JSON.Read_Ver_Get(www.text);
 			Del_Ver_Get();
 		}
 	}
@@ -1239,7 +1239,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Company_Put(www.text);
+			Marshaler_JSON.Read_Company_Put(www.text);
 			if(del_CP != null) 
 			{
 				del_CP();
@@ -1270,7 +1270,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Company_Put_GoldCash(www.text);
+			Marshaler_JSON.Read_Company_Put_GoldCash(www.text);
 			Singleton<MainUI>.Instance.Refresh_GNB();
 			BackButtonManager.Instance.CheckEndGameAck();
 			if(del_BYGD != null) 
@@ -1369,7 +1369,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Invn_Put(www.text);
+			Marshaler_JSON.Read_Invn_Put(www.text);
 			if(Del_Invn_Put != null)
 			{
 				Del_Invn_Put();
@@ -1397,7 +1397,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Invn_Get(www.text);
+			Marshaler_JSON.Read_Invn_Get(www.text);
 			Del_Invn_Get();
 		}
 	}
@@ -1424,7 +1424,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Invn_Del(www.text);
+			Marshaler_JSON.Read_Invn_Del(www.text);
 			Del_Invn_Del();
 		}
 	}
@@ -1648,7 +1648,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_MnaRank_Get(www.text);
+			Marshaler_JSON.Read_MnaRank_Get(www.text);
 			Del_MnaRank_Get();
 		}
 	}
@@ -1710,7 +1710,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		else
 		{
 			Debug.Log("www text:::::::::::::::::" + www.text);
-			Recv_Result recv = Marshaler_JSON.Read_Ack_UnionReword(www.text);
+			Marshaler_JSON.Read_Ack_UnionReword(www.text);
 		}
 	}
 

@@ -119,9 +119,8 @@ public class Office : MonoBehaviour
 
     public void Object_Set()
     {
-        foreach (ObjectInfo m_Temp_Obj in List_Object)
+        foreach (ObjectInfo _obj in List_Object)
         {
-            ObjectInfo _obj = m_Temp_Obj;
             if (_obj == null)
             {
                 Debug.LogError("사무실에 오브젝트리스트에 비어있는 공간이 있다..");
@@ -181,11 +180,11 @@ public class Office : MonoBehaviour
     }
     public void Event_BlackOut()
     {
-        GameObject Created_Obj = Singleton<PrefabManager>.Instance.Create_BlackOut();
+        Singleton<PrefabManager>.Instance.Create_BlackOut();
     }
     public void Event_Idea(Sawon _sawon)
     {
-        GameObject Created_Obj = Singleton<PrefabManager>.Instance.Create_Idea(_sawon.transform);
+        Singleton<PrefabManager>.Instance.Create_Idea(_sawon.transform);
     }
     public void Event_PlanManager(Sawon _sawon)
     {
@@ -201,11 +200,11 @@ public class Office : MonoBehaviour
     }
     public void Event_AllNight()
     {
-        GameObject Created_Obj = Singleton<PrefabManager>.Instance.Create_AllNight();
+        Singleton<PrefabManager>.Instance.Create_AllNight();
     }
     public void Event_Dating(Sawon _sawon)
     {
-        GameObject Created_Obj = Singleton<PrefabManager>.Instance.Create_Dating(_sawon.transform);
+        Singleton<PrefabManager>.Instance.Create_Dating(_sawon.transform);
     }
 
     /// <summary>

@@ -229,8 +229,8 @@ public class Plan_ResultUI : MonoBehaviour {
 		float score = _value;
 		// The first figure is the score against its own cap, and the second is its share of the
 		// 1000 total. For example, 240 with a cap of 300 shows "80%", then "24.0%" in colour.
-		float realScoreViewGradePercent = ((float)score / _max) * 100;
-		float realScoreViewGameplayPercent = ((float)score / 1000f) * 100;
+		float realScoreViewGradePercent = (score / _max) * 100;
+		float realScoreViewGameplayPercent = (score / 1000f) * 100;
 
 		_Lb.text = MakePecentString(realScoreViewGradePercent, realScoreViewGameplayPercent);
 	}

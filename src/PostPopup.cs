@@ -62,8 +62,8 @@ public class PostPopup : Popup
 			if (i < list.Count)
 			{
 				UILabel lb = li_Contents[i].GetComponent<UILabel>();
-				lb.text = list[i].text + " " + list[i].b.ToString("n0");
-				Singleton<UtilityTools>.Instance.SetLabelColor(lb, list[i].a);
+				lb.text = list[i].text + " " + list[i].amount.ToString("n0");
+				Singleton<UtilityTools>.Instance.SetLabelColor(lb, list[i].goodsType);
 			}
 		}
 
@@ -92,8 +92,8 @@ public class PostPopup : Popup
 
 	void Del_Take()
 	{
-		Singleton<CompanyManager>.Instance.AddGoods((GoodsType)m_Take.a, m_Take.b);
-		Singleton<PopupManager>.Instance.pop_RewardPopup.Show((GoodsType)m_Take.a, 381, m_Take.b, m_Take.text, null);
+		Singleton<CompanyManager>.Instance.AddGoods((GoodsType)m_Take.goodsType, m_Take.amount);
+		Singleton<PopupManager>.Instance.pop_RewardPopup.Show((GoodsType)m_Take.goodsType, 381, m_Take.amount, m_Take.text, null);
 		Refresh();
 	}
 }

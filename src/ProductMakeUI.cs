@@ -379,10 +379,9 @@ public class ProductMakeUI : Popup
 
 	public string GetStarText(int _Count)
 	{
-		int count = _Count;
 		string finalText = string.Empty;
 		// Zero or negative counts give an empty string.
-		for (int i = 0; i < count; i++)
+		for (int i = 0; i < _Count; i++)
 		{
 			finalText += "★";
 		}
@@ -390,14 +389,11 @@ public class ProductMakeUI : Popup
 	}
 	public int GetMatchingScore()
 	{
-		int score = 0;
 		// Index into matchingScore is the target's offset from the first sell target id, so target
 		// ids must be contiguous and start at m_SellTarget[0].id.
 		int i = CM.m_MyCompanyInfo.SelectTarget.id - TDM.m_SellTarget[0].id;
 
-		score = CM.m_MyCompanyInfo.SelectItem.matchingScore[i];
-
-		return score;
+		return CM.m_MyCompanyInfo.SelectItem.matchingScore[i];
 	}
 	//총 투입 X 개발가치
 	public int GetPlanScore()
@@ -483,33 +479,29 @@ public class ProductMakeUI : Popup
 		GetPlanStarCount();
 		// Star value is per mille: a table value of 1500 gives 1.5x buyGold.
 		float starValue = GetStarValue() * 0.001f;
-		int price = (int)(CM.m_MyCompanyInfo.SelectItem.buyGold * starValue);
-
-
-		return price;
+		return (int)(CM.m_MyCompanyInfo.SelectItem.buyGold * starValue);
 	}
 
 	//별 갯수에 따른 값 반환
 	public int GetStarValue()
 	{
-		StarValue ___value = TDM.m_StarValue.Find(r => r.id == CM.m_MyCompanyInfo.PlanGrade);
-		if (___value == null)
+		StarValue starValue = TDM.m_StarValue.Find(r => r.id == CM.m_MyCompanyInfo.PlanGrade);
+		if (starValue == null)
 		{
 			Debug.LogError("별 갯수에 따른 배율 값 참조 실패");
 			// Returns -1 when no row matches the grade, which makes the price negative.
 			return -1;
 		}
-		return ___value.value;
+		return starValue.value;
 	}
 
 	public int GetMakeValue()
 	{
-		TypeTitleInfo ___titleInfo = CM.GetTypeTitleInfo(CM.m_MyCompanyInfo.SelectType.id);
+		TypeTitleInfo titleInfo = CM.GetTypeTitleInfo(CM.m_MyCompanyInfo.SelectType.id);
 		// Bonus is per mille of buyGold; e.g. buyGold 1000 with Bonus 200 gives 200, and 800 is
 		// returned.
-		int makeValue = (int)(CM.m_MyCompanyInfo.SelectItem.buyGold * (___titleInfo.Bonus / 1000f)); 
-		int productValue = CM.m_MyCompanyInfo.SelectItem.buyGold - makeValue;
-        return productValue;
+		int makeValue = (int)(CM.m_MyCompanyInfo.SelectItem.buyGold * (titleInfo.Bonus / 1000f)); 
+		return CM.m_MyCompanyInfo.SelectItem.buyGold - makeValue;
 	}
 
     //플래닝 결과 UI에서 별이미지와 결과 텍스트 설정

@@ -716,7 +716,7 @@ public class QuestManager : Singleton<QuestManager>
 
         for (int i = 0; i < Singleton<TableDataManager>.Instance.m_AutoData.Count; i++)
         {
-            if (Singleton<TableDataManager>.Instance.m_AutoData[i].type == 0 &&
+            if (Singleton<TableDataManager>.Instance.m_AutoData[i].type == AutoType.Dev &&
                 Singleton<TableDataManager>.Instance.m_AutoData[i].targetId == (int)id)
             {
                 AutoID = Singleton<TableDataManager>.Instance.m_AutoData[i].id;
@@ -976,7 +976,7 @@ public class QuestManager : Singleton<QuestManager>
 
         // The office counts as upgraded when its id reaches 1510003, which relies on office ids
         // increasing in order.
-        if((int)INFO.Office >= 1510003)
+        if(INFO.Office >= eOffice.LV3)
         {
             QuestClear();
         }

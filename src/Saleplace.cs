@@ -432,9 +432,7 @@ public class Saleplace : MonoBehaviour
     {
         if (List_Order.Count > 0)
         {
-            Passerby res = null;
-            res = List_Order[List_Order.Count - 1];
-            return res;
+            return List_Order[List_Order.Count - 1];
         }
         return null;
     }

@@ -156,8 +156,7 @@ public class Sawon : Anim
 		}
 		m_PartsMgr = m_Transform.GetComponent<PartsManager>();
 		// One gauge is created per sawon and starts hidden until a work cycle begins.
-		GameObject gameObject = Singleton<PrefabManager>.Instance.Create_WorkGauge(base.transform);
-		m_WorkGauge = gameObject.GetComponent<Gauge>();
+		m_WorkGauge = Singleton<PrefabManager>.Instance.Create_WorkGauge(base.transform).GetComponent<Gauge>();
 		m_WorkGauge.gameObject.SetActive(false);
 	}
 

@@ -104,10 +104,9 @@ public class Sell_SelectPlaceUI : MonoBehaviour
 		lb_Prev.text = Singleton<TableDataManager>.Instance.GetLocalizeText(228);
 		btn_Spin.GetComponent<UIButton>().isEnabled = false;
 
-		float Length = 0f;
 		// Rows wrap within a cycle of Count * 175. With 6 rows, a row reaching -875 jumps back to
 		// 175 and keeps its spacing.
-		Length = (li_Contents.Count-1) * 175f;
+		float Length = (li_Contents.Count-1) * 175f;
 		float Speed = StartSpeed;
 
 		// Worked example with 6 places, SpinCount 8, SpinBreak_1 6 and nRnd 6: end = 8400 + 1225 =

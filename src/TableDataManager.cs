@@ -133,8 +133,7 @@ public class TableDataManager : Singleton<TableDataManager>
                 if (lines[h] == string.Empty) break;
 
                 string[] values = lines[h].Split('|');
-                LocalizingT data;
-                data = new LocalizingT();
+                LocalizingT data = new LocalizingT();
 
                 int j = 0;
 
@@ -833,8 +832,7 @@ public class TableDataManager : Singleton<TableDataManager>
                 // Each of the six open-object columns maps to a fixed ObjectType in the order
                 // Kiosk, TV, Pot, IceBox, Printer, Water. A blank or zero cell leaves that type
                 // absent from li_openObject rather than storing 0.
-                int openValue = 0;
-                openValue = values[j].Equals(string.Empty) ? 0 : int.Parse(values[j]);
+                int openValue = values[j].Equals(string.Empty) ? 0 : int.Parse(values[j]);
                 j++;
                 if (openValue != 0) data.li_openObject[ObjectType.Kiosk] = openValue;
 
@@ -999,12 +997,11 @@ public class TableDataManager : Singleton<TableDataManager>
             data.name = values[j++];
             data.price = int.Parse(values[j++]);
 
-            // The -1 start value is always overwritten before use. Each reward column maps, in
+            // Each reward column maps, in
             // order, to a fixed BusinessReward key from Gold_1000 up to Cash_15. A zero cell
             // leaves that key out of dic_Reward, and a blank cell throws because it is parsed with
             // int.Parse, not a blank check.
-            int value = -1;
-            value = int.Parse(values[j++]);
+            int value = int.Parse(values[j++]);
             if (value != 0) data.dic_Reward[BusinessReward.Gold_1000] = value;
 
             value = int.Parse(values[j++]);

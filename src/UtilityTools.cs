@@ -51,8 +51,7 @@ public class UtilityTools : Singleton<UtilityTools> {
     /// </summary>
     public string MakeTimeFromSecond(int Now)
     {
-        int Remaintime = 0;
-        Remaintime = Now;
+        int Remaintime = Now;
 
         Int32 retBackTime = Remaintime / 60;
 
