@@ -495,11 +495,11 @@ public class CompanyManager : Singleton<CompanyManager>
 	public string FindStatString_One(SWST data)
 	{
 		// Only the first positive stat is shown, in the fixed order a, b, c, d, e.
-		if(data.a > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(29) + "+" + data.a; }
-		else if(data.b > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(31) + "+" + data.b; }
-		else if(data.c > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(32) + "+" + data.c; }
-		else if(data.d > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(223) + "+" + data.d; }
-		else if(data.e > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(30) + "+" + data.e; }
+		if(data.A_Plan > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(29) + "+" + data.A_Plan; }
+		else if(data.B_Product > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(31) + "+" + data.B_Product; }
+		else if(data.C_Social > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(32) + "+" + data.C_Social; }
+		else if(data.D_Sale > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(223) + "+" + data.D_Sale; }
+		else if(data.E_Night > 0) { return Singleton<TableDataManager>.Instance.GetLocalizeText(30) + "+" + data.E_Night; }
 		
 		return Singleton<TableDataManager>.Instance.GetLocalizeText(130);
 	}
@@ -510,10 +510,10 @@ public class CompanyManager : Singleton<CompanyManager>
 		int nCount = 0;
 		
 		// Field e is not listed here, unlike in FindStatString_One.
-		FindStat(ref statString, ref nCount, data.a, 29);
-		FindStat(ref statString, ref nCount, data.b, 31);
-		FindStat(ref statString, ref nCount, data.c, 32);
-		FindStat(ref statString, ref nCount, data.d, 223);
+		FindStat(ref statString, ref nCount, data.A_Plan, 29);
+		FindStat(ref statString, ref nCount, data.B_Product, 31);
+		FindStat(ref statString, ref nCount, data.C_Social, 32);
+		FindStat(ref statString, ref nCount, data.D_Sale, 223);
 		
 		if(nCount==0)
 		{

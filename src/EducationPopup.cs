@@ -80,11 +80,11 @@ public class EducationPopup : Popup
 			CharacterClass charClass = Singleton<TableDataManager>.Instance.m_CharacterClass[data.SawonTable.Class];
 			// Random.Range with int arguments excludes the max, so the +1 lets each gain reach
 			// rankUp inclusively. For example, rankUp_Plan 3 gives 0 to 3.
-			AddStat.a += Random.Range(0, charClass.rankUp_Plan + 1);
-			AddStat.b += Random.Range(0, charClass.rankUp_Product + 1);
-			AddStat.c += Random.Range(0, charClass.rankUp_Social + 1);
-			AddStat.d += Random.Range(0, charClass.rankUp_Sale + 1);
-			AddStat.e += Random.Range(0, charClass.rankUp_Night + 1);
+			AddStat.A_Plan += Random.Range(0, charClass.rankUp_Plan + 1);
+			AddStat.B_Product += Random.Range(0, charClass.rankUp_Product + 1);
+			AddStat.C_Social += Random.Range(0, charClass.rankUp_Social + 1);
+			AddStat.D_Sale += Random.Range(0, charClass.rankUp_Sale + 1);
+			AddStat.E_Night += Random.Range(0, charClass.rankUp_Night + 1);
 			Singleton<NetworkManager>.Instance.Req_Sawon_Update_1(data.id, 1, AddStat, Del_Education);
 			Hide();
 		}

@@ -78,7 +78,7 @@ public class EventChinese : SaleActor, EventChar
         {
             // Drains (c + OSSP) / 3 HP per second for each calling Sawon; with c + OSSP = 9 that
             // is 3 HP per second.
-            m_HP = m_HP - (Time.deltaTime * (_sawon.m_SSIF.m_FinalStat.c + _sawon.m_OSSP) / 3);
+            m_HP = m_HP - (Time.deltaTime * (_sawon.m_SSIF.m_FinalStat.C_Social + _sawon.m_OSSP) / 3);
 
             Gauge_SetValue(m_HP / m_MaxHP);
 
@@ -88,7 +88,7 @@ public class EventChinese : SaleActor, EventChar
                 Gauge_SetVisible(false);
                 // Integer division: (d + OSSC + ATSL) / 3 rounds down, e.g. 10 gives 3, and the
                 // score added is (random 1..3 + 3) * 2, which is 8 to 12.
-                SaleScore = ((_sawon.m_SSIF.m_FinalStat.d + _sawon.m_OSSC + _sawon.m_ATSL) / 3);
+                SaleScore = ((_sawon.m_SSIF.m_FinalStat.D_Sale + _sawon.m_OSSC + _sawon.m_ATSL) / 3);
                 Sale_Take((Random.Range(1, 4)+SaleScore) * 2);
                 SetEventState(ChineseState.OK);
             }

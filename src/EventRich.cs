@@ -63,7 +63,7 @@ public class EventRich : SaleActor, EventChar
         product_price = tInfo.SelectItem.buyGold;
         int tStatSum = 0;
         for (int i = 0; i < tInfo.List_Sawon.Count; i++)
-            tStatSum += tInfo.List_Sawon[i].m_SSIF.m_FinalStat.d;
+            tStatSum += tInfo.List_Sawon[i].m_SSIF.m_FinalStat.D_Sale;
         // Integer division drops the remainder, and an empty staff list would divide by zero.
         Sawon_Stat = tStatSum / tInfo.List_Sawon.Count;
     }

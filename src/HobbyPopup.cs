@@ -83,11 +83,11 @@ public class HobbyPopup : Popup
 			// Gold is deducted locally before the server request, and the fixed hobby stats are
 			// sent as the gain.
 			Singleton<CompanyManager>.Instance.AddGoods(GoodsType.Gold, -GoldCost);
-			AddStat.a += selectedHobby.Hobby_Plan;
-			AddStat.b += selectedHobby.Hobby_Product;
-			AddStat.c += selectedHobby.Hobby_Social;
-			AddStat.d += selectedHobby.Hobby_Sale;
-			AddStat.e += selectedHobby.Hobby_Night;
+			AddStat.A_Plan += selectedHobby.Hobby_Plan;
+			AddStat.B_Product += selectedHobby.Hobby_Product;
+			AddStat.C_Social += selectedHobby.Hobby_Social;
+			AddStat.D_Sale += selectedHobby.Hobby_Sale;
+			AddStat.E_Night += selectedHobby.Hobby_Night;
 			Singleton<NetworkManager>.Instance.Req_Sawon_Update_3(data.id, 1, AddStat, Del_Hobby);
 			Hide();
 		}

@@ -894,11 +894,11 @@ public class Marshaler_JSON : MonoBehaviour
 
             ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
             ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-            ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-            ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-            ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-            ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-            ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+            ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+            ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+            ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+            ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+            ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
             ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
             ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
             ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1164,11 +1164,11 @@ public class Marshaler_JSON : MonoBehaviour
 
                 ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
                 ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-                ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-                ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-                ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-                ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-                ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+                ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+                ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+                ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+                ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+                ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
                 ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
                 ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
                 ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1217,11 +1217,11 @@ public class Marshaler_JSON : MonoBehaviour
 		
 		        ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
 		        ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-		        ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-		        ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-		        ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-		        ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-		        ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+		        ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+		        ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+		        ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+		        ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+		        ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
 		        ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
 		        ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
 		        ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1266,11 +1266,11 @@ public class Marshaler_JSON : MonoBehaviour
 		
 		        ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
 		        ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-		        ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-		        ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-		        ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-		        ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-		        ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+		        ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+		        ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+		        ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+		        ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+		        ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
 		        ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
 		        ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
 		        ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1315,11 +1315,11 @@ public class Marshaler_JSON : MonoBehaviour
 		
 		        ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
 		        ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-		        ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-		        ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-		        ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-		        ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-		        ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+		        ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+		        ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+		        ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+		        ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+		        ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
 		        ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
 		        ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
 		        ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1365,11 +1365,11 @@ public class Marshaler_JSON : MonoBehaviour
 
                 ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
                 ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-                ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-                ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-                ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-                ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-                ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+                ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+                ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+                ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+                ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+                ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
                 ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
                 ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
                 ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));
@@ -1414,11 +1414,11 @@ public class Marshaler_JSON : MonoBehaviour
 
                 ssif.Rank = (eRank)System.Convert.ToInt32(jd["GROUPS"][i]["SA"].ToString());
                 ssif.YearCnt = System.Convert.ToInt32(jd["GROUPS"][i]["SB"].ToString());
-                ssif.Swst.a = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
-                ssif.Swst.b = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
-                ssif.Swst.c = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
-                ssif.Swst.d = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
-                ssif.Swst.e = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
+                ssif.Swst.A_Plan = System.Convert.ToInt32(jd["GROUPS"][i]["SD"].ToString());
+                ssif.Swst.B_Product = System.Convert.ToInt32(jd["GROUPS"][i]["SE"].ToString());
+                ssif.Swst.C_Social = System.Convert.ToInt32(jd["GROUPS"][i]["SF"].ToString());
+                ssif.Swst.D_Sale = System.Convert.ToInt32(jd["GROUPS"][i]["SG"].ToString());
+                ssif.Swst.E_Night = System.Convert.ToInt32(jd["GROUPS"][i]["SH"].ToString());
                 ssif.HobbyCount = System.Convert.ToInt32(jd["GROUPS"][i]["SC"].ToString());
                 ssif.m_isEquip = System.Convert.ToBoolean(jd["GROUPS"][i]["SJ"].ToString());
                 ssif.SetCostume(System.Convert.ToInt32(jd["GROUPS"][i]["SK"].ToString()));

@@ -669,11 +669,11 @@ public class NetworkManager : Singleton<NetworkManager>
 			Convert.ToString(min), 
 			Convert.ToString(normal), 
 			Convert.ToString(gacha),
-			Convert.ToString(stat.a),
-			Convert.ToString(stat.b),
-			Convert.ToString(stat.c),
-			Convert.ToString(stat.d),
-			Convert.ToString(stat.e), 
+			Convert.ToString(stat.A_Plan),
+			Convert.ToString(stat.B_Product),
+			Convert.ToString(stat.C_Social),
+			Convert.ToString(stat.D_Sale),
+			Convert.ToString(stat.E_Night), 
 			equip,
 			Convert.ToString(findInfo.Parts_Body)
 			);
@@ -704,11 +704,11 @@ public class NetworkManager : Singleton<NetworkManager>
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
-			Convert.ToString(stat.a), 
-			Convert.ToString(stat.b), 
-			Convert.ToString(stat.c),
-			Convert.ToString(stat.d), 
-			Convert.ToString(stat.e)
+			Convert.ToString(stat.A_Plan), 
+			Convert.ToString(stat.B_Product), 
+			Convert.ToString(stat.C_Social),
+			Convert.ToString(stat.D_Sale), 
+			Convert.ToString(stat.E_Night)
 			);
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_Sawon_Update_1);
@@ -737,11 +737,11 @@ public class NetworkManager : Singleton<NetworkManager>
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
-			Convert.ToString(stat.a), 
-			Convert.ToString(stat.b), 
-			Convert.ToString(stat.c),
-			Convert.ToString(stat.d), 
-			Convert.ToString(stat.e)
+			Convert.ToString(stat.A_Plan), 
+			Convert.ToString(stat.B_Product), 
+			Convert.ToString(stat.C_Social),
+			Convert.ToString(stat.D_Sale), 
+			Convert.ToString(stat.E_Night)
 			);
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_Sawon_Update_2);
@@ -770,11 +770,11 @@ public class NetworkManager : Singleton<NetworkManager>
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, 
 			Convert.ToString((int)sawon_id),
 			Convert.ToString(value), 
-			Convert.ToString(stat.a), 
-			Convert.ToString(stat.b), 
-			Convert.ToString(stat.c),
-			Convert.ToString(stat.d), 
-			Convert.ToString(stat.e)
+			Convert.ToString(stat.A_Plan), 
+			Convert.ToString(stat.B_Product), 
+			Convert.ToString(stat.C_Social),
+			Convert.ToString(stat.D_Sale), 
+			Convert.ToString(stat.E_Night)
 			);
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_Sawon_Update_3);
@@ -1577,7 +1577,7 @@ public class NetworkManager : Singleton<NetworkManager>
 		string data = Marshaler_JSON.Wirte_SawonReset(
 			Singleton<CompanyManager>.Instance.m_MyCompanyInfo.KK, Convert.ToString((int)id)
 			, Convert.ToString(min), Convert.ToString(normal), Convert.ToString(gacha)
-			, Convert.ToString(stat.a), Convert.ToString(stat.b), Convert.ToString(stat.c), Convert.ToString(stat.d), Convert.ToString(stat.e));
+			, Convert.ToString(stat.A_Plan), Convert.ToString(stat.B_Product), Convert.ToString(stat.C_Social), Convert.ToString(stat.D_Sale), Convert.ToString(stat.E_Night));
 		
 		Singleton<WWWHelper>.Instance.post(url, data, Ack_SawonReset, false);
 	}

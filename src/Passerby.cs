@@ -128,9 +128,9 @@ public class Passerby : SaleActor
             return;
 
 
-        // Drains HP per second by (stat c + m_OSSP) / 3 times m_SSSP; e.g. c 20, m_OSSP 10, m_SSSP
+        // Drains HP per second by (C_Social + m_OSSP) / 3 times m_SSSP; e.g. C_Social 20, m_OSSP 10, m_SSSP
         // 1 gives 10 HP per second.
-        m_HP -= Time.deltaTime * (_sawon.m_SSIF.m_FinalStat.c + _sawon.m_OSSP) / 3f * _sawon.m_SSSP;
+        m_HP -= Time.deltaTime * (_sawon.m_SSIF.m_FinalStat.C_Social + _sawon.m_OSSP) / 3f * _sawon.m_SSSP;
         Gauge_SetValue(m_HP / m_MaxHP);
         if (m_HP <= 0f)
         {
@@ -138,7 +138,7 @@ public class Passerby : SaleActor
             Gauge_SetVisible(false);
             // The sum is divided by 3 in the numeric type of those fields before the multiplier;
             // with integer fields, 10 + 5 + 2 = 17 gives 5, then times m_SSSC.
-            SaleScore = (int)(((_sawon.m_SSIF.m_FinalStat.d + _sawon.m_OSSC + _sawon.m_ATSL) / 3) * _sawon.m_SSSC);
+            SaleScore = (int)(((_sawon.m_SSIF.m_FinalStat.D_Sale + _sawon.m_OSSC + _sawon.m_ATSL) / 3) * _sawon.m_SSSC);
             // Random.Range with ints excludes the upper bound, so the bonus is 1 to 3.
             Sale_Take(Random.Range(1, 4) + SaleScore);
 
@@ -167,7 +167,7 @@ public class Passerby : SaleActor
             List<Sawon> list_sawon = Singleton<CompanyManager>.Instance.m_MyCompanyInfo.List_Sawon;
             // Scores as a random staff member; this assumes the staff list is not empty.
             int tSawonIdx = Random.Range(0, list_sawon.Count);
-            SaleScore = (int)(((list_sawon[tSawonIdx].m_SSIF.m_FinalStat.d + list_sawon[tSawonIdx].m_OSSC + list_sawon[tSawonIdx].m_ATSL) / 3) * list_sawon[tSawonIdx].m_SSSC);
+            SaleScore = (int)(((list_sawon[tSawonIdx].m_SSIF.m_FinalStat.D_Sale + list_sawon[tSawonIdx].m_OSSC + list_sawon[tSawonIdx].m_ATSL) / 3) * list_sawon[tSawonIdx].m_SSSC);
             Sale_Take(Random.Range(1, 4) + SaleScore);
 
             // The OK state calls m_Sawon, so without an assigned staff member it goes straight to

@@ -114,11 +114,11 @@ public class RankUpPopup : Popup
             // 스탯 설정
             CharacterClass classData = Singleton<TableDataManager>.Instance.m_CharacterClass[data.SawonTable.Class];
 
-            AddStat.a += classData.rankUp_Plan;
-            AddStat.b += classData.rankUp_Product;
-            AddStat.c += classData.rankUp_Social;
-            AddStat.d += classData.rankUp_Sale;
-            AddStat.e += classData.rankUp_Night;
+            AddStat.A_Plan += classData.rankUp_Plan;
+            AddStat.B_Product += classData.rankUp_Product;
+            AddStat.C_Social += classData.rankUp_Social;
+            AddStat.D_Sale += classData.rankUp_Sale;
+            AddStat.E_Night += classData.rankUp_Night;
 
             // 네트워크
             Singleton<NetworkManager>.Instance.Req_Sawon_Update_2(data.id, 1, AddStat, Del_RankUp);

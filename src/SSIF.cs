@@ -98,11 +98,11 @@ public class SSIF
     /// </summary>
     public SWST GetFinalStat(bool _buff = true)
     {
-        m_Temp_Stat.a = Swst.a + CostumeTableData.Stat.a + GetCostume_UpgradeStat();
-        m_Temp_Stat.b = Swst.b + CostumeTableData.Stat.b + GetCostume_UpgradeStat();
-        m_Temp_Stat.c = Swst.c + CostumeTableData.Stat.c + GetCostume_UpgradeStat();
-        m_Temp_Stat.d = Swst.d + CostumeTableData.Stat.d + GetCostume_UpgradeStat();
-        m_Temp_Stat.e = Swst.e;
+        m_Temp_Stat.A_Plan = Swst.A_Plan + CostumeTableData.Stat.A_Plan + GetCostume_UpgradeStat();
+        m_Temp_Stat.B_Product = Swst.B_Product + CostumeTableData.Stat.B_Product + GetCostume_UpgradeStat();
+        m_Temp_Stat.C_Social = Swst.C_Social + CostumeTableData.Stat.C_Social + GetCostume_UpgradeStat();
+        m_Temp_Stat.D_Sale = Swst.D_Sale + CostumeTableData.Stat.D_Sale + GetCostume_UpgradeStat();
+        m_Temp_Stat.E_Night = Swst.E_Night;
 
         return m_Temp_Stat;
     }
@@ -125,7 +125,7 @@ public class SSIF
 
     public int GetMaxStamina()
     {
-        // Each point of stat e adds 2 max stamina; with D_Stamina 100 and e 5, the max is 110.
-        return SawonTable.D_Stamina + Swst.e * 2;
+        // Each point of E_Night adds 2 max stamina; with D_Stamina 100 and E_Night 5, the max is 110.
+        return SawonTable.D_Stamina + Swst.E_Night * 2;
     }
 }

@@ -2,11 +2,11 @@ using System;
 [Serializable]
 public class SWST
 {
-    public int a;
-    public int b;
-    public int c;
-    public int d;
-    public int e;
+    public int A_Plan;
+    public int B_Product;
+    public int C_Social;
+    public int D_Sale;
+    public int E_Night;
 
     /// <summary>
     /// Copies values field by field, so this object keeps its identity and holders of the reference
@@ -14,26 +14,26 @@ public class SWST
     /// </summary>
     public void Copy(SWST s)
     {
-        a = s.a;
-        b = s.b;
-        c = s.c;
-        d = s.d;
-        e = s.e;
+        A_Plan = s.A_Plan;
+        B_Product = s.B_Product;
+        C_Social = s.C_Social;
+        D_Sale = s.D_Sale;
+        E_Night = s.E_Night;
     }
 
     public void Init()
     {
-        a = 0;
-        e = 0;
-        b = 0;
-        c = 0;
-        d = 0;
-        e = 0;
+        A_Plan = 0;
+        E_Night = 0;
+        B_Product = 0;
+        C_Social = 0;
+        D_Sale = 0;
+        E_Night = 0;
     }
 
     public int Sum()
     {
-        return a + b + c + d + e;
+        return A_Plan + B_Product + C_Social + D_Sale + E_Night;
     }
 
     /// <summary>
@@ -44,11 +44,11 @@ public class SWST
     {
         return new SWST
         {
-            a = s1.a + s2.a,
-            b = s1.b + s2.b,
-            c = s1.c + s2.c,
-            d = s1.d + s2.d,
-            e = s1.e + s2.e,
+            A_Plan = s1.A_Plan + s2.A_Plan,
+            B_Product = s1.B_Product + s2.B_Product,
+            C_Social = s1.C_Social + s2.C_Social,
+            D_Sale = s1.D_Sale + s2.D_Sale,
+            E_Night = s1.E_Night + s2.E_Night,
         };
     }
 }

@@ -493,7 +493,7 @@ public class Sawon : Anim
 			// Progress per second is (a + m_ODSP) / 3, scaled by the skill and event speed
 			// multipliers. For example, a = 20, m_ODSP = 4 and m_SDSP = 1.5 gives 8 * 1.5 = 12 per
 			// second, so a productHp of 60 fills in 5 seconds.
-			Work_Gauge += Time.deltaTime * (m_SSIF.m_FinalStat.a + m_ODSP) / 3f * m_SDSP * m_EDSP;
+			Work_Gauge += Time.deltaTime * (m_SSIF.m_FinalStat.A_Plan + m_ODSP) / 3f * m_SDSP * m_EDSP;
 			m_WorkGauge.SetGauget(Work_Gauge / Work_MaxGauge);
 			if (Work_Gauge >= Work_MaxGauge)
 			{
@@ -501,7 +501,7 @@ public class Sawon : Anim
 				// The sum is divided by 3 as integers before the float multipliers apply. For
 				// example, b = 10, m_ODSC = 0 and m_ATDL = 1 gives 11 / 3 = 3, and then 3 * 1.5 *
 				// 1 = 4.5, which truncates to a score of 4.
-				DevScore = (int)((m_SSIF.m_FinalStat.b + m_ODSC + m_ATDL) / 3 * m_SDSC * m_EDSC);
+				DevScore = (int)((m_SSIF.m_FinalStat.B_Product + m_ODSC + m_ATDL) / 3 * m_SDSC * m_EDSC);
 				Work_Take(DevScore);
 			}
 		}
@@ -690,7 +690,7 @@ public class Sawon : Anim
 		case SkillType.Dev_2:
 		{
 			// The gold reward is a * b * 10. For example, a = 5 and b = 8 gives 400.
-			int _money = m_SSIF.m_FinalStat.a * m_SSIF.m_FinalStat.b * 10;
+			int _money = m_SSIF.m_FinalStat.A_Plan * m_SSIF.m_FinalStat.B_Product * 10;
 			Singleton<MainUI>.Instance.GoldPlusEffect(_money);
 			Vector3 startpos = UIManager.Instance.UICamera.ScreenToWorldPoint(MainManager.Instance.MainCamera.WorldToScreenPoint(base.transform.position)) + new Vector3(0f, 0.15f, 0f);
 			Singleton<PrefabManager>.Instance.Create_CoinMgr(30, 0.05f, startpos);
@@ -924,7 +924,7 @@ public class Sawon : Anim
 			Work_SetIng(false);
 			// Unlike a normal completion, this score ignores m_ODSC, and _value is read as
 			// per-mille. For example, (30 + 0) / 3 = 10 and 10 * 1500 / 1000 = 15.
-			DevScore = (int)((m_SSIF.m_FinalStat.b + m_ATDL) / 3 * m_SDSC * m_EDSC);
+			DevScore = (int)((m_SSIF.m_FinalStat.B_Product + m_ATDL) / 3 * m_SDSC * m_EDSC);
 			// The multiply runs before the divide so that small scores are not truncated to zero
 			// first. The product is int and can overflow only for very large inputs.
 			DevScore = DevScore * _value / 1000;
@@ -1010,22 +1010,22 @@ public class Sawon : Anim
 		// Each nonzero stat line waits half a second so the floating texts do not overlap. The
 		// last line always runs, but it shows nothing when e is 0.
 		float m_FTime = 0.5f;
-		if (_ChangeStat.a != 0)
+		if (_ChangeStat.A_Plan != 0)
 		{
-			MakeColorText(29, _ChangeStat.a);
+			MakeColorText(29, _ChangeStat.A_Plan);
 			yield return new WaitForSeconds(m_FTime);
 		}
-		if (_ChangeStat.b != 0)
+		if (_ChangeStat.B_Product != 0)
 		{
-			MakeColorText(31, _ChangeStat.b);
+			MakeColorText(31, _ChangeStat.B_Product);
 			yield return new WaitForSeconds(m_FTime);
 		}
-		if (_ChangeStat.c != 0)
+		if (_ChangeStat.C_Social != 0)
 		{
-			MakeColorText(32, _ChangeStat.c);
+			MakeColorText(32, _ChangeStat.C_Social);
 			yield return new WaitForSeconds(m_FTime);
 		}
-		MakeColorText(30, _ChangeStat.e);
+		MakeColorText(30, _ChangeStat.E_Night);
 	}
 
 	private void MakeColorText(int _nTableName, int _value)

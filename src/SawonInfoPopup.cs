@@ -162,11 +162,11 @@ public class SawonInfoPopup : Popup
 		// Hobby cap is 100, matching the limit checked on the hobby button.
 		lb_HobbyCount.text = data.HobbyCount.ToString() + "/" + 100.ToString();
 
-		li_Stat[(int)StatName.PlanSpeed].Value.text = data.GetFinalStat().a.ToString();
-		li_Stat[(int)StatName.PlanPower].Value.text = data.GetFinalStat().b.ToString();
-		li_Stat[(int)StatName.SaleSpeed].Value.text = data.GetFinalStat().c.ToString();
-		li_Stat[(int)StatName.SalePower].Value.text = data.GetFinalStat().d.ToString();
-		li_Stat[(int)StatName.NightPower].Value.text = data.GetFinalStat().e.ToString();
+		li_Stat[(int)StatName.PlanSpeed].Value.text = data.GetFinalStat().A_Plan.ToString();
+		li_Stat[(int)StatName.PlanPower].Value.text = data.GetFinalStat().B_Product.ToString();
+		li_Stat[(int)StatName.SaleSpeed].Value.text = data.GetFinalStat().C_Social.ToString();
+		li_Stat[(int)StatName.SalePower].Value.text = data.GetFinalStat().D_Sale.ToString();
+		li_Stat[(int)StatName.NightPower].Value.text = data.GetFinalStat().E_Night.ToString();
 
 		if (isRemakeSawon)
 			m_SawonContent.ReMakeSawon(data);
@@ -422,17 +422,17 @@ public class SawonInfoPopup : Popup
 		// Copied field by field into the reused member, so the caller's SWST is never kept.
 		AddStat.Init();
 
-		AddStat.a = _addStat.a;
-		AddStat.b = _addStat.b;
-		AddStat.c = _addStat.c;
-		AddStat.d = _addStat.d;
-		AddStat.e = _addStat.e;
+		AddStat.A_Plan = _addStat.A_Plan;
+		AddStat.B_Product = _addStat.B_Product;
+		AddStat.C_Social = _addStat.C_Social;
+		AddStat.D_Sale = _addStat.D_Sale;
+		AddStat.E_Night = _addStat.E_Night;
 
-		ShowTextAnim(StatName.PlanSpeed, AddStat.a);
-		ShowTextAnim(StatName.PlanPower, AddStat.b);
-		ShowTextAnim(StatName.SaleSpeed, AddStat.c);
-		ShowTextAnim(StatName.SalePower, AddStat.d);
-		ShowTextAnim(StatName.NightPower, AddStat.e);
+		ShowTextAnim(StatName.PlanSpeed, AddStat.A_Plan);
+		ShowTextAnim(StatName.PlanPower, AddStat.B_Product);
+		ShowTextAnim(StatName.SaleSpeed, AddStat.C_Social);
+		ShowTextAnim(StatName.SalePower, AddStat.D_Sale);
+		ShowTextAnim(StatName.NightPower, AddStat.E_Night);
 	}
 
 	void ShowTextAnim(StatName statNum, int AddStat)

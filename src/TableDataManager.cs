@@ -72,11 +72,11 @@ public class TableDataManager : Singleton<TableDataManager>
                 data.Rank = (eRank)(int.Parse(values[j++]));
                 data.YearCnt = int.Parse(values[j++]);
 
-                data.SawonStat.a = int.Parse(values[j++]);
-                data.SawonStat.b = int.Parse(values[j++]);
-                data.SawonStat.c = int.Parse(values[j++]);
-                data.SawonStat.d = int.Parse(values[j++]);
-                data.SawonStat.e = int.Parse(values[j++]);
+                data.SawonStat.A_Plan = int.Parse(values[j++]);
+                data.SawonStat.B_Product = int.Parse(values[j++]);
+                data.SawonStat.C_Social = int.Parse(values[j++]);
+                data.SawonStat.D_Sale = int.Parse(values[j++]);
+                data.SawonStat.E_Night = int.Parse(values[j++]);
                 // This skips one column between the stat block and D_Stamina. The table carries a
                 // field there that this loader does not store.
                 j++;
@@ -727,11 +727,11 @@ public class TableDataManager : Singleton<TableDataManager>
                 data.nameLI = int.Parse(values[j++]);
 
                 data.gender = (PrefebKind)(int.Parse(values[j++]));
-                data.Stat.a = int.Parse(values[j++]);
-                data.Stat.b = int.Parse(values[j++]);
-                data.Stat.c = int.Parse(values[j++]);
-                data.Stat.d = int.Parse(values[j++]);
-                data.Stat.e = int.Parse(values[j++]);
+                data.Stat.A_Plan = int.Parse(values[j++]);
+                data.Stat.B_Product = int.Parse(values[j++]);
+                data.Stat.C_Social = int.Parse(values[j++]);
+                data.Stat.D_Sale = int.Parse(values[j++]);
+                data.Stat.E_Night = int.Parse(values[j++]);
                 data.totalStat = int.Parse(values[j++]);
 
                 data.buyType = (GoodsType)(int.Parse(values[j++]));

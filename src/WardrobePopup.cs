@@ -80,14 +80,14 @@ public class WardrobePopup : Popup
 		int plus = data.FindCostumePlus();
 		lb_CostumeName.text = Singleton<TableDataManager>.Instance.GetLocalizeText(data.CostumeTableData.nameLI) + " +" + plus;
 
-		// The costume's own stats plus the upgrade bonus, which counts for a to d as in SSIF.GetFinalStat.
+		// The costume's own stats plus the upgrade bonus, which counts for A_Plan to D_Sale as in SSIF.GetFinalStat.
 		SWST stat = new SWST();
 		stat.Copy(data.CostumeTableData.Stat);
 		int upStat = data.GetCostume_UpgradeStat();
-		stat.a += upStat;
-		stat.b += upStat;
-		stat.c += upStat;
-		stat.d += upStat;
+		stat.A_Plan += upStat;
+		stat.B_Product += upStat;
+		stat.C_Social += upStat;
+		stat.D_Sale += upStat;
 		lb_CostumeStat.text = Singleton<CompanyManager>.Instance.FindStatString(stat);
 
 		// Upgrade row N-1 holds the step to plus N, so the next step from plus p is row p.
@@ -183,10 +183,10 @@ public class WardrobePopup : Popup
 		data.UpgradeCostume();
 
 		SWST addStat = new SWST();
-		addStat.a = upStat;
-		addStat.b = upStat;
-		addStat.c = upStat;
-		addStat.d = upStat;
+		addStat.A_Plan = upStat;
+		addStat.B_Product = upStat;
+		addStat.C_Social = upStat;
+		addStat.D_Sale = upStat;
 		parentScp.Start_StatUpAnimation(addStat);
 		parentScp.SetParentTransform(parentScp.tr_Wardrobe);
 		Refresh_List();

@@ -178,7 +178,7 @@ public class EventTests
             Tap(gundal.name, 20);
             Tap(baedal.name, 20);
             Phone.Run(4);
-            Assert.Equal(eventGold + 3 * (Info.SelectItem.buyGold * Info.List_Sawon[0].m_SSIF.m_FinalStat.d / 20), Info.EventGold);
+            Assert.Equal(eventGold + 3 * (Info.SelectItem.buyGold * Info.List_Sawon[0].m_SSIF.m_FinalStat.D_Sale / 20), Info.EventGold);
             Assert.Equal(EventGundal.GundalState.Effect_Apply, gundal.GetComponent<EventGundal>().m_State);
             Assert.All(place.List_Passerby.Where(p => !p.m_isOK && p.m_Sawon == null), p => Assert.True(p.Gauge_GetVisible()));
             Assert.Equal(35, Info.SellEndTime);
